@@ -1,0 +1,46 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using NORREFEN.Base;
+using Xunit;
+
+namespace NORREFEN.Tests.Base
+{
+    public class PropertyStoreTests
+    {
+        [Fact]
+        public void CloneControlCopiesPropertiesButNotLayoutOrIdentity()
+        {
+            var source = new Label { Text = "Speed", Name = "speedLabel", ForeColor = Color.Red, AutoSize = false };
+
+            var clone = ControlPropertyStore.CloneControl(source) as Label;
+
+            Assert.NotNull(clone);
+            Assert.NotSame(source, clone);
+            Assert.Equal("Speed", clone.Text);
+            Assert.Equal(Color.Red.ToArgb(), clone.ForeColor.ToArgb());
+            Assert.False(clone.AutoSize);
+            Assert.Equal("", clone.Name);
+        }
+
+        [Fact]
+        public void CreateInstanceGivesNullForUnknownOrNonControlTypes()
+        {
+            Assert.Null(ClipboardPropertyStore.CreateInstance("No.Such.Type, Nowhere"));
+            Assert.Null(ClipboardPropertyStore.CreateInstance(typeof(List<int>).AssemblyQualifiedName));
+            Assert.Throws<System.ArgumentNullException>(() => ControlPropertyStore.CloneControl(null));
+        }
+
+        [Fact]
+        public void InsertionSortIsStable()
+        {
+            var items = new List<KeyValuePair<int, string>>
+            {
+                new KeyValuePair<int, string>(2, "a"), new KeyValuePair<int, string>(1, "b"),
+                new KeyValuePair<int, string>(2, "c"), new KeyValuePair<int, string>(0, "d"),
+            };
+            items.InsertionSort((x, y) => x.Key.CompareTo(y.Key));
+            Assert.Equal(new[] { "d", "b", "a", "c" }, items.ConvertAll(p => p.Value));
+        }
+    }
+}
