@@ -1,0 +1,16 @@
+namespace Infragistics.Win { class _A{} }
+namespace Infragistics.Win.Misc { class _A{} }
+namespace Infragistics.Win.UltraWinEditors { class _A{} }
+namespace Infragistics.Win.UltraWinGrid { class _A{} }
+namespace Infragistics.Win.UltraWinGrid.ExcelExport { class _A{} }
+namespace Infragistics.Win.UltraWinForm { class _A{} }
+namespace Infragistics.Win.UltraWinToolbars { class _A{} }
+namespace Infragistics.Win.UltraWinTabControl { class _A{} }
+namespace Infragistics.Win.UltraWinDock { class _A{} }
+namespace Infragistics.Win.UltraWinExplorerBar { class _A{} }
+namespace Infragistics.Win.UltraWinListView { class _A{} }
+namespace Infragistics.Win.UltraWinProgressBar { class _A{} }
+namespace Infragistics.Win.UltraWinStatusBar { class _A{} }
+namespace Infragistics.Win.Printing { class _A{} }
+namespace Infragistics.Shared { class _A{} }
+namespace Infragistics.Excel { class _A{} }
