@@ -1944,7 +1944,7 @@ namespace NORREFEN.Ixdalin.Designer
             Point screenPoint = control.PointToScreen(e.Location);
             // A press and release without move or resize reselects the clicked control. Ctrl or
             // Shift extends the selection instead of replacing it.
-            if (this.IsMouseLeftButtonDown && !this.Moving && !this.Resizing)
+            if (this.IsMouseLeftButtonDown && !this.Moving && !this.Resizing && this.SelectedControlsInternal.Contains(control))
             {
                 this.SelectControls(Control.ModifierKeys == Keys.Control || Control.ModifierKeys == Keys.Shift, control);
             }

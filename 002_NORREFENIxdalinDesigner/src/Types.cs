@@ -27,6 +27,6 @@ namespace NORREFEN.Ixdalin.Designer
 
     internal enum LineType
     {
-        Standard, Margin, Padding, Baseline
+        Standard, Margin, Padding, Baseline, Edge
     };
 }

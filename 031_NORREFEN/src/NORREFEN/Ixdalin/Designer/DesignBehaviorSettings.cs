@@ -23,5 +23,10 @@ namespace NORREFEN.Ixdalin.Designer
         /// Default behavior
         /// </summary>
         Default = CanInitiateMoveByMouse,
+
+        /// <summary>
+        /// The name the design surface reads for the same flag: mouse moves and resizes run in a transaction
+        /// </summary>
+        TransactionSupport = CanInitiateMoveByMouse,
     }
 }
