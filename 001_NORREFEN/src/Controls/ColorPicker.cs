@@ -232,16 +232,16 @@ namespace NORREFEN.Controls
             }
 
             // Modulo 6 maps hue 360 back to sector 0, so 360 gives the same as 0.
-            int hi = Convert.ToInt32(Math.Floor(hue / 60)) % 6;
+            int hi = System.Convert.ToInt32(Math.Floor(hue / 60)) % 6;
             double f = hue / 60 - Math.Floor(hue / 60);
 
             // Components are scaled to 0..255 before rounding; for example, hue 0, saturation 1
             // and value 1 give v=255, t=0 and p=0, which is pure red.
             value = value * 255;
-            int v = Convert.ToInt32(value);
-            int p = Convert.ToInt32(value * (1 - saturation));
-            int q = Convert.ToInt32(value * (1 - f * saturation));
-            int t = Convert.ToInt32(value * (1 - (1 - f) * saturation));
+            int v = System.Convert.ToInt32(value);
+            int p = System.Convert.ToInt32(value * (1 - saturation));
+            int q = System.Convert.ToInt32(value * (1 - f * saturation));
+            int t = System.Convert.ToInt32(value * (1 - (1 - f) * saturation));
 
             if (hi == 0)
                 return Color.FromArgb(255, v, t, p);

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using NORREFEN.Controls.Behaviors;
 using System.Drawing.Design;
 using System.Windows.Forms.Design;
 

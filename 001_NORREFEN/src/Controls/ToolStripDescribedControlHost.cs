@@ -115,6 +115,9 @@ namespace NORREFEN.Controls
         protected override void OnHostedControlResize(EventArgs e)
         {
             base.OnHostedControlResize(e);
+            // Mono's base constructor resizes the panel before this constructor has run.
+            if (ControlHost == null)
+                return;
             Rectangle size = ControlHost.ClientRectangle;
             // Width is split in fifths: label gets three, control two. With a 250 pixel panel the
             // unit is 50, so label 150 and control 100.

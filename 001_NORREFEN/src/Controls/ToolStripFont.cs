@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using NORREFEN.Controls.Designers;
 using System.ComponentModel.Design;
 using System.Windows.Forms.Design;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using NORREFEN.Controls.Behaviors;
 using System.Drawing.Design;
 using System.Windows.Forms.Design;
 

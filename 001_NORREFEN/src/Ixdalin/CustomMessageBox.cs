@@ -1,3 +1,4 @@
+using NORREFEN.Helper.GUI;
 using NORREFEN.Ixdalin.XamlControls;
 using System.Windows.Forms;
 
@@ -26,6 +27,14 @@ namespace NORREFEN.Ixdalin
         {
             FrmMessageBox box = new FrmMessageBox(windowType, headerImage, message, errorMessage, expand, visibleExpand);
             return box.ShowDialog();
+        }
+
+        /// <summary>
+        /// A question or note without details.
+        /// </summary>
+        public static DialogResult ShowSync(WindowTypes windowType, HeaderImages headerImage, string message)
+        {
+            return ShowSync(windowType, headerImage, message, string.Empty, false, false);
         }
 
         /// <summary>

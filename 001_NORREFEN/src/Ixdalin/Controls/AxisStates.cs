@@ -11,6 +11,7 @@ namespace NORREFEN.Ixdalin.Controls
         ReadOnly,
         Editable,
         Linked,
-        InlineEditable
+        InlineEditable,
+        NotAvailable
     }
 }

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using NORREFEN.Ixdalin.Controls.Properties;
-using NORREFEN.Ixdalin.Designer.Common;
 
 
 namespace NORREFEN.Ixdalin.Controls

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using NORREFEN.Ixdalin.Designer;
-using NORREFEN.Ixdalin.Designer.Chart;
 
 #pragma warning disable 1591
 
@@ -161,7 +160,7 @@ namespace NORREFEN.Ixdalin.Controls
       StartSelectOnClick(ComboBoxCharacteristics);
       Header.Controls.Add(ComboBoxCharacteristics);
 
-      PictureRemoveCharacteristic        = new PictureBox();
+      PictureRemoveCharacteristic        = new System.Windows.Forms.PictureBox();
       PictureRemoveCharacteristic.Font   = PictureRemoveCharacteristic.Font;
       PictureRemoveCharacteristic.Location = new Point(226, 5);
       PictureRemoveCharacteristic.Image  = Properties.Resources.Delete;

@@ -7,7 +7,6 @@ using System.Drawing;
 using System.Drawing.Design;
 using System.Windows.Forms;
 
-using NORREFEN.Ixdalin.Properties;
 using System.Windows.Forms.Design;
 using System.Text;
 using NORREFEN.Ixdalin.WindowsFormsIntegration;

@@ -1,7 +1,6 @@
 namespace NORREFEN.Ixdalin.Controls
 {
     using NORREFEN.Ixdalin.Designer;
-    using NORREFEN.Ixdalin.Designer.Common;
     using System;
     using System.Collections.ObjectModel;
     using System.ComponentModel;
@@ -644,6 +643,7 @@ namespace NORREFEN.Ixdalin.Controls
             // The combo box is refreshed before selecting, so the selection is made against the
             // new list.
             this.RefreshComboBox();
+            this.ValidateContainers();
             this.SelectCharacteristic();
 
             // The handler is attached again before the changed notification. Listeners reacting to

@@ -27,7 +27,7 @@ namespace NORREFEN.Ixdalin.Controls
         [NonSerialized] private SplitContainer OperationPointContainer;
         [NonSerialized] private SplitContainer ModificationPointContainer;
         [NonSerialized] private ToolTip _toolTip;
-        [NonSerialized] internal PictureBox PictureRemoveCharacteristic;
+        [NonSerialized] internal System.Windows.Forms.PictureBox PictureRemoveCharacteristic;
         [NonSerialized] private Label LabelZAxis;
         [NonSerialized] internal ImageComboBox ComboBoxCharacteristics;
         [NonSerialized] private Label LabelXAxis;

@@ -76,7 +76,7 @@ namespace NORREFEN.Ixdalin.Controls
 			// Rounds to 15 decimals and drops trailing zeros, e.g. 0.1 becomes "0.100000000000000"
 			// then "0.1" before parsing back. Formatting and parsing both use the current culture.
 			string text = value.ToString( "F15" ).TrimEnd( '0' );
-			return Convert.ToDouble( text, System.Globalization.CultureInfo.CurrentCulture );
+			return System.Convert.ToDouble( text, System.Globalization.CultureInfo.CurrentCulture );
 		}
 
 		protected double MinimumValidation( double maximum, double value )

@@ -11,6 +11,7 @@ using NORREFEN.Ixdalin.WindowsFormsIntegration;
 using NORREFEN.Ixdalin.XamlControls;
 using NORREFEN.Controls;
 using Chart3DEventArgs = NORREFEN.Ixdalin.XamlControls.Chart3DEventArgs;
+using ContentAlignment = System.Drawing.ContentAlignment;
 #pragma warning disable 1591
 
 namespace NORREFEN.Ixdalin.Controls

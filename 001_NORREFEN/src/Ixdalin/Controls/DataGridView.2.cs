@@ -781,6 +781,7 @@ namespace NORREFEN.Ixdalin.Controls
                     ContextMenuStripTemplate.Dispose();
                     // The field is set to null so that a repeated Dispose skips the menu.
                     ContextMenuStripTemplate = null;
+                    ContextMenuStrip = null;
                 }
                 // Mouse forwarding from the inner grid is blocked, undoing the ForwardMouseEvents
                 // call made in the constructor.

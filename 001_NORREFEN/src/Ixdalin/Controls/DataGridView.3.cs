@@ -12,13 +12,10 @@ using Infragistics.Excel;
 using Infragistics.Win.Printing;
 using Infragistics.Win.UltraWinGrid.ExcelExport;
 using System.Globalization;
-using NORREFEN.Ixdalin.ProPlus.Common;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinEditors;
 using System.Security.Permissions;
-using XamlControls;
-using WindowsFormsIntegration;
 using System.Windows.Threading;
 using NORREFEN.Ixdalin.Controls.Properties;
 
@@ -90,7 +87,7 @@ namespace NORREFEN.Ixdalin.Controls
                 case ValueObjectTypes.Binary:
                     // The cast truncates the fraction before the value is formatted in base 2. For
                     // example, 5.9 gives "101".
-                    return Convert.ToString((long)num, 2);
+                    return System.Convert.ToString((long)num, 2);
                 case ValueObjectTypes.Physical:
                 case ValueObjectTypes.Decimal:
                     return num.ToString();

@@ -1,6 +1,5 @@
 using NORREFEN.Ixdalin.Designer;
 using NORREFEN.Controls;
-using NORREFEN.Languages;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinGrid.ExcelExport;
@@ -132,7 +131,7 @@ namespace NORREFEN.Ixdalin.Controls
                     {
                         // The change arrow goes on the side opposite the text alignment, so it
                         // does not overlap the value.
-                        PaintChangeIndicator(e.Graphics, e.CellBounds, e.CellStyle.Alignment.ToHorizontalAlignment().InvertHorizontalAlignment(), referenceIndicator == ReferenceIndicator.Up);
+                        PaintChangeIndicator(e.Graphics, e.CellBounds, Helper.InvertHorizontalAlignment(Helper.ToHorizontalAlignment(e.CellStyle.Alignment)), referenceIndicator == ReferenceIndicator.Up);
                     }
                 }
             }
@@ -195,7 +194,7 @@ namespace NORREFEN.Ixdalin.Controls
                     ReferenceIndicator referenceIndicator = mXAxisReferenceIndicators[e.ColumnIndex];
                     if (referenceIndicator != ReferenceIndicator.None)
                     {
-                        PaintChangeIndicator(e.Graphics, e.CellBounds, e.CellStyle.Alignment.ToHorizontalAlignment().InvertHorizontalAlignment(), referenceIndicator == ReferenceIndicator.Up);
+                        PaintChangeIndicator(e.Graphics, e.CellBounds, Helper.InvertHorizontalAlignment(Helper.ToHorizontalAlignment(e.CellStyle.Alignment)), referenceIndicator == ReferenceIndicator.Up);
                     }
                 }
             }
@@ -235,7 +234,7 @@ namespace NORREFEN.Ixdalin.Controls
                     // Spectrum colouring only applies to cells with no limit type set in
                     // LimitBuffer, so cells with a limit keep their own style. An empty
                     // interpolated colour leaves the BackColor as it is.
-                    if (mShowColorSpectrum && (mColorSpectrum != null) && (mValue != null) && (e.ColumnIndex < mValue.GetLength(0)) && (e.RowIndex < mValue.GetLength(1)) && (LimitBuffer[e.ColumnIndex, e.RowIndex] == LimitType.None))
+                    if (mShowColorSpectrum && (mColorSpectrum != null) && (mValue != null) && (e.ColumnIndex < mValue.GetLength(0)) && (e.RowIndex < mValue.GetLength(1)) && (LimitBuffer[e.ColumnIndex, e.RowIndex] == Limits.No))
                     {
                         Color interpolatedColor = InterpolateColor(mColorSpectrum, ValueMinimum, ValueMaximum, mValue[e.ColumnIndex, e.RowIndex]);
                         if (interpolatedColor != Color.Empty)
@@ -253,7 +252,7 @@ namespace NORREFEN.Ixdalin.Controls
                     ReferenceIndicator referenceIndicator = mReferenceIndicators[e.ColumnIndex, e.RowIndex];
                     if (referenceIndicator != ReferenceIndicator.None)
                     {
-                        PaintChangeIndicator(e.Graphics, e.CellBounds, e.CellStyle.Alignment.ToHorizontalAlignment().InvertHorizontalAlignment(), referenceIndicator == ReferenceIndicator.Up);
+                        PaintChangeIndicator(e.Graphics, e.CellBounds, Helper.InvertHorizontalAlignment(Helper.ToHorizontalAlignment(e.CellStyle.Alignment)), referenceIndicator == ReferenceIndicator.Up);
                     }
                 }
             }
@@ -271,7 +270,7 @@ namespace NORREFEN.Ixdalin.Controls
         /// </summary>
         private void PaintChangeIndicator(Graphics g, Rectangle rectangle, HorizontalAlignment alignment, bool pointsUpwards)
         {
-            GraphicsPath path = rectangle.GetFixedReferenceIndicator(alignment, pointsUpwards);
+            GraphicsPath path = Helper.GetFixedReferenceIndicator(rectangle, alignment, pointsUpwards);
 
             Color color = mArrowDownColor;
             if (pointsUpwards)

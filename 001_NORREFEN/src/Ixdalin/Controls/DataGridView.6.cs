@@ -9,7 +9,6 @@ using System.Globalization;
 using System.Xml.Serialization;
 using NORREFEN;
 using NORREFEN.Controls;
-using NORREFEN.Windows.Media;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinTabControl;

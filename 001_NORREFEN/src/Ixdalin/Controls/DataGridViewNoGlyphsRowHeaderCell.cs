@@ -40,7 +40,15 @@ namespace NORREFEN.Ixdalin.Controls
             }
 
             DataGridViewAdvancedBorderStyle dgvabsEffective = new DataGridViewAdvancedBorderStyle();
-            dgvabsEffective = this.OwningRow.AdjustRowHeaderBorderStyle(this.DataGridView.AdvancedRowHeadersBorderStyle, dgvabsEffective, false, false, false, false);
+            try
+            {
+                dgvabsEffective = this.OwningRow.AdjustRowHeaderBorderStyle(this.DataGridView.AdvancedRowHeadersBorderStyle, dgvabsEffective, false, false, false, false);
+            }
+            catch (System.NotImplementedException)
+            {
+                // Mono does not implement the adjustment; the unadjusted header border style is measured.
+                dgvabsEffective = this.DataGridView.AdvancedRowHeadersBorderStyle;
+            }
 
             Rectangle borders = BorderWidths(dgvabsEffective);
 

@@ -84,7 +84,7 @@ namespace NORREFEN.Ixdalin.Controls
             NumericUpDownEx editControl = new NumericUpDownEx();
 
             // Disable spinner buttons when not in decimal format.
-            if (this.DescribedComboBox.Format != DataFormats.Dec
+            if (this.DescribedComboBox.Format != ValueObjectTypes.Decimal
                 && editControl.Controls.Count > 0)
             {
                 editControl.Controls[0].Enabled = false;

@@ -5,7 +5,6 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using System.ComponentModel;
-using NORREFEN.Ixdalin.Designer.Design;
 using NORREFEN.Ixdalin.Designer;
 using System.Drawing.Design;
 
@@ -970,7 +969,7 @@ namespace NORREFEN.Ixdalin.Controls
 		{
 			// A hidden measurement cannot be edited. A call made while already editing reports
 			// success and keeps the current editor.
-			if (MeasurementStateType == MeasurementStateType.Hidden)
+			if (MeasurementStateType == MeasurementStateTypes.Hidden)
 				return false;
 
 			if (mEditMode)

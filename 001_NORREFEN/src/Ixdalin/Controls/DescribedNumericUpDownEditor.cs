@@ -110,7 +110,7 @@ namespace NORREFEN.Ixdalin.Controls
         protected override Control CreateEditingControl()
         {
             NumericUpDownEx control = new NumericUpDownEx();
-            if ( DescribedNumericUpDown.Format != NumericUpDownFormat.Decimal && control.Controls.Count > 0 )
+            if ( DescribedNumericUpDown.Format != ValueObjectTypes.Decimal && control.Controls.Count > 0 )
             {
                 // The first child of the spin box holds the up-down buttons; they are disabled for
                 // every format other than Decimal. The count check avoids an index error when the

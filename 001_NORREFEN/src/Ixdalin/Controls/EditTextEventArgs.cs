@@ -2,7 +2,6 @@ namespace NORREFEN.Ixdalin.Controls
 {
     using System;
 
-    using NORREFEN.Ixdalin.ControlMapper;
 
     /// <summary>
     /// Class for describing the event args of EditTextValidating events by DescribedComboBox.

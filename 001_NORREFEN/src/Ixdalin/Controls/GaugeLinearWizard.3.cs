@@ -106,7 +106,7 @@ namespace NORREFEN.Ixdalin.Controls
                 // orientation it drives ScalePositionPercent.Y, so the field follows the gauge's
                 // orientation rather than the screen axis. The other coordinate is copied
                 // unchanged.
-                if (uiGaugeLinear.Orientation == ChannelBargraphOrientation.CHANNEL_BARGRAPH_HORIZONTAL)
+                if (uiGaugeLinear.Orientation == System.Windows.Forms.Orientation.Horizontal)
                 {
                     uiGaugeLinear.ScalePositionPercent = new Point((int)nuScalePositionX.Value, uiGaugeLinear.ScalePositionPercent.Y);
                 }
@@ -138,7 +138,7 @@ namespace NORREFEN.Ixdalin.Controls
             {
                 // This mirrors the X field. Horizontal orientation writes ScalePositionPercent.Y,
                 // and any other orientation writes ScalePositionPercent.X.
-                if (uiGaugeLinear.Orientation == ChannelBargraphOrientation.CHANNEL_BARGRAPH_HORIZONTAL)
+                if (uiGaugeLinear.Orientation == System.Windows.Forms.Orientation.Horizontal)
                 {
                     uiGaugeLinear.ScalePositionPercent = new Point(uiGaugeLinear.ScalePositionPercent.X, (int)nuScalePositionY.Value);
                 }

@@ -471,7 +471,7 @@ namespace NORREFEN.Ixdalin.Controls
             foreach (ColorSegment cs in uiGauge.ScaleColorSegments)
             {
                 // Alpha is stored as transparency, rounded to a whole value for the grid column.
-                dtColorSegments.Rows.Add(cs.Visible, cs.ValueStart, cs.ValueEnd, cs.OuterPosition, cs.Width, cs.Color, Math.Round(cs.ColorAlpha.AlphaToTransparency()));
+                dtColorSegments.Rows.Add(cs.Visible, cs.ValueStart, cs.ValueEnd, cs.OuterPosition, cs.Width, cs.Color, Math.Round(Convert.AlphaToTransparency(cs.ColorAlpha)));
             }
 
             // Setting DataSource to null before rebinding makes the grid rebuild its layout, so
@@ -494,7 +494,7 @@ namespace NORREFEN.Ixdalin.Controls
                 uiGauge.ScaleColorSegments[gridColorSegments.ActiveRow.Index].OuterPosition = (uint)gridColorSegments.ActiveRow.Cells["OuterPosition"].Value;
                 uiGauge.ScaleColorSegments[gridColorSegments.ActiveRow.Index].Width = (uint)gridColorSegments.ActiveRow.Cells["Width"].Value;
                 uiGauge.ScaleColorSegments[gridColorSegments.ActiveRow.Index].Color = (System.Drawing.Color)gridColorSegments.ActiveRow.Cells["Color"].Value;
-                uiGauge.ScaleColorSegments[gridColorSegments.ActiveRow.Index].ColorAlpha = ((Double)gridColorSegments.ActiveRow.Cells["Transparency"].Value).TransparencyToAlpha();
+                uiGauge.ScaleColorSegments[gridColorSegments.ActiveRow.Index].ColorAlpha = Convert.TransparencyToAlpha((Double)gridColorSegments.ActiveRow.Cells["Transparency"].Value);
 
                 uiGauge.Refresh();
             }

@@ -6,7 +6,6 @@ namespace NORREFEN.Ixdalin.Controls
     * Description:    
     *  Wizard for the gauge later or easier design of the gauge indicator at runtime 
     **********************************************************************/
-    using NORREFEN.Ixdalin.Designer.Common.Bitmaps;
     using System;
     using System.ComponentModel;
     using System.Data;
@@ -404,7 +403,7 @@ namespace NORREFEN.Ixdalin.Controls
             var p = (PictureBox)sender;
             // Each picture box's Tag holds its background image index. It is converted with the
             // invariant culture, so the result does not depend on the user's locale.
-            this.uiGauge.GaugeBackgroundImageIndex = Convert.ToUInt32(p.Tag, CultureInfo.InvariantCulture);
+            this.uiGauge.GaugeBackgroundImageIndex = System.Convert.ToUInt32(p.Tag, CultureInfo.InvariantCulture);
         }
 
         private void combo_RotateType_SelectedIndexChanged(object sender, EventArgs e)

@@ -583,6 +583,10 @@ namespace NORREFEN.Ixdalin.Controls
 			TitleFont = Helper.ScaleFont(TitleFont, factor.Height);
 
 			base.ScaleControl(factor, specified);
+			// The new font is the one scaled for; Mono's autoscale would otherwise measure it
+			// again and scale once more, without end.
+			if (AutoScaleMode == AutoScaleMode.Font)
+				AutoScaleDimensions = CurrentAutoScaleDimensions;
 
 			if (GetType() == typeof(Container) && PanelContent != null)
 				for (int t = 0; t < PanelContent.Controls.Count; t++)

@@ -1,4 +1,3 @@
-using NORREFEN.Ixdalin.Designer.Common.Controls;
 using Infragistics.Win.UltraWinGrid;
 using System;
 using System.Collections.ObjectModel;

@@ -10,6 +10,7 @@ namespace NORREFEN.Ixdalin.Controls
     {
         MissingDataSource,
         Offline,
-        Valid
+        Valid,
+        Hidden
     }
 }

@@ -8,6 +8,7 @@ namespace NORREFEN.Ixdalin.Controls
         Rectangle,
         Point,
         PointAndReticle,
-        Reticle
+        Reticle,
+        Area
     }
 }

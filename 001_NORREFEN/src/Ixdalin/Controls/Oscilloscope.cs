@@ -6,10 +6,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using NORREFEN.Controls;
-using NORREFEN.Ixdalin.Controls.Designer;
 using System.Windows.Input;
 using System.ComponentModel.Design;
-using NORREFEN.Ixdalin.Designer.Common;
 using Infragistics.Win;
 using System.Diagnostics.CodeAnalysis;
 
@@ -165,8 +163,8 @@ namespace NORREFEN.Ixdalin.Controls
         {
             // Brush-based properties convert between WinForms Color and a new WPF SolidColorBrush
             // on each set.
-            get { return HostedElement.XAxisScaleBrush.ToColor(); }
-            set { HostedElement.XAxisScaleBrush = new System.Windows.Media.SolidColorBrush(value.ToColor()); }
+            get { return TechnologyConverter.ToColor(HostedElement.XAxisScaleBrush); }
+            set { HostedElement.XAxisScaleBrush = new System.Windows.Media.SolidColorBrush(TechnologyConverter.ToColor(value)); }
         }
 
         /// <summary>
@@ -258,8 +256,8 @@ namespace NORREFEN.Ixdalin.Controls
         [Description("Gets or sets a solid color brush that describes the background of the legend.")]
         public Color LegendBackground
         {
-            get { return HostedElement.LegendBackground.ToColor(); }
-            set { HostedElement.LegendBackground = new System.Windows.Media.SolidColorBrush(value.ToColor()); }
+            get { return TechnologyConverter.ToColor(HostedElement.LegendBackground); }
+            set { HostedElement.LegendBackground = new System.Windows.Media.SolidColorBrush(TechnologyConverter.ToColor(value)); }
         }
 
         /// <summary>
@@ -294,8 +292,8 @@ namespace NORREFEN.Ixdalin.Controls
         [Description("Gets or sets the background color of the reticle info.")]
         public Color ReticleInfoBackground
         {
-            get { return HostedElement.ReticleInfoBackground.ToColor(); }
-            set { HostedElement.ReticleInfoBackground = new System.Windows.Media.SolidColorBrush(value.ToColor()); }
+            get { return TechnologyConverter.ToColor(HostedElement.ReticleInfoBackground); }
+            set { HostedElement.ReticleInfoBackground = new System.Windows.Media.SolidColorBrush(TechnologyConverter.ToColor(value)); }
         }
 
         /// <summary>
@@ -317,8 +315,8 @@ namespace NORREFEN.Ixdalin.Controls
         [Description("Gets or sets the color that it used to draw the first reticle.")]
         public Color Reticle1Brush
         {
-            get { return HostedElement.Reticle1Brush.ToColor(); }
-            set { HostedElement.Reticle1Brush = value.ToColor(); }
+            get { return TechnologyConverter.ToColor(HostedElement.Reticle1Brush); }
+            set { HostedElement.Reticle1Brush = TechnologyConverter.ToColor(value); }
         }
 
         /// <summary>
@@ -340,8 +338,8 @@ namespace NORREFEN.Ixdalin.Controls
         [Description("Gets or sets the color that it used to draw the second reticle.")]
         public Color Reticle2Brush
         {
-            get { return HostedElement.Reticle2Brush.ToColor(); }
-            set { HostedElement.Reticle2Brush = value.ToColor(); }
+            get { return TechnologyConverter.ToColor(HostedElement.Reticle2Brush); }
+            set { HostedElement.Reticle2Brush = TechnologyConverter.ToColor(value); }
         }
 
         /// <summary>
@@ -534,7 +532,7 @@ namespace NORREFEN.Ixdalin.Controls
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         internal Rectangle LegendBounds
         {
-            get { return HostedElement.LegendBounds.ToRectangle(); }
+            get { return TechnologyConverter.ToRectangle(HostedElement.LegendBounds); }
         }
 
         /// <summary>
@@ -544,8 +542,8 @@ namespace NORREFEN.Ixdalin.Controls
         [Description("Gets or sets the color that it used to draw the scope grid.")]
         public Color ScopeGridBrush
         {
-            get { return HostedElement.ScopeGridBrush.ToColor(); }
-            set { HostedElement.ScopeGridBrush = value.ToColor(); }
+            get { return TechnologyConverter.ToColor(HostedElement.ScopeGridBrush); }
+            set { HostedElement.ScopeGridBrush = TechnologyConverter.ToColor(value); }
         }
 
         /// <summary>
@@ -555,8 +553,8 @@ namespace NORREFEN.Ixdalin.Controls
         [Description("Gets or sets the color that it used to draw the scope sub grid.")]
         public Color ScopeSubGridBrush
         {
-            get { return HostedElement.ScopeSubGridBrush.ToColor(); }
-            set { HostedElement.ScopeSubGridBrush = value.ToColor(); }
+            get { return TechnologyConverter.ToColor(HostedElement.ScopeSubGridBrush); }
+            set { HostedElement.ScopeSubGridBrush = TechnologyConverter.ToColor(value); }
         }
 
         /// <summary>
@@ -614,8 +612,8 @@ namespace NORREFEN.Ixdalin.Controls
         [Description("Gets or sets the background color of the scope.")]
         public Color ScopeBackground
         {
-            get { return HostedElement.ScopeBackground.ToColor(); }
-            set { HostedElement.ScopeBackground = value.ToColor(); }
+            get { return TechnologyConverter.ToColor(HostedElement.ScopeBackground); }
+            set { HostedElement.ScopeBackground = TechnologyConverter.ToColor(value); }
         }
 
         /// <summary>
@@ -1011,7 +1009,7 @@ namespace NORREFEN.Ixdalin.Controls
             // Without a parent the highlight is drawn by the WPF element itself; otherwise the
             // base class handles it.
             if (this.Parent == null)
-                HostedElement.ShowHighlightLayer(color.ToColor());
+                HostedElement.ShowHighlightLayer(TechnologyConverter.ToColor(color));
             else
                 base.ShowHighlightLayer(color);
         }

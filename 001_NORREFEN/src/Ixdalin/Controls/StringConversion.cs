@@ -341,15 +341,15 @@ namespace NORREFEN.Ixdalin.Controls
         {
             // Physical always matches, so after Binary and Decimal checks this returns true for
             // any text, including null.
-            if (IsValueObjectType(text, NORREFEN.Ixdalin.Designer.ValueObjectTypes.Binary))
+            if (IsValueObjectType(text, ValueObjectTypes.Binary))
             {
                 return true;
             }
-            else if (IsValueObjectType(text, NORREFEN.Ixdalin.Designer.ValueObjectTypes.Decimal) || IsValueObjectType(text, NORREFEN.Ixdalin.Designer.ValueObjectTypes.Physical))
+            else if (IsValueObjectType(text, ValueObjectTypes.Decimal) || IsValueObjectType(text, ValueObjectTypes.Physical))
             {
                 return true;
             }
-            else if (IsValueObjectType(text, NORREFEN.Ixdalin.Designer.ValueObjectTypes.Hex))
+            else if (IsValueObjectType(text, ValueObjectTypes.Hex))
             {
                 return true;
             }
@@ -363,21 +363,21 @@ namespace NORREFEN.Ixdalin.Controls
         /// <param name="text">The string to evaluate.</param>
         /// <param name="valueObjectType">The format to test.</param>
         /// <returns>true if the string is in the specified valueObjectType; otherwise false.</returns>
-        public static bool IsValueObjectType(string text, NORREFEN.Ixdalin.Designer.ValueObjectTypes valueObjectType)
+        public static bool IsValueObjectType(string text, ValueObjectTypes valueObjectType)
         {
-            if (valueObjectType == NORREFEN.Ixdalin.Designer.ValueObjectTypes.Decimal && IsNumeric(text))
+            if (valueObjectType == ValueObjectTypes.Decimal && IsNumeric(text))
             {
                 return true;
             }
-            else if (valueObjectType == NORREFEN.Ixdalin.Designer.ValueObjectTypes.Hex && IsHex(text))
+            else if (valueObjectType == ValueObjectTypes.Hex && IsHex(text))
             {
                 return true;
             }
-            else if (valueObjectType == NORREFEN.Ixdalin.Designer.ValueObjectTypes.Binary && IsBinary(text))
+            else if (valueObjectType == ValueObjectTypes.Binary && IsBinary(text))
             {
                 return true;
             }
-            else if (valueObjectType == NORREFEN.Ixdalin.Designer.ValueObjectTypes.Physical)
+            else if (valueObjectType == ValueObjectTypes.Physical)
             {
                 // Physical text is accepted without any check of its content.
                 return true;

@@ -175,7 +175,7 @@ namespace NORREFEN.Ixdalin.Controls
 		/// <param name="mode">The mode to use in the calculation.</param>
 		/// <param name="modeValue">The value belonging to the mode.</param>
 		/// <returns></returns>
-		public static double Calculate(double value, NORREFEN.Ixdalin.Designer.CalculationModes mode, double modeValue)
+		public static double Calculate(double value, CalculationModes mode, double modeValue)
 		{
 			try
 			{
@@ -202,18 +202,18 @@ namespace NORREFEN.Ixdalin.Controls
 			{
 				// A rounding failure is only reported; the calculation still runs on the unrounded
 				// value.
-				CustomMessageBox.ShowAsync(NORREFEN.Ixdalin.Designer.WindowTypes.ErrorWindow, NORREFEN.Ixdalin.Designer.HeaderImages.Error, "Unable to round the number", e.Message, false, true);
+				CustomMessageBox.ShowAsync(WindowTypes.ErrorWindow, HeaderImages.Error, "Unable to round the number", e.Message, false, true);
 			}
 
 			switch (mode)
 			{
-				case NORREFEN.Ixdalin.Designer.CalculationModes.Add:
+				case CalculationModes.Add:
 					return value + modeValue;
-				case NORREFEN.Ixdalin.Designer.CalculationModes.Subtract:
+				case CalculationModes.Subtract:
 					return value - modeValue;
-				case NORREFEN.Ixdalin.Designer.CalculationModes.Multiply:
+				case CalculationModes.Multiply:
 					return value * modeValue;
-				case NORREFEN.Ixdalin.Designer.CalculationModes.Divide:
+				case CalculationModes.Divide:
 					{
 						if (modeValue != 0)
 						{
@@ -225,9 +225,9 @@ namespace NORREFEN.Ixdalin.Controls
 						break;
 					}
 
-				case NORREFEN.Ixdalin.Designer.CalculationModes.New:
+				case CalculationModes.New:
 					return modeValue;
-				case NORREFEN.Ixdalin.Designer.CalculationModes.Percent:
+				case CalculationModes.Percent:
 					{
 						if (modeValue < 0)
 						{

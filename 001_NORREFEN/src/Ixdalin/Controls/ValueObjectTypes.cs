@@ -16,6 +16,10 @@ namespace NORREFEN.Ixdalin.Controls
         [Description("Hex")]
         Hex,
         [Description("Binary")]
-        Binary
+        Binary,
+        [Description("Numeric")]
+        Numeric,
+        [Description("CusEnum")]
+        CusEnum
     }
 }

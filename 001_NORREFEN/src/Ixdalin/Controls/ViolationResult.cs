@@ -7,6 +7,7 @@ namespace NORREFEN.Ixdalin.Controls
     {
         None,
         Accepted,
-        Rejected
+        Rejected,
+        Completed
     }
 }

@@ -14,6 +14,8 @@ using System.Windows.Forms;
 
 namespace System.Windows.Forms
 {
+	using System.Drawing;
+
 	public class DataGridViewHeaderEdit : DataGridView
 	{
 		private Panel mHeaderEditingPanel = new Panel();

@@ -8,6 +8,8 @@ using NORREFEN.Ixdalin.Controls;
 
 namespace System.Windows.Forms
 {
+    using System.Drawing;
+
     /// <summary>
     /// Text cell holding a double shown as decimal, hex or binary. The settings live on the cell
     /// and are pushed to the editing control only while that control is editing this cell's row.
@@ -353,6 +355,8 @@ namespace System.Windows.Forms
                 // control's OnTextChanged does not mark the cell dirty. The limits and format are
                 // assigned before Text, so the text is applied under this cell's settings.
                 ctl.BeginInit();
+                // Mono hands the grid to the editor only in the base call below; .NET does it before.
+                ((IDataGridViewEditingControl)ctl).EditingControlDataGridView = DataGridView;
                 ctl.BorderStyle = BorderStyle.None;
                 ctl.Format = Format;
                 if (this.DecimalPlaces < 0)
@@ -464,7 +468,16 @@ namespace System.Windows.Forms
         public override void PositionEditingControl(bool setLocation, bool setSize, Rectangle cellBounds, Rectangle cellClip, DataGridViewCellStyle cellStyle, bool singleVerticalBorderAdded, bool singleHorizontalBorderAdded, bool isFirstDisplayedColumn, bool isFirstDisplayedRow)
         {
             // First determine the standard editing panel bounds to match the base implementation
-            Rectangle editingPanelBounds = base.PositionEditingPanel(cellBounds, cellClip, cellStyle, singleVerticalBorderAdded, singleHorizontalBorderAdded, isFirstDisplayedColumn, isFirstDisplayedRow);
+            Rectangle editingPanelBounds;
+            try
+            {
+                editingPanelBounds = base.PositionEditingPanel(cellBounds, cellClip, cellStyle, singleVerticalBorderAdded, singleHorizontalBorderAdded, isFirstDisplayedColumn, isFirstDisplayedRow);
+            }
+            catch (NotImplementedException)
+            {
+                // Mono has no editing panel and hosts the editor on the grid itself, over the cell.
+                editingPanelBounds = cellBounds;
+            }
 
             // Then adjust these bounds for the editing control
             editingPanelBounds = DataGridViewNumericBoxCell.GetAdjustedEditingControlBounds(editingPanelBounds, cellStyle);

@@ -11,6 +11,8 @@ using System.Globalization;
 
 namespace System.Windows.Forms
 {
+    using Resources = NORREFEN.Ixdalin.Controls.Properties.Resources;
+
     /// <summary>
     /// Spin box over a double value, clamped to Minimum..Maximum and shown as decimal, hex or
     /// binary according to Format.

@@ -6,6 +6,10 @@ using System.Windows.Forms.VisualStyles;
 
 namespace System.Windows.Forms
 {
+    using Point = System.Drawing.Point;
+    using Size = System.Drawing.Size;
+    using SystemColors = System.Drawing.SystemColors;
+
     /// <summary>
     /// Stellt eine Fensteranzeigekomponente für eine Trackleiste dar, die es dem Benutzer ermöglicht, eine Auswahl aus einem Wertebereich vorzunehmen.
     /// </summary>

@@ -1,0 +1,26 @@
+namespace NORREFEN.Helper.GUI
+{
+    /// <summary>
+    /// Kind of message window; it selects the buttons and the title of FrmMessageBox.
+    /// The callers name the same kinds under several spellings.
+    /// </summary>
+    public enum WindowType
+    {
+        Standard,
+        OK,
+        Ok,
+        OKOnly,
+        OKMessageBox,
+        Information,
+        Error,
+        ErrorWindow,
+        Critical,
+        Warning,
+        AlertWindow,
+        CloseWindow,
+        Question,
+        YesNo,
+        YesNoCancel,
+        RetryCancel
+    }
+}
