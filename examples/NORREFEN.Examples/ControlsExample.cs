@@ -27,9 +27,8 @@ namespace NORREFEN.Examples
                 table.Columns.Add("Time", typeof(string));
                 table.Columns.Add("Code", typeof(int));
                 table.Columns.Add("Text", typeof(string));
-                // The host hands the fault memory a new snapshot of its fault list on each change.
-                faults.Data = table.Copy();
-                faults.Clear += delegate { table.Rows.Clear(); faults.Data = table.Copy(); faults.MILState = MILStates.Off; };
+                faults.Data = table;
+                faults.Clear += delegate { table.Rows.Clear(); faults.MILState = MILStates.Off; };
                 bool alarm = false;
                 gauge.AlarmCalling += (sender, e) =>
                 {
@@ -38,7 +37,6 @@ namespace NORREFEN.Examples
                         return;
                     alarm = true;
                     table.Rows.Add(DateTime.Now.ToLongTimeString(), 0x0217, "Speed above " + gauge.AlarmHigh);
-                    faults.Data = table.Copy();
                     faults.MILState = MILStates.Blink;
                 };
                 form.Controls.AddRange(new Control[] { gauge, display, bits, field, faults });

@@ -606,7 +606,7 @@ namespace Infragistics.Win.UltraWinGrid
 			Rows = new RowsCollection(this);
 			View.Dock = DockStyle.Fill;
 			View.BindingContext = new BindingContext();
-			View.AutoGenerateColumns = true;
+			View.AutoGenerateColumns = false;
 			View.BackgroundColor = SystemColors.Window;
 			View.EditMode = DataGridViewEditMode.EditOnKeystrokeOrF2;
 			View.AllowUserToAddRows = false;
@@ -766,10 +766,17 @@ namespace Infragistics.Win.UltraWinGrid
 					View.DataMember = dataMember;
 					View.DataSource = dataSource;
 					UltraGridBand band = new UltraGridBand(DisplayLayout, this);
-					PropertyDescriptorCollection props = View.BindingContext[dataSource, dataMember].GetItemProperties();
-					foreach (DataGridViewColumn col in View.Columns) {
-						PropertyDescriptor p = props.Find(col.DataPropertyName, true);
-						band.Columns.List.Add(new UltraGridColumn(this, band, col, p == null ? col.ValueType : p.PropertyType));
+					// The grid makes the columns itself: the DataGridView drops and remakes the ones it generates
+					// whenever it rebinds (as it does once its handle is made), and the band's settings with them.
+					foreach (PropertyDescriptor p in View.BindingContext[dataSource, dataMember].GetItemProperties()) {
+						if (!p.IsBrowsable || typeof(ICollection).IsAssignableFrom(p.PropertyType)) continue;
+						DataGridViewColumn col = p.PropertyType == typeof(bool) ? new DataGridViewCheckBoxColumn()
+							: typeof(Image).IsAssignableFrom(p.PropertyType) ? (DataGridViewColumn)new DataGridViewImageColumn() : new DataGridViewTextBoxColumn();
+						col.Name = col.DataPropertyName = p.Name;
+						col.HeaderText = p.DisplayName;
+						col.ValueType = p.PropertyType;
+						View.Columns.Add(col);
+						band.Columns.List.Add(new UltraGridColumn(this, band, col, p.PropertyType));
 					}
 					DisplayLayout.Bands.Bands.Add(band);
 				}
@@ -846,7 +853,7 @@ namespace Infragistics.Win.UltraWinGrid
 			if (DisplayLayout == null) return;
 			UltraGridLayout layout = DisplayLayout;
 			AllowAddNew addNew = Setting(o => o.AllowAddNew, "AllowAddNew");
-			View.AllowUserToAddRows = addNew != AllowAddNew.Default && addNew != AllowAddNew.No && dataSource != null;
+			View.AllowUserToAddRows = addNew != AllowAddNew.Default && addNew != AllowAddNew.No && dataSource != null && Setting(o => o.AllowUpdate, "AllowUpdate") != DefaultableBoolean.False;
 			View.AllowUserToDeleteRows = Setting(o => o.AllowDelete, "AllowDelete") != DefaultableBoolean.False;
 			View.ReadOnly = Setting(o => o.AllowUpdate, "AllowUpdate") == DefaultableBoolean.False;
 			View.AllowUserToOrderColumns = Setting(o => o.AllowColMoving, "AllowColMoving") != AllowColMoving.NotAllowed;
