@@ -179,6 +179,8 @@ namespace NORREFEN.Ixdalin.Controls
                     ClearingColumns = false;
                     CreateColumns(true);
                     CreateCells();
+                    // New values are reported when they lie beyond a limit.
+                    SetLimit(true);
                     SetOperationPoint();
                     OnPropertyChanged("Value");
                 }
@@ -621,10 +623,6 @@ namespace NORREFEN.Ixdalin.Controls
                 {
                     mRootControl.Rows.Add(count);
                 }
-                foreach (DataGridViewRow row in mRootControl.Rows)
-                {
-                    row.HeaderCell.Style.BackColor = mRootControl.RowHeadersDefaultCellStyle.BackColor;
-                }
             }
             for (int y = 0; y < mRootControl.Rows.Count; y++)
             {
@@ -683,7 +681,7 @@ namespace NORREFEN.Ixdalin.Controls
                     }
                 }
             }
-            SetLimit(true);
+            SetLimit(false);
             AutoResize();
             mRootControl.Invalidate();
         }
@@ -696,6 +694,17 @@ namespace NORREFEN.Ixdalin.Controls
             if (mRootControl.RowHeadersVisible && mRootControl.Rows.Count > 0)
             {
                 mRootControl.AutoResizeRowHeadersWidth(DataGridViewRowHeadersWidthSizeMode.AutoSizeToAllHeaders);
+            }
+            // Mono gives every column its minimum as preferred width, so the minimum carries the
+            // width of the widest text.
+            foreach (DataGridViewColumn column in mRootControl.Columns)
+            {
+                int width = TextRenderer.MeasureText(System.Convert.ToString(column.HeaderCell.Value, CultureInfo), mRootControl.ColumnHeadersDefaultCellStyle.Font ?? Font).Width;
+                foreach (DataGridViewRow row in mRootControl.Rows)
+                {
+                    width = Math.Max(width, TextRenderer.MeasureText(System.Convert.ToString(row.Cells[column.Index].FormattedValue, CultureInfo), Font).Width);
+                }
+                column.MinimumWidth = Math.Max(5, width + mRootControl.DefaultCellStyle.Padding.Horizontal + 4);
             }
             AutoResizeColumns();
             AutoResizeRows();
