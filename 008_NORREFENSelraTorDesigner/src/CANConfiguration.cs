@@ -12,6 +12,7 @@ using Infragistics.Win.UltraWinListView;
 
 namespace NORREFEN.SelraTor.Designer
 {
+	using Convert = System.Convert;
 	public class CANConfiguration : Form
 	{
 		private CANConfigModel config;

@@ -61,16 +61,16 @@ internal class MeasurementDefinition {
         // The default range is set before the name is stored. An unknown name shows a message but
         // is still stored, and Min and Max keep their earlier values.
         set {
-            if (value == "KP650i") {
+            if (value == NonVolatileFloat) {
                 // Invariant culture keeps '.' as the decimal separator whatever the user's locale.
                 this.Min = System.Single.MinValue.ToString(CultureInfo.InvariantCulture);
                 this.Max = System.Single.MaxValue.ToString(CultureInfo.InvariantCulture);
             }
-            else if (value == "CMDZ50") {
+            else if (value == NonVolatileInteger) {
                 this.Min = System.Int32.MinValue.ToString(CultureInfo.InvariantCulture);
                 this.Max = System.Int32.MaxValue.ToString(CultureInfo.InvariantCulture);
             }
-            else if (value == "BooleanGroup") {
+            else if (value == NonVolatileBoolean) {
                 this.Min = "BooleanMin";
                 this.Max = "BooleanMax";
             }
@@ -121,13 +121,13 @@ internal class MeasurementDefinition {
         string charIdentifier = String.Empty;
         string fbName = this.FbName;
         if (fbName != null) {
-            if (fbName == "BooleanGroup") {
+            if (fbName == NonVolatileBoolean) {
                 charIdentifier = ResourceStrings.CHAR_NonVolatile_B;
             }
-            else if (fbName == "KP650i") {
+            else if (fbName == NonVolatileFloat) {
                 charIdentifier = ResourceStrings.CHAR_NonVolatile_F;
             }
-            else if (fbName == "CMDZ50") {
+            else if (fbName == NonVolatileInteger) {
                 charIdentifier = ResourceStrings.CHAR_NonVolatile_I;
             }
         }

@@ -441,5 +441,76 @@ internal class ResourceStrings {
             return ResourceManager.GetString("WizardName", resourceCulture);
         }
     }
-
+    
+    internal static string _settingsPstPeriod {
+        get {
+            return ResourceManager.GetString("_settingsPstPeriod", resourceCulture);
+        }
+    }
+    
+    internal static string _settingsPstEvent {
+        get {
+            return ResourceManager.GetString("_settingsPstEvent", resourceCulture);
+        }
+    }
+    
+    internal static string _settingsPstInitialize {
+        get {
+            return ResourceManager.GetString("_settingsPstInitialize", resourceCulture);
+        }
+    }
+    
+    internal static string Path_Entries {
+        get {
+            return ResourceManager.GetString("Path_Entries", resourceCulture);
+        }
+    }
+    
+    internal static string CHANGE_AXIS_RESCALE {
+        get {
+            return ResourceManager.GetString("CHANGE_AXIS_RESCALE", resourceCulture);
+        }
+    }
+    
+    internal static string CHANGE_AXIS_ADD_FUNC {
+        get {
+            return ResourceManager.GetString("CHANGE_AXIS_ADD_FUNC", resourceCulture);
+        }
+    }
+    
+    internal static string FUNC_Setting_versionID {
+        get {
+            return ResourceManager.GetString("FUNC_Setting_versionID", resourceCulture);
+        }
+    }
+    
+    internal static string Setting_Name {
+        get {
+            return ResourceManager.GetString("Setting_Name", resourceCulture);
+        }
+    }
+    
+    internal static string Setting_Value {
+        get {
+            return ResourceManager.GetString("Setting_Value", resourceCulture);
+        }
+    }
+    
+    internal static string Setting_UpperValue {
+        get {
+            return ResourceManager.GetString("Setting_UpperValue", resourceCulture);
+        }
+    }
+    
+    internal static string Setting_XCP_Access {
+        get {
+            return ResourceManager.GetString("Setting_XCP_Access", resourceCulture);
+        }
+    }
+    
+    internal static string Prop_OID_DASH_DeviceDescription {
+        get {
+            return ResourceManager.GetString("Prop_OID_DASH_DeviceDescription", resourceCulture);
+        }
+    }
 }

@@ -11,6 +11,7 @@ using System.Reflection;
 
 namespace NORREFEN.SelraTor.Designer
 {
+    using Convert = System.Convert;
     /// <summary>
     /// Holds one table's settings as typed properties. The constructor fills them by reflection
     /// from stored rows whose "Name" matches a public property name. Rows with no matching property
@@ -291,11 +292,11 @@ namespace NORREFEN.SelraTor.Designer
             settingValues = true;
             map.Increment = 1;
             map.FormatVisible = false;
-            map.Format = ValueObjectTypes.Static;
-            map.XAxisFormat = ValueObjectTypes.Static;
-            map.YAxisFormat = ValueObjectTypes.Static;
-            map.XAxisState = AxisStates.AutoScale;
-            map.YAxisState = AxisStates.AutoScale;
+            map.Format = ValueObjectTypes.Physical;
+            map.XAxisFormat = ValueObjectTypes.Physical;
+            map.YAxisFormat = ValueObjectTypes.Physical;
+            map.XAxisState = AxisStates.Editable;
+            map.YAxisState = AxisStates.Editable;
             map.AutoScale = true;
             map.IsReadOnly = false;
             map.XAxisMinimum = Single.MinValue;

@@ -15,13 +15,13 @@ using NORREFEN.SelraTor.Data;
 using NORREFEN.SelraTor.Data.Elements;
 using NORREFEN.SelraTor.Data.PBXCommon.Helpers;
 using NORREFEN.SelraTor.Data.PBXCommon.PST;
-using SelraTor.Data.Interface.v1._0;
 
 
 #endregion
 
 namespace NORREFEN.SelraTor.Designer
 {
+  using Convert = System.Convert;
   public class SelraTorFunctionBlockCatalogueWizard : Form, IFunctionBlockCatalogueWizard, IStructureEditorWizard
   {
     private const string FBNAME = "TwoDLookupTable";
@@ -494,7 +494,7 @@ namespace NORREFEN.SelraTor.Designer
           e.Cancel = true;
           return;
         }
-        if (e.Type == Ixdalin.Controls.AxisTypes.XAxis)
+        if (e.Type == Ixdalin.Controls.AxisTypes.X)
         {
           var rowValue = map.XAxisValue.Clone() as double[];
           if (rowValue != null)
@@ -514,7 +514,7 @@ namespace NORREFEN.SelraTor.Designer
             map.XAxisDisplayValue = Array.ConvertAll<double, string>(rowValue, xCell => xCell.ToString("F" + (map.XAxisDecimalPlaces), System.Globalization.CultureInfo.CurrentCulture));
           }
         }
-        else if (e.Type == Ixdalin.Controls.AxisTypes.YAxis)
+        else if (e.Type == Ixdalin.Controls.AxisTypes.Y)
         {
           var columnValue = map.YAxisValue.Clone() as double[];
           if (columnValue != null)
@@ -736,12 +736,11 @@ namespace NORREFEN.SelraTor.Designer
       characteristicView.ChartVisible = true;
       characteristicView.DataGridViewVisible = true;
       characteristicView.Characteristics.Add(this.map);
-      characteristicView.SetSupportHeaderEdit = false;
 
       // Edit handlers are attached only after the map is added to the view, so loading the map
       // does not count as an edit.
       characteristicView.EditTextValidating += new EventHandler<EditTextEventArgs>(CharacteristicView_EditTextValidating);
-      characteristicView.DataGridViewMap.MessageBoxEvent += new EventHandler<NORREFEN.Ixdalin.Designer.MessageBoxEventArgs>(MessageBoxEvent);
+      characteristicView.MessageBoxEvent += new EventHandler<NORREFEN.Ixdalin.Designer.MessageBoxEventArgs>(MessageBoxEvent);
       characteristicView.MapChanged += new EventHandler<MapValueChangedEventArgs>(CharacteristicView_MapChanged);
       characteristicView.AxisChanged += new EventHandler<AxisChangedEventArgs>(CharacteristicView_AxisChanged);
 
@@ -813,7 +812,7 @@ namespace NORREFEN.SelraTor.Designer
 
         // Removes the handlers added in Load. designSurface1.PropertyChanged is not removed here.
         this.characteristicView.EditTextValidating -= new EventHandler<EditTextEventArgs>(CharacteristicView_EditTextValidating);
-        this.characteristicView.DataGridViewMap.MessageBoxEvent -= new EventHandler<NORREFEN.Ixdalin.Designer.MessageBoxEventArgs>(MessageBoxEvent);
+        this.characteristicView.MessageBoxEvent -= new EventHandler<NORREFEN.Ixdalin.Designer.MessageBoxEventArgs>(MessageBoxEvent);
         this.characteristicView.MapChanged -= new EventHandler<MapValueChangedEventArgs>(CharacteristicView_MapChanged);
         this.characteristicView.AxisChanged -= new EventHandler<AxisChangedEventArgs>(CharacteristicView_AxisChanged);
         

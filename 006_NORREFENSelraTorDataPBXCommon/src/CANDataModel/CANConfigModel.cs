@@ -15,6 +15,7 @@ using NORREFEN.SelraTor.Data.PBXCommon.PST;
 
 namespace NORREFEN.SelraTor.Data.PBXCommon.CANDataModel
 {
+	using Convert = System.Convert;
 	[Serializable]
 	public class CANConfigModel
 	{
@@ -505,7 +506,7 @@ namespace NORREFEN.SelraTor.Data.PBXCommon.CANDataModel
 			// start bit.
 			if (signal.RowCtrSignal == null)
 			{
-				signalInConfig = new CANSignalMUXOrSIGComparisonDummy { sBit = (int)signal.DataStart, FBIDSimple = functionBlockIdSimple };
+				signalInConfig = new CANSignalMUXOrSIGComparisonDummy { sBit = (byte)signal.DataStart, FBIDSimple = functionBlockIdSimple };
 				siblingSignals = messageBoxInConfig.ChildSignals;
 			}
 			else
@@ -517,7 +518,7 @@ namespace NORREFEN.SelraTor.Data.PBXCommon.CANDataModel
 				{
 					return false;
 				}
-				signalInConfig = new CANSignal_MSIGComparisonDummy { RCValue = (int)signal.RowCtrVal, sBit = (int)signal.DataStart, FBIDSimple = functionBlockIdSimple };
+				signalInConfig = new CANSignal_MSIGComparisonDummy { RCValue = (int)signal.RowCtrVal, sBit = (byte)signal.DataStart, FBIDSimple = functionBlockIdSimple };
 				siblingSignals = muxSignal.MultiplexedSignals.Cast<CANSignal>();
 			}
 			List<int> checkDummy;
@@ -584,8 +585,8 @@ namespace NORREFEN.SelraTor.Data.PBXCommon.CANDataModel
 			{
 				CANSignal_In_SIG canSignal = new CANSignal_In_SIG();
 				canSignal.timeout = timeoutValue;
-				canSignal.sBit = (int)selSignal.DataStart;
-				canSignal.len = (int)selSignal.DataLength;
+				canSignal.sBit = (byte)selSignal.DataStart;
+				canSignal.len = (byte)selSignal.DataLength;
 				canSignal.bigEndian = selSignal.BigEndian;
 				canSignal.signed = selSignal.Signed;
 				canSignal.@float = (selSignal.IsFloat > 0);
@@ -612,8 +613,8 @@ namespace NORREFEN.SelraTor.Data.PBXCommon.CANDataModel
 				{
 					existingMux = new CANSignal_In_MUX();
 					existingMux.timeout = 0;
-					existingMux.sBit = (int) selSignal.RowCtrSignal.DataStart;
-					existingMux.len = (int) selSignal.RowCtrSignal.DataLength;
+					existingMux.sBit = (byte)selSignal.RowCtrSignal.DataStart;
+					existingMux.len = (byte)selSignal.RowCtrSignal.DataLength;
 					existingMux.bigEndian = selSignal.RowCtrSignal.BigEndian;
 					existingMux.signed = selSignal.RowCtrSignal.Signed;
 					// The multiplexer's float flag is taken from the multiplexed signal, not from
@@ -627,7 +628,7 @@ namespace NORREFEN.SelraTor.Data.PBXCommon.CANDataModel
 				}
 				else
 				{
-					existingMux.len = (int) selSignal.RowCtrSignal.DataLength;
+					existingMux.len = (byte)selSignal.RowCtrSignal.DataLength;
 					existingMux.bigEndian = selSignal.RowCtrSignal.BigEndian;
 					existingMux.signed = selSignal.RowCtrSignal.Signed;
 					existingMux.outFact = selSignal.RowCtrSignal.Factor;
@@ -635,8 +636,8 @@ namespace NORREFEN.SelraTor.Data.PBXCommon.CANDataModel
 					existingMux.Name = selSignal.RowCtrSignal.Name;
 				}
 				canSignal.timeout = timeoutValue;
-				canSignal.sBit = (int)selSignal.DataStart;
-				canSignal.len = (int)selSignal.DataLength;
+				canSignal.sBit = (byte)selSignal.DataStart;
+				canSignal.len = (byte)selSignal.DataLength;
 				canSignal.bigEndian = selSignal.BigEndian;
 				canSignal.signed = selSignal.Signed;
 				canSignal.@float = (selSignal.IsFloat > 0);
@@ -723,8 +724,8 @@ namespace NORREFEN.SelraTor.Data.PBXCommon.CANDataModel
 			if (selSignal.RowCtrSignal == null)
 			{
 				CANSignal_Out_SIG canSignal = new CANSignal_Out_SIG();
-				canSignal.sBit = (int)selSignal.DataStart;
-				canSignal.len = (int)selSignal.DataLength;
+				canSignal.sBit = (byte)selSignal.DataStart;
+				canSignal.len = (byte)selSignal.DataLength;
 				canSignal.bigEndian = selSignal.BigEndian;
 				canSignal.signed = selSignal.Signed;
 				canSignal.@float = (selSignal.IsFloat > 0);
@@ -747,8 +748,8 @@ namespace NORREFEN.SelraTor.Data.PBXCommon.CANDataModel
 				if (existingMux == null)
 				{
 					existingMux = new CANSignal_Out_MUX();
-					existingMux.sBit = (int)selSignal.RowCtrSignal.DataStart;
-					existingMux.len = (int)selSignal.RowCtrSignal.DataLength;
+					existingMux.sBit = (byte)selSignal.RowCtrSignal.DataStart;
+					existingMux.len = (byte)selSignal.RowCtrSignal.DataLength;
 					existingMux.bigEndian = selSignal.RowCtrSignal.BigEndian;
 					existingMux.signed = selSignal.RowCtrSignal.Signed;
 					existingMux.@float = (selSignal.IsFloat > 0);
@@ -760,15 +761,15 @@ namespace NORREFEN.SelraTor.Data.PBXCommon.CANDataModel
 				}
 				else
 				{
-					existingMux.len = (int)selSignal.RowCtrSignal.DataLength;
+					existingMux.len = (byte)selSignal.RowCtrSignal.DataLength;
 					existingMux.bigEndian = selSignal.RowCtrSignal.BigEndian;
 					existingMux.signed = selSignal.RowCtrSignal.Signed;
 					existingMux.fact = selSignal.RowCtrSignal.Factor;
 					existingMux.offs = selSignal.RowCtrSignal.Offset;
 					existingMux.Name = selSignal.RowCtrSignal.Name;
 				}
-				canSignal.sBit = (int)selSignal.DataStart;
-				canSignal.len = (int)selSignal.DataLength;
+				canSignal.sBit = (byte)selSignal.DataStart;
+				canSignal.len = (byte)selSignal.DataLength;
 				canSignal.bigEndian = selSignal.BigEndian;
 				canSignal.signed = selSignal.Signed;
 				canSignal.@float = (selSignal.IsFloat > 0);

@@ -1,5 +1,6 @@
 namespace NORREFEN.SelraTor.Data.PBXCommon.CANDataModel
 {
+    using Convert = System.Convert;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;

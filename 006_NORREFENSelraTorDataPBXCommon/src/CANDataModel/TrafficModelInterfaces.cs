@@ -22,7 +22,7 @@ namespace NORREFEN.SelraTor.Data.PBXCommon.CANDataModel
         int ValueToBeSorted { get; }
     }
 
-    public interface ICANSignal_MSIG : IHasFbAssociated
+    public interface ICANSignal_MSIG : IHasFbAssociated, ICANSignal_HasStartBit
     {
         int RCValue { get; set; }
     }

@@ -1,5 +1,4 @@
 namespace NORREFEN.SelraTor.Data.PBXCommon.DBC {
-    using NORREFEN.SelraTor.Data.Interface;
     using NORREFEN.SelraTor.Data.PBXCommon.Properties;
     using System;
     using System.ComponentModel;

@@ -10,6 +10,7 @@ using System.Linq;
 
 namespace NORREFEN.SelraTor.Data.PBXCommon.Helpers
 {
+	using Convert = System.Convert;
 	public static class SaveLoadHelper
 	{
 		/// <summary>
@@ -48,6 +49,11 @@ namespace NORREFEN.SelraTor.Data.PBXCommon.Helpers
         
         public const string PRGA2LMeasurementsIdentifier = "%%LoggingEnabledConnectors%%";
 		public const string PRGA2LXcpEnableIdentifier = "%%XCPEnabledAccess%%";
+		/// <summary>
+		/// The name of the A2L template in a PRG ("{0}_{1}.a2l", as GetA2LTemplateRelPath makes it from
+		/// PRGOutputNameTemplate), and with configuration name and client filled in, of the exported A2L.
+		/// </summary>
+		public const string FormatExportA2LFilePath = PRGOutputNameTemplate + ".a2l";
 
 		private static string CANSIGNALKEY = "CanSignal";
 		

@@ -21,6 +21,7 @@ using System.Windows.Forms;
 
 namespace NORREFEN.SelraTor.Designer
 {
+	using Convert = System.Convert;
 	/// <summary>
 	/// A wizard for configuring one CAN output function block, plus validation of CAN outputs
 	/// across all clients.
@@ -97,7 +98,7 @@ namespace NORREFEN.SelraTor.Designer
 			// Models are created and consolidated, and conflicts reported, before the selection is
 			// checked. This happens even when the dialog then closes.
 			CANConfigModel.CreateAllNotExistingModels(this.Elements, true);
-			CANConfigModel.ConsolidateModels(this.Elements, ref y);
+			CANConfigModel.ConsolidateModels(this.Elements, out y);
 			GUIHelper.ShowConflictedMesssageBoxesMessages(y);
 			// With no selected block the dialog closes without a message. With more than one it
 			// shows an error first.
@@ -143,15 +144,18 @@ namespace NORREFEN.SelraTor.Designer
 				this.Close();
 				return;
 			}
-			this.canConfig.RemoveUnusedSignals(this.Elements);
-			if (this.functionBlock.Client != null)
+			if (this.functionBlock.Client == null)
+			{
+				this.canConfig.RemoveUnusedSignals(this.Elements);
+			}
+			else
 			{
 				this.canConfig.RemoveUnusedSignals(this.functionBlock.Client);
 			}
 			// Unused signals are removed and indices renumbered before the DBC file and interfaces
 			// are read, so the existing-signal lookup sees the cleaned model.
-			List<CANSignal> renumbered = null;
-			this.canConfig.RenumberCANOutIndex(ref renumbered);
+			List<Tuple<CANSignal, uint, uint>> renumbered = null;
+			this.canConfig.RenumberCANOutIndex(out renumbered);
 			this.dbcFileName = SaveLoadHelper.ReadPropertyFromFB<string>(Module.s<string>(2127774730U), this.functionBlock);
 			this.canConfig.InitializeFromPST(this.deviceDescription);
 			this.FillInterfaces();
@@ -200,7 +204,7 @@ namespace NORREFEN.SelraTor.Designer
 					int count3 = 0;
 					// The three counts come back by ref for the info line. The file name and
 					// directory are updated even when loading returns null.
-					DBCFile dbcFile = SaveLoadHelper.LoadDBCFile(openFileDialog.FileName, safeFileName, directoryName, this.functionBlock, this.Elements, ref count1, ref count2, ref count3);
+					DBCFile dbcFile = SaveLoadHelper.LoadDBCFile(openFileDialog.FileName, safeFileName, directoryName, this.functionBlock, this.Elements, out count1, out count2, out count3);
 					this.dbcFileName = safeFileName;
 					this.dbcDirectory = directoryName;
 					if (dbcFile != null)
@@ -395,7 +399,7 @@ namespace NORREFEN.SelraTor.Designer
 			List<KeyValuePair<SelraTorClient, List<KeyValuePair<CANMb, MoveConflictState>>>> list = null;
 			SaveLoadHelper.LoadLegacyData(input);
 			CANConfigModel.CreateAllNotExistingModels(input, true);
-			CANConfigModel.ConsolidateModels(input, ref list);
+			CANConfigModel.ConsolidateModels(input, out list);
 			GUIHelper.ShowConflictedMesssageBoxesMessages(list);
 			foreach (SelraTorClient selraTorClient in input.ElementClients)
 			{
@@ -412,7 +416,7 @@ namespace NORREFEN.SelraTor.Designer
 					CustomMessageBox.Show(WindowType.CloseWindow, HeaderImage.Warning, text, null, false, false);
 					return false;
 				}
-				List<CANSignal> list2 = canconfigModel.GetSignalsWithFbs().ToList<CANSignal>();
+				List<Tuple<CANSignal, uint, uint>> list2 = canconfigModel.GetSignalsWithFbs().ToList();
 				List<KeyValuePair<SelraTorFunctionBlock, CANSignal>> list3 = SaveLoadHelper.GetSignalsForFunctionBlocks(list2, listOfCANOutBlocks).ToList<KeyValuePair<SelraTorFunctionBlock, CANSignal>>();
 				foreach (KeyValuePair<SelraTorFunctionBlock, CANSignal> keyValuePair in list3)
 				{
@@ -441,7 +445,7 @@ namespace NORREFEN.SelraTor.Designer
 							foreach (CANSignal_Out_MSIG canSignal_Out_MSIG in multiplexedSignals)
 							{
 								List<int> list5 = new List<int>();
-								if (CANConfigModel.CheckSignalExisting(canSignal_Out_MSIG, canSignal_Out_MUX.ChildSignals, ref list5))
+								if (CANConfigModel.CheckSignalExisting(canSignal_Out_MSIG, canSignal_Out_MUX.ChildSignals, out list5))
 								{
 									text3 = text3 + Module.v<string>(3070820515U) + ((CANSignal)canSignal_Out_MSIG).Name + Module.u<string>(3522669438U) + selraTorClient.Name + Module.u<string>(243179104U);
 									List<string> list6 = new List<string>();
@@ -463,7 +467,7 @@ namespace NORREFEN.SelraTor.Designer
 						else
 						{
 							List<int> list7 = new List<int>();
-							if (CANConfigModel.CheckSignalExisting(canSignal_Out, canmb_Out.ChildSignals, ref list7))
+							if (CANConfigModel.CheckSignalExisting(canSignal_Out, canmb_Out.ChildSignals, out list7))
 							{
 								text3 = text3 + Module.s<string>(4229168365U) + ((CANSignal)canSignal_Out).Name + Module.v<string>(3540358066U) + selraTorClient.Name + Module.u<string>(243179104U);
 								List<string> list8 = new List<string>();
@@ -487,11 +491,11 @@ namespace NORREFEN.SelraTor.Designer
 					CustomMessageBox.Show(WindowType.CloseWindow, HeaderImage.Warning, text3, null, false, false);
 					return false;
 				}
-				List<CANSignal> list4 = null;
-				canconfigModel.RenumberCANOutIndex(ref list4);
+				List<Tuple<CANSignal, uint, uint>> list4 = null;
+				canconfigModel.RenumberCANOutIndex(out list4);
 				// A client with any CAN out blocks is saved after renumbering, warned about and
 				// returns false, so later clients are not checked.
-				if (listOfCANOutBlocks.Count > 0)
+				if (list4.Count > 0)
 				{
 					text = Module.s<string>(1952773743U) + selraTorClient.Name + Module.w<string>(3926388031U);
 					canconfigModel.Save(selraTorClient);
@@ -724,8 +728,8 @@ namespace NORREFEN.SelraTor.Designer
 			// block has one, otherwise the project elements.
 			this.canConfig.AddOutSignal(dbcsignal, this.functionBlock, num);
 			this.DataChanged = true;
-			List<CANSignal> renumbered = null;
-			this.canConfig.RenumberCANOutIndex(ref renumbered);
+			List<Tuple<CANSignal, uint, uint>> renumbered = null;
+			this.canConfig.RenumberCANOutIndex(out renumbered);
 			if (this.functionBlock.Client != null)
 			{
 				this.canConfig.Save(this.functionBlock.Client);

@@ -10,6 +10,7 @@ using System.Linq;
 
 namespace NORREFEN.SelraTor.Designer
 {
+    using Convert = System.Convert;
     public partial class SelraTorFunctionBlockCatalogueWizard
     {
         /// <summary>
@@ -33,7 +34,7 @@ namespace NORREFEN.SelraTor.Designer
                 List<SelraTorFunctionBlockCatalogue> Catalogues = Elements.ElementFunctionBlockCatalogues.ToList().FindAll((x) => ((x.Name.Equals(ResourceStrings.Nv_I))
                                                                                                                                || (x.Name.Equals(ResourceStrings.Nv_B))
                                                                                                                                || (x.Name.Equals(ResourceStrings.Nv_F)))
-                                                                                                                               && (x.Namespace.StartsWith(SiemensTia_PBXConstants.NameSpace_PST_FunctionBlock)));
+                                                                                                                               && (x.Namespace.StartsWith(SelraTorPBXConstants.NameSpace_PST_FunctionBlock)));
                 if (Catalogues.Count == 0)
                 {
                     return false;
@@ -77,7 +78,7 @@ namespace NORREFEN.SelraTor.Designer
                             }
                             // A later matching row overwrites an earlier one within the same
                             // block, so the last row decides that block.
-                            blnPSTExists = Convert.ToBoolean(xDataRow["Data"].ToString());
+                            blnPSTExists = Convert.ToBoolean(xDataRow["Value"].ToString());
                         }
                     }
                     finally

@@ -1,0 +1,131 @@
+using System;
+using System.IO;
+using System.Xml.Serialization;
+
+namespace NORREFEN.SelraTor.Data.PBXCommon.PST
+{
+	/// <summary>
+	/// The device description of a PST package (racelab\DeviceDescription.xml): per ECU the CAN
+	/// interfaces with their baud rates, the function block limits and the export file naming.
+	/// </summary>
+	[Serializable]
+	[XmlRoot("DeviceDescription")]
+	public class DeviceDescription
+	{
+		private static XmlSerializer serializer;
+
+		[XmlElement("ECU")]
+		public DeviceDescriptionECU[] ECU { get; set; }
+
+		/// <summary>
+		/// Prepares the XML reader, so that the first Deserialize does not wait for it.
+		/// </summary>
+		public static void Initialize()
+		{
+			if (serializer == null)
+			{
+				serializer = new XmlSerializer(typeof(DeviceDescription));
+			}
+		}
+
+		public static DeviceDescription Deserialize(string path)
+		{
+			Initialize();
+			using (FileStream stream = File.OpenRead(path))
+			{
+				return (DeviceDescription)serializer.Deserialize(stream);
+			}
+		}
+	}
+
+	[Serializable]
+	public class DeviceDescriptionECU
+	{
+		[XmlElement("CAN_IO")]
+		public DeviceDescriptionECUCAN_IO[] CAN_IO { get; set; }
+
+		[XmlElement("Functionblocks")]
+		public DeviceDescriptionECUFunctionblocks[] Functionblocks { get; set; }
+
+		[XmlElement("Exportfile")]
+		public DeviceDescriptionECUExportfile[] Exportfile { get; set; }
+	}
+
+	[Serializable]
+	public class DeviceDescriptionECUCAN_IO
+	{
+		[XmlElement("CANInterface")]
+		public DeviceDescriptionECUCAN_IOCANInterface[] CANInterface { get; set; }
+
+		[XmlArrayItem("Baudrate")]
+		public DeviceDescriptionECUCAN_IOBaudratesBaudrate[] Baudrates { get; set; }
+	}
+
+	[Serializable]
+	public class DeviceDescriptionECUCAN_IOCANInterface
+	{
+		[XmlAttribute]
+		public string Name { get; set; }
+
+		[XmlAttribute]
+		public uint Num { get; set; }
+
+		[XmlAttribute]
+		public string ResistorSwitch { get; set; }
+
+		[XmlAttribute]
+		public string BaudrateSwitch { get; set; }
+
+		/// <summary>
+		/// The name, as lists of interfaces show it.
+		/// </summary>
+		public override string ToString()
+		{
+			return Name;
+		}
+	}
+
+	[Serializable]
+	public class DeviceDescriptionECUCAN_IOBaudratesBaudrate
+	{
+		[XmlAttribute]
+		public string rate { get; set; }
+	}
+
+	[Serializable]
+	public class DeviceDescriptionECUFunctionblocks
+	{
+		[XmlElement("TwoDLookupTable")]
+		public DeviceDescriptionECUFunctionblocksCount[] TwoDLookupTable { get; set; }
+	}
+
+	/// <summary>
+	/// How many blocks of a kind the device holds.
+	/// </summary>
+	[Serializable]
+	public class DeviceDescriptionECUFunctionblocksCount
+	{
+		[XmlAttribute]
+		public string Count { get; set; }
+	}
+
+	[Serializable]
+	public class DeviceDescriptionECUExportfile
+	{
+		[XmlElement("EPK")]
+		public DeviceDescriptionECUExportfileEPK[] EPK { get; set; }
+	}
+
+	/// <summary>
+	/// Concat "true" names the exported A2L after configuration, PST and client, cut to Length characters.
+	/// </summary>
+	[Serializable]
+	public class DeviceDescriptionECUExportfileEPK
+	{
+		[XmlAttribute]
+		public string Concat { get; set; }
+
+		[XmlAttribute]
+		public string Length { get; set; }
+	}
+}

@@ -1,0 +1,9 @@
+namespace NORREFEN.SelraTor.Data.Elements
+{
+	public enum ClientTypes
+	{
+		None,
+		ePXModules,
+		ePXCommon
+	}
+}

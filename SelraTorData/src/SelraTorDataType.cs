@@ -1,0 +1,18 @@
+namespace NORREFEN.SelraTor.Data
+{
+	/// <summary>
+	/// Data type of a connector. The wizards name the 32-bit types in several ways, so Int32 and
+	/// Integer stand for Long, and Real and Float for Double.
+	/// </summary>
+	public enum SelraTorDataType
+	{
+		Boolean,
+		Int8,
+		Long,
+		Double,
+		Int32 = Long,
+		Integer = Long,
+		Real = Double,
+		Float = Double
+	}
+}

@@ -1,0 +1,180 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Windows.Forms;
+using NORREFEN.SelraTor.Data;
+using NORREFEN.SelraTor.Data.Elements;
+using NORREFEN.SelraTor.Data.PBXCommon.CANDataModel;
+using NORREFEN.SelraTor.Data.PBXCommon.Helpers;
+using NORREFEN.SelraTor.Data.PBXCommon.PST;
+
+namespace NORREFEN.Examples
+{
+    /// <summary>
+    /// selrator [seconds]: does the structure editor's part for the three wizard plug-ins. It builds a
+    /// configuration with one device (client) from a small PST package and some function blocks, loads
+    /// each wizard assembly, hands it the configuration, the selected blocks and the file name, shows
+    /// it (closing it after the given seconds, if any), then calls ValidateConfig, and New and Saved
+    /// where the wizard takes element hooks, and prints what changed.
+    /// </summary>
+    public static class SelratorExample
+    {
+        private static readonly string[] Wizards = { "NORREFEN.SelraTor.Designer", "NORREFEN.SelraTor.Designer.TwoDLookupTable", "NORREFEN.SelraTor.Designer.CanOut" };
+
+        public static int Run(string[] args)
+        {
+            int seconds = args.Length > 0 ? int.Parse(args[0]) : 0;
+            string dir = Path.Combine(Path.GetTempPath(), "selrator-example");
+            Directory.CreateDirectory(dir);
+            string configuration = Path.Combine(dir, "Demo.str");
+
+            SelraTorElements elements = new SelraTorElements();
+            SelraTorClient client = elements.AddClient("PBX 1", ClientTypes.ePXModules);
+            SaveLoadHelper.LoadPSTData(WritePst(dir), client);
+            // the CAN out wizard reads the device description under a key its string table hides; its
+            // accessor's stand-in names that key "s751385184"
+            client.SetWizardProperty("s751385184", client.GetWizardProperty(SaveLoadHelper.DeviceDescription_Name));
+            SelraTorFunctionBlock speed = AddBlock(elements, client, "Sensor", "PBX190.IO", "Engine Speed", false);
+            speed.ConnectorOutputs[0].EventEnabled = true;
+            speed.ConnectorOutputs[0].DataLogCycle = 100;
+            SelraTorFunctionBlock table = AddBlock(elements, client, "TwoDLookupTable", "Function.Map", "Map1", false);
+            SetSettings(table, "BreakpointsColumnCount|3|0|BreakpointsRowCount|3|0|BreakpointsColumn|4||BreakpointsRow|4||TableData1|4||TableData2|4||TableData3|4||TableData4|4||LookupMethod|3|0");
+            SelraTorFunctionBlock canOut = AddBlock(elements, client, "CAN_Output", "PBX190.CAN.Output", "CanOut1", true);
+            Dictionary<string, SelraTorFunctionBlock> selected = new Dictionary<string, SelraTorFunctionBlock> { { Wizards[1], table }, { Wizards[2], canOut } };
+
+            foreach (string name in Wizards)
+            {
+                Console.WriteLine("== " + name);
+                Form wizard;
+                try
+                {
+                    Assembly assembly = Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name + ".dll"));
+                    wizard = (Form)Activator.CreateInstance(assembly.GetTypes().First(x => typeof(IFunctionBlockCatalogueWizard).IsAssignableFrom(x)));
+                }
+                catch (Exception e)
+                {
+                    Console.WriteLine("not shown: " + (e.InnerException ?? e).Message);
+                    continue;
+                }
+                IFunctionBlockCatalogueWizard catalogueWizard = (IFunctionBlockCatalogueWizard)wizard;
+                IStructureEditorWizard editorWizard = (IStructureEditorWizard)wizard;
+                Console.WriteLine("{0}: {1} (tool bar: {2})", catalogueWizard.Name, catalogueWizard.Description, catalogueWizard.VisibleInToolBar);
+                editorWizard.Elements = elements;
+                editorWizard.ConfigurationFileName = configuration;
+                catalogueWizard.SelectedFunctionBlocks = selected.ContainsKey(name) ? new List<SelraTorFunctionBlock> { selected[name] } : new List<SelraTorFunctionBlock>();
+                IElementHooks hooks = wizard as IElementHooks;
+                if (hooks != null)
+                {
+                    Console.WriteLine("New: " + hooks.New(elements));
+                }
+
+                using (Timer close = new Timer { Interval = Math.Max(1, seconds) * 1000 })
+                {
+                    close.Tick += delegate { foreach (Form form in Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToList()) { form.Close(); } };
+                    close.Enabled = seconds > 0;
+                    Console.WriteLine("shown: " + wizard.ShowDialog() + ", data changed: " + editorWizard.DataChanged);
+                    Console.WriteLine("ValidateConfig: " + editorWizard.ValidateConfig(elements));
+                }
+                if (hooks != null)
+                {
+                    hooks.Saved(Save(elements, configuration), configuration);
+                }
+                wizard.Dispose();
+                PrintConfiguration(elements, dir);
+            }
+            return 0;
+        }
+
+        private static SelraTorFunctionBlock AddBlock(SelraTorElements elements, SelraTorClient client, string catalogue, string nameSpace, string name, bool valueIsInput)
+        {
+            SelraTorFunctionBlockCatalogue cat = new SelraTorFunctionBlockCatalogue(catalogue, nameSpace);
+            elements.ElementFunctionBlockCatalogues.Add(cat);
+            int id = elements.ElementFunctionBlocks.Count + 1;
+            SelraTorFunctionBlock block = new SelraTorFunctionBlock(elements, cat, id, name) { Client = client };
+            SelraTorConnector value = new SelraTorConnector(block, new SelraTorConnectorCatalogue("Value", SelraTorDataType.Double), id * 10);
+            (valueIsInput ? block.ConnectorInputs : block.ConnectorOutputs).Add(value);
+            elements.ElementFunctionBlocks.Add(block);
+            return block;
+        }
+
+        /// <summary>
+        /// Gives a new block the settings its catalogue defines ("Name|DataType|Value|...").
+        /// </summary>
+        private static void SetSettings(SelraTorFunctionBlock block, string pipe)
+        {
+            System.Data.DataTable table = SelraTorFunctionBlockConfiguration.GetSettingDataTable(block);
+            string[] parts = pipe.Split('|');
+            for (int i = 0; i < parts.Length; i += 3)
+            {
+                table.Rows.Add(parts[i], int.Parse(parts[i + 1]), parts[i + 2]);
+            }
+            SelraTorFunctionBlockConfiguration.SetSettingPipeString(block, table, true);
+        }
+
+        /// <summary>
+        /// Writes the configuration as the editor saves it and returns the clone read back from the file.
+        /// </summary>
+        private static SelraTorElements Save(SelraTorElements elements, string file)
+        {
+            BinaryFormatter formatter = new BinaryFormatter();
+            using (FileStream stream = File.Create(file))
+            {
+                formatter.Serialize(stream, elements);
+            }
+            AppDomain.CurrentDomain.AssemblyResolve += SelraTorElements.AutomaticAssemblyResolve;
+            try
+            {
+                using (FileStream stream = File.OpenRead(file))
+                {
+                    return (SelraTorElements)formatter.Deserialize(stream);
+                }
+            }
+            finally
+            {
+                AppDomain.CurrentDomain.AssemblyResolve -= SelraTorElements.AutomaticAssemblyResolve;
+            }
+        }
+
+        private static void PrintConfiguration(SelraTorElements elements, string dir)
+        {
+            Console.WriteLine("blocks: " + string.Join(", ", elements.ElementFunctionBlocks.Select(x => x.Name)));
+            foreach (SelraTorClient client in elements.ElementClients)
+            {
+                CANConfigModel model = CANConfigModel.Load(client);
+                Console.WriteLine("client {0}: CAN interfaces {1}, out messages {2}", client.Name, model == null ? 0 : model.Can.Count, model == null ? 0 : model.CanOut.Count);
+            }
+            Console.WriteLine("files: " + string.Join(", ", Directory.GetFiles(dir).Select(Path.GetFileName).OrderBy(x => x)));
+        }
+
+        /// <summary>
+        /// A small PST package: the device description, fault memory and the A2L and tool files of the PRG export.
+        /// </summary>
+        private static string WritePst(string dir)
+        {
+            string content = Path.Combine(dir, "pst");
+            Dictionary<string, string> files = new Dictionary<string, string>
+            {
+                { "racelab/DeviceDescription.xml", "<DeviceDescription><ECU><CAN_IO><CANInterface Name=\"CAN A\" Num=\"0\" ResistorSwitch=\"true\" BaudrateSwitch=\"true\" />"
+                    + "<Baudrates><Baudrate rate=\"500000\" /><Baudrate rate=\"1000000\" /></Baudrates></CAN_IO><Functionblocks><TwoDLookupTable Count=\"4\" /></Functionblocks></ECU></DeviceDescription>" },
+                { "racelab/FaultMemory.xml", "<FaultMemory />" },
+                { "racelab/DeviceDescription2RaceCon.xml", "<RaceCon />" },
+                { "racelab/ECU/pbx-head.a2l", "/* $CONFIG_NAME$ */\r\n" },
+                { "racelab/ECU/pbx-tail.a2l", "/* $IP$ */\r\n" },
+                { "racecon/entries.py", "ip = '$IP$'" },
+                { "racecon/ECU/ecu.cfg", "" },
+            };
+            foreach (KeyValuePair<string, string> file in files)
+            {
+                string path = Path.Combine(content, file.Key);
+                Directory.CreateDirectory(Path.GetDirectoryName(path));
+                File.WriteAllText(path, file.Value);
+            }
+            string pst = Path.Combine(dir, "Device.pst");
+            PSTFile.Create(content, pst).Dispose();
+            return pst;
+        }
+    }
+}
