@@ -2,7 +2,6 @@ using System;
 using System.Security;
 using System.Diagnostics.CodeAnalysis;
 using NORREFEN.ModeOne.Design.Language;
-using NORREFEN.ModeOne.Data.Interfaces;
 
 /// <summary>
 /// Cette classe permet de créer une instance d'objet permettant de récupérée les paramètres

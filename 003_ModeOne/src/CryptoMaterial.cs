@@ -2,11 +2,6 @@ using System;
 using System.Security;
 using NORREFEN.ModeOne.Design.Language;
 internal partial class CryptoMaterial : IDisposable {
-    private static byte[] ConfigBlobOne;
-    private static byte[] ConfigBlobTwo;
-    private static byte[] ConfigBlobThree;
-    private static SecureString CachedSecretOne;
-    private static SecureString CachedSecretTwo;
     private SecureString encryptionKey = null;
     private SecureString initVector = null;
     /// <summary>

@@ -18,7 +18,7 @@ internal static class CurrentUser
             try
             {
                 // Signed on means the principal holds at least one right.
-                retVal = ((RightsPrincipal)Thread.CurrentPrincipal).GetRightCount() > 0;
+                retVal = ((RightsPrincipal)Thread.CurrentPrincipal).GetUserNumber() > 0;
             }
             catch
             {
@@ -70,7 +70,7 @@ internal static class CurrentUser
 
             try
             {
-                retVal = ((RightsPrincipal)Thread.CurrentPrincipal).GetRightCount();
+                retVal = ((RightsPrincipal)Thread.CurrentPrincipal).GetUserNumber();
             }
             catch
             {
@@ -115,7 +115,7 @@ internal static class CurrentUser
             {
                 foreach (string right in rights)
                 {
-                    if (((RightsPrincipal)Thread.CurrentPrincipal).IsInRight(right))
+                    if (((RightsPrincipal)Thread.CurrentPrincipal).HasRight(right))
                     {
                         retVal = true;
                         break;
@@ -138,7 +138,7 @@ internal static class CurrentUser
 
         try
         {
-            retVal = ((RightsPrincipal)Thread.CurrentPrincipal).IsInRight(right);
+            retVal = ((RightsPrincipal)Thread.CurrentPrincipal).HasRight(right);
         }
         catch
         {

@@ -79,10 +79,10 @@ internal static class RightsLedger
     {
         DataTable _cDataTable = new DataTable("RightsView");
         _cDataTable.Locale = System.Globalization.CultureInfo.InvariantCulture;
-        _cDataTable.Columns.Add("Id", typeof(Object));
-        _cDataTable.Columns.Add("RightsName", typeof(String));
-        _cDataTable.Columns.Add("RightsSource", typeof(String));
-        _cDataTable.Columns.Add("Selected", typeof(Boolean));
+        _cDataTable.Columns.Add("RIGHT", typeof(Object));
+        _cDataTable.Columns.Add("SOURCE", typeof(String));
+        _cDataTable.Columns.Add("DESCRIPTION", typeof(String));
+        _cDataTable.Columns.Add("GRANTED", typeof(Boolean));
 
         // Unauthorised users get the empty but fully shaped table, so bound grids still find their
         // columns.
@@ -100,7 +100,7 @@ internal static class RightsLedger
                 isSuperSource = _cRight.SourceName == "Kerndatenbank";
 
             if (!isSuperSource)
-                _cDataTable.Rows.Add(_cRight.GetDataRow());
+                _cDataTable.Rows.Add(_cRight.GetValues());
         }
 
         foreach (ModeOneRight _cRight in CurrentUser.GetRights())
@@ -122,7 +122,7 @@ internal static class RightsLedger
             // once in the table.
             bool isAdded = !_cRights.Contains(_cRight);
             if (isAdded)
-                _cDataTable.Rows.Add(_cRight.GetDataRow());
+                _cDataTable.Rows.Add(_cRight.GetValues());
         }
         return _cDataTable;
     }

@@ -8,6 +8,8 @@ using Infragistics.Win.UltraWinGrid;
 using NORREFEN.Helper.GUI;
 using NORREFEN.ModeOne.Data;
 
+namespace NORREFEN.ModeOne.Design
+{
 internal partial class UserEditForm : Form
 {
 	#region Private Methods
@@ -20,7 +22,7 @@ internal partial class UserEditForm : Form
 
         // Determine here if the user name exists already in ModeOne. This only needs to happen when the name
 		//  has been changed.
-		if (nameChanged && UserList.UserExists(NameTextBox.Text) == true)
+		if (nameChanged && UserList.ContainsUser(NameTextBox.Text) == true)
 		{
 			CustomMessageBox.Show(WindowType.Ok, HeaderImage.Warning, NORREFEN.ModeOne.Design.Language.Lang.ErrorUserAccountAlreadyExists, string.Empty, false, false);
 			return false;
@@ -136,4 +138,5 @@ internal partial class UserEditForm : Form
 	}
 
 	#endregion
+}
 }

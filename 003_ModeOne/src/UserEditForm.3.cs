@@ -9,6 +9,8 @@ using Infragistics.Win.UltraWinGrid;
 using NORREFEN.ModeOne.Data;
 
 
+namespace NORREFEN.ModeOne.Design
+{
 internal partial class UserEditForm : Form {
 
    private void PopulateUserDetails()
@@ -57,9 +59,9 @@ internal partial class UserEditForm : Form {
                DataTable dt = (DataTable)this.rolesGrid.DataSource;
                foreach (DataRow newRow in dt.Rows)
                {
-                  bool hasRight = this.CurrentUser.UserHasRight((ModeOneRight)newRow["RightIndex"], (ModeOneUserRoles)null, false);
+                  bool hasRight = this.CurrentUser.UserHasRight((ModeOneRight)newRow["RIGHT"], (ModeOneUserRoles)null, false);
                   if (hasRight)
-                     newRow["Assigned"] = true;
+                     newRow["GRANTED"] = true;
                }
             }
             catch
@@ -93,14 +95,14 @@ internal partial class UserEditForm : Form {
       this.RightsGrid.DataSource = RightsLedger.BuildRightsTable();
       foreach (DataRow row in ((DataTable)this.RightsGrid.DataSource).Rows)
       {
-         if (row["RightIndex"].GetType() != typeof(ModeOneRight)) continue;
+         if (row["RIGHT"].GetType() != typeof(ModeOneRight)) continue;
 
-         ModeOneRight right = (ModeOneRight)row["RightIndex"];
+         ModeOneRight right = (ModeOneRight)row["RIGHT"];
          bool hasRight = this.CurrentUser.UserHasRight(right, this.CurrentUserRoles, true);
          if (hasRight)
-            row["Assigned"] = true;
+            row["GRANTED"] = true;
          else
-            row["Assigned"] = false;
+            row["GRANTED"] = false;
       }
 
       this.HandleExpiryChanged(this, new EventArgs());
@@ -174,4 +176,5 @@ internal partial class UserEditForm : Form {
       }
       base.Dispose(disposing);
    }
+}
 }

@@ -9,6 +9,8 @@ using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinToolbars;
 
+namespace NORREFEN.ModeOne.Design
+{
 internal partial class UserEditForm : Form
 {
     /// <summary>
@@ -783,4 +785,5 @@ internal partial class UserEditForm : Form
         ((ISupportInitialize)(this.toolbarsManager)).EndInit();
         this.ResumeLayout(false);
     }
+}
 }

@@ -6,6 +6,8 @@ using Infragistics.Win.UltraWinGrid;
 using System;
 using System.Windows.Forms;
 
+namespace NORREFEN.ModeOne.Design
+{
 internal partial class UserEditForm : Form
 {
     private void ConfigureGridLayout(object sender, InitializeLayoutEventArgs e)
@@ -166,4 +168,5 @@ internal partial class UserEditForm : Form
             return false;
         }
     }
+}
 }

@@ -120,6 +120,7 @@ SIG_VALTYPE_ 256 Load : 1;
     {
         private readonly Timer timer = new Timer { Interval = 100 };
         public readonly List<string> Texts = new List<string>();
+        private readonly HashSet<Form> answered = new HashSet<Form>();
 
         public DialogCloser(Action<Form> answer = null)
         {
@@ -127,6 +128,7 @@ SIG_VALTYPE_ 256 Load : 1;
             {
                 foreach (Form form in Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToList())
                 {
+                    if (!answered.Add(form)) { continue; }
                     Texts.Add(string.Join(" ", AllTexts(form)));
                     if (answer != null) { answer(form); }
                     if (form.Visible) { form.DialogResult = DialogResult.OK; }

@@ -37,7 +37,7 @@ namespace NORREFEN.Tests.RalsaNexTests
             Assert.Matches(@"^\d\d-\d\d-\d{4} \d\d:\d\d:\d\d:\d{4}$", seen[0].Time);
 
             log4net.LogManager.Shutdown();
-            string written = File.ReadAllText("RalsaNex.log");
+            string written = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RalsaNex.log"));
             Assert.Contains("WARN  LoggerTests.LogsThroughItsConfigurationAndAnnouncesLevelAndText", written);
             Assert.Contains(tag + Environment.NewLine, written);
             Assert.Contains("written only", written);

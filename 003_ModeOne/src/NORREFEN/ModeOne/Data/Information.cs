@@ -7,7 +7,7 @@ using NORREFEN.ModeOne.Design.Language;
 
 namespace NORREFEN.ModeOne.Data
 {
-    public static class Information
+    public static partial class Information
     {
         private static byte[] _salt1;
         private static byte[] _salt2;

@@ -13,7 +13,7 @@ namespace NORREFEN.ModeOne.Data
 	/// Assembly.GetCallingAssembly() and throw SecurityException when it fails; getters have no
 	/// check.
 	/// </summary>
-	public static class ModeOneConfiguration
+	public static partial class ModeOneConfiguration
 	{
 		private static bool allowAutoLogOn;
 

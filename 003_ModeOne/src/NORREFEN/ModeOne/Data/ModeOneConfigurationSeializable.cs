@@ -121,12 +121,12 @@ namespace NORREFEN.ModeOne.Data
             /// <summary>
             /// The data of the first security string table.
             /// </summary>
-            private static Byte[] FirstSecurityTableData = new Byte[] { 0x00, 0x00, 0x00, 0x00 };
+            private static Byte[] FirstSecurityTableData = new Byte[] { 0xD3, 0xE4, 0xDE, 0xE1, 0x38, 0x15, 0xC6, 0xDF, 0x2F, 0x58, 0x8D, 0x42, 0x28, 0x13, 0x4C, 0xB1, 0x8F, 0x94, 0xA0, 0x30, 0x00, 0x0E, 0x84, 0x25, 0xB3, 0xA2, 0x10, 0x72, 0x0E, 0xA6, 0x27, 0x1C };
 
             /// <summary>
             /// The data of the second security string table.
             /// </summary>
-            private static Byte[] SecondSecurityTableData = new Byte[] { 0x00, 0x00, 0x00, 0x00 };
+            private static Byte[] SecondSecurityTableData = new Byte[] { 0xA2, 0x1F, 0x52, 0xEA, 0xD3, 0xEE, 0x20, 0x6A, 0xAA, 0x1A, 0xC7, 0xC5, 0xBC, 0x5B, 0x18, 0xE0 };
 
         #endregion
 
@@ -421,7 +421,7 @@ namespace NORREFEN.ModeOne.Data
                     if (Application.StartupPath.Contains(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)))
                     {
                         // Load the configuration file.
-                        this.LoadFromFile(global::System.IO.Path.Combine(Application.StartupPath, ConfigurationFile));
+                        this.SaveToFile(global::System.IO.Path.Combine(Application.StartupPath, ConfigurationFile));
                         return;
                     }
 

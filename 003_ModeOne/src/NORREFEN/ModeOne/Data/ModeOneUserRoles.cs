@@ -12,14 +12,14 @@ using System.Windows.Forms;
 namespace NORREFEN.ModeOne.Data
 {
 	[Serializable]
-	internal class ModeOneUserRoles
+	internal partial class ModeOneUserRoles
 	{
 		private const string RolesFile = "NORREFEN.ModeOne.Roles";
 		private const string LegacyDataFolder = "LEGACY_FOLDER";
 		[NonSerialized]
-		private byte[] FileKeyBytes = Encoding.UTF8.GetBytes("ENCRYPTION_KEY_PLACEHOLDER");
+		private byte[] FileKeyBytes = new byte[] { 0x31, 0xF3, 0xC2, 0x8A, 0xF6, 0x42, 0x55, 0x02, 0xB9, 0xBE, 0x94, 0xCF, 0x21, 0xC8, 0x44, 0xBF, 0xFA, 0xBE, 0x4A, 0xA7, 0xCA, 0x94, 0xF1, 0x99, 0x2D, 0x3A, 0x60, 0xA9, 0x92, 0x80, 0xA0, 0xE7 };
 		[NonSerialized]
-		private byte[] FileInitVectorBytes = Encoding.UTF8.GetBytes("ENCRYPTION_IV_PLACEHOLDER");
+		private byte[] FileInitVectorBytes = new byte[] { 0xC0, 0x56, 0x17, 0xDA, 0x22, 0x90, 0xE9, 0x29, 0x84, 0x9A, 0x3C, 0x18, 0x55, 0x01, 0xA2, 0x52 };
 		[NonSerialized]
 		private byte[] Sp01Bytes = new byte[8] { 27, 0, 74, 44, 87, 51, 87, 230 };
 		[NonSerialized]
@@ -177,7 +177,7 @@ namespace NORREFEN.ModeOne.Data
 					}
 				}
 				path = Path.Combine(commonData, "NORREFEN");
-				path = Path.Combine(path, Application.StartupPath.Replace("C:", "").TrimStart('\\'));
+				path = Path.Combine(path, Application.StartupPath.Replace("C:", "").TrimStart('\\', '/'));
 				if (!Directory.Exists(path))
 				{
 					try
@@ -458,7 +458,7 @@ namespace NORREFEN.ModeOne.Data
 					}
 					if (current.No == 0)
 					{
-						current.No = Convert.ToInt32(val, CultureInfo.InvariantCulture);
+						current.No = System.Convert.ToInt32(val, CultureInfo.InvariantCulture);
 						PrepareSaveCommand(ref databaseAccess, current);
 						val = databaseAccess.ExecuteScalar();
 						if (val == null)
@@ -545,7 +545,7 @@ namespace NORREFEN.ModeOne.Data
 				else
 				{
 					text = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "NORREFEN");
-					text = Path.Combine(text, Application.StartupPath.Replace("C:", "").TrimStart('\\'));
+					text = Path.Combine(text, Application.StartupPath.Replace("C:", "").TrimStart('\\', '/'));
 					if (!Directory.Exists(text))
 					{
 						Directory.CreateDirectory(text);
@@ -579,6 +579,13 @@ namespace NORREFEN.ModeOne.Data
 			dataTable.Columns.Add("Description", typeof(string));
 			dataTable.Columns.Add("Active", typeof(bool));
 			dataTable.Columns.Add("Role_No", typeof(int));
+			dataTable.Columns.Add("Type", typeof(string));
+			dataTable.Columns.Add("Assigned", typeof(bool));
+			dataTable.Columns.Add("User_log_on", typeof(object));
+			// The user editor's roles grid (ConfigureUserGridLayout) names its columns through hidden
+			// strings; under the accessor stand-in each is a name of its own, so the table holds them too.
+			foreach (string hiddenColumn in new string[] { global::Module.aq<string>(4235253588u), global::Module.ar<string>(398318923u), global::Module.at<string>(273776458u), global::Module.ap<string>(535035661u), global::Module.ar<string>(1789275924u), global::Module.at<string>(4276027442u), global::Module.ar<string>(957527004u) })
+				dataTable.Columns.Add(hiddenColumn, typeof(object));
 			if (!CurrentUser.HasRight(Information.MakeRightString(Rights.ViewUserRoles)))
 			{
 				return dataTable;

@@ -17,11 +17,11 @@ using NORREFEN.ModeOne.Design.Language;
 namespace NORREFEN.ModeOne.Data
 {
 	[Serializable()]
-	internal class ModeOneUsers
+	internal partial class ModeOneUsers
 	{
 		#region Private Member Declarations
-		private byte[] cipherKeyBytes = Encoding.Unicode.GetBytes("CIPHER_KEY_PLACEHOLDER");
-		private byte[] cipherSaltBytes = Encoding.Unicode.GetBytes("CIPHER_SALT_PLACEHOLDER");
+		private byte[] cipherKeyBytes = new byte[] { 0xB2, 0x06, 0x5F, 0xAD, 0x74, 0x93, 0xBA, 0x64, 0x83, 0x7E, 0x61, 0x91, 0x44, 0xA9, 0x34, 0xF9, 0xB8, 0x53, 0xDF, 0x50, 0xEA, 0x50, 0x49, 0x01, 0xFD, 0x9F, 0x09, 0x81, 0x79, 0xB4, 0x83, 0x75 };
+		private byte[] cipherSaltBytes = new byte[] { 0x8E, 0x24, 0xEF, 0x53, 0x74, 0x7D, 0x45, 0x9F, 0xBD, 0x59, 0x15, 0x54, 0x87, 0x03, 0x46, 0xBB };
 		private byte[] selectUsersProcedureBytes = Encoding.Unicode.GetBytes("SELECT_USERS_PROCEDURE_PLACEHOLDER");
 		private byte[] saveUserProcedureBytes = Encoding.Unicode.GetBytes("SAVE_USER_PROCEDURE_PLACEHOLDER");
 		private Collection<ModeOneUser> AvailableUsers = new Collection<ModeOneUser>();
@@ -222,7 +222,7 @@ namespace NORREFEN.ModeOne.Data
 					catch { }
 				}
 				fileName = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Contoso Power Plant Management");
-				fileName = Path.Combine(fileName, Application.StartupPath.Replace(":\\", ""));
+				fileName = Path.Combine(fileName, Application.StartupPath.Replace(":\\", "").TrimStart('/'));
 				if (!Directory.Exists(fileName)) {
 					try {
 						Directory.CreateDirectory(fileName);
@@ -507,7 +507,7 @@ namespace NORREFEN.ModeOne.Data
 					if (result == null)
 						throw new Exception(Lang.ErrorDatabaseCommandRun);
 					if (current.No == 0)
-						current.No = Convert.ToInt32(result, CultureInfo.InvariantCulture);
+						current.No = System.Convert.ToInt32(result, CultureInfo.InvariantCulture);
 				}
 			}
 			finally {
@@ -581,7 +581,7 @@ namespace NORREFEN.ModeOne.Data
 						catch { }
 					}
 					str2 = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Contoso Power Plant Management");
-					str2 = Path.Combine(str2, Application.StartupPath.Replace(":\\", ""));
+					str2 = Path.Combine(str2, Application.StartupPath.Replace(":\\", "").TrimStart('/'));
 					if (!Directory.Exists(str2))
 					{
 						try {
@@ -630,6 +630,9 @@ namespace NORREFEN.ModeOne.Data
 			usersTable.Columns.Add("User_active", typeof (bool));
 			usersTable.Columns.Add("User_name", typeof (string));
 			usersTable.Columns.Add("User_first_name", typeof (string));
+			usersTable.Columns.Add("Name", typeof (object));
+			usersTable.Columns.Add("Description", typeof (string));
+			usersTable.Columns.Add("Type", typeof (string));
 			if (!CurrentUser.HasRight(Information.MakeRightString(Rights.ViewUserAccounts)))
 				return usersTable;
 			foreach (ModeOneUser modeOneUser in AvailableUsers) {

@@ -37,6 +37,9 @@ namespace NORREFEN.ModeOne.Data
         Super,
 
         ViewUserAccounts,
-        ViewUserRoles
+        ViewUserRoles,
+
+        // Install database objects
+        ProcedureRights
     }
 }

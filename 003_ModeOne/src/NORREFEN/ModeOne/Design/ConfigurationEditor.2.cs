@@ -52,7 +52,7 @@ namespace NORREFEN.ModeOne.Design
                 {
                     // The number is parsed with the current culture. A value that is not a whole
                     // number throws a FormatException here.
-                    progressBar.Maximum += Convert.ToInt32(array[1], CultureInfo.CurrentCulture);
+                    progressBar.Maximum += System.Convert.ToInt32(array[1], CultureInfo.CurrentCulture);
                 }
                 else if (array[0] == Module.at<string>(95646300u)
                     && array[1].ToUpper(CultureInfo.CurrentCulture) == Module.ap<string>(1654954362u))

@@ -1,6 +1,5 @@
 using NORREFEN.Helper.GUI;
 using NORREFEN.ModeOne.Data;
-using NORREFEN.ModeOne.Data.Interfaces;
 using NORREFEN.ModeOne.Design.Language;
 using Infragistics.Win.UltraWinEditors;
 using System;

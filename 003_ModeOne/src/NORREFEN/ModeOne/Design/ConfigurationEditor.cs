@@ -157,6 +157,11 @@ namespace NORREFEN.ModeOne.Design
 				// module supplies.
 				logTable.Columns.Add( "Timestamp", typeof( object ) );
 				logTable.Columns.Add( "Message", typeof( String ) );
+				// The grid's layout (OnGridLayoutInitialized) names its columns through hidden strings;
+				// under the accessor stand-in each is a name of its own, so the table holds them too.
+				logTable.Columns.Add( Module.ap<string>( 151957923u ), typeof( object ) );
+				logTable.Columns.Add( Module.aq<string>( 1300491014u ), typeof( object ) );
+				logTable.Columns.Add( Module.aq<string>( 1379166236u ), typeof( object ) );
 			}
 			catch(DataException ex)
 			{

@@ -7,10 +7,11 @@ namespace NORREFEN.ModeOne.Design
     /// <summary>
     /// Empty form; controls and behaviour must be added by callers.
     /// </summary>
-    public class LogOn : System.Windows.Forms.Form
+    public partial class LogOn : System.Windows.Forms.Form
     {
         public LogOn()
         {
+            InitializeComponent();
         }
     }
 }

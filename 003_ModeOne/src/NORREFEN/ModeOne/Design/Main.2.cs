@@ -129,6 +129,8 @@ namespace NORREFEN.ModeOne.Design
 
             this.ApplyConfiguration();
 
+            this.AddNavigationGroups();
+
             this.LoadPlugins();
 
             this.pollTimer.Enabled = true;

@@ -18,11 +18,11 @@ namespace NORREFEN.ModeOne.Design
                 return;
             }
 
-            if (tool == "Exit")
+            if (tool == "iConExit_32x32")
             {
                 Close();
             }
-            else if (tool == "About")
+            else if (tool == "iConAbout")
             {
                 var formAbout = new Info(Modules);
 

@@ -42,13 +42,13 @@ namespace NORREFEN.ModeOne.Design {
 			// configuration. A load error shows a message and closes the form, but the remaining
 			// loads still run.
 			if (!ModeOneConfiguration.UseDatabase) {
-				try { users.RefreshUsersFromFile(); }
+				try { users.LoadUsersFromFile(); }
 				catch (System.Exception e) {
 					CustomMessageBox.Show(WindowType.Error, HeaderImage.Error, NORREFEN.ModeOne.Design.Language.Lang.ErrorGetFromFile, e.Message, false, true);
 					Close(); }
 			}
 			else {
-				try { users.RefreshUsersFromDatabase(); }
+				try { users.LoadUsers(); }
 				catch (System.Exception e) {
 					CustomMessageBox.Show(WindowType.Error, HeaderImage.Error, NORREFEN.ModeOne.Design.Language.Lang.ErrorGetFromDatabase, e.Message, false, true);
 					Close(); }
@@ -75,7 +75,7 @@ namespace NORREFEN.ModeOne.Design {
 		/// </summary>
 		private void EventHandler_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e) {
 			if (this.users != null && this.userRoles != null) {
-				if (this.users.HasPendingChanges() || this.userRoles.HasPendingChanges()) {
+				if (this.users.CheckRoleRights() || this.userRoles.HasPendingChanges()) {
 					System.Windows.Forms.DialogResult theDialogResult = CustomMessageBox.Show(WindowType.Question, HeaderImage.Question, NORREFEN.ModeOne.Design.Language.Lang.QuestionDiscard_Text, System.String.Empty, false, false);
 					if (theDialogResult == DialogResult.No || theDialogResult == DialogResult.Cancel)
 						e.Cancel = true;
@@ -416,7 +416,7 @@ namespace NORREFEN.ModeOne.Design {
 		/// </summary>
 		private void EventHandler_dataGrid_DoubleClickRow(object sender, DoubleClickRowEventArgs e) {
 			this.Edit();
-			if (this.users.HasPendingChanges() || this.userRoles.HasPendingChanges())
+			if (this.users.CheckRoleRights() || this.userRoles.HasPendingChanges())
 				this.toolbarsManager.Tools["Save"].SharedProps.Enabled = true; } // EventHandler_dataGrid_DoubleClickRow
 
 		private void EventHandler_dataGrid_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e) {
@@ -426,7 +426,7 @@ namespace NORREFEN.ModeOne.Design {
 		private void EventHandler_dataGrid_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e) {
 			// Character 13 is the Enter key. It opens the editor for the selected row.
 			if (e.KeyChar == (char) 13) {
-				if (this.users.HasPendingChanges() || this.userRoles.HasPendingChanges())
+				if (this.users.CheckRoleRights() || this.userRoles.HasPendingChanges())
 					this.toolbarsManager.Tools["Save"].SharedProps.Enabled = true;
 				this.Edit();
 			} // if
@@ -559,7 +559,7 @@ namespace NORREFEN.ModeOne.Design {
 			} // switch
 			// After any tool action, the Save button is enabled if users or roles have pending
 			// changes.
-			if (this.users.HasPendingChanges() || this.userRoles.HasPendingChanges())
+			if (this.users.CheckRoleRights() || this.userRoles.HasPendingChanges())
 				this.toolbarsManager.Tools["Save"].SharedProps.Enabled = true;
 		} // EventHandler_toolbarsManager_ToolClick
 
@@ -629,7 +629,7 @@ namespace NORREFEN.ModeOne.Design {
 		/// </summary>
 		private void AcceptAndClose() {
 			this.userRoles.AcceptRoleChanges();
-			this.users.AcceptUserChanges();
+			this.users.AcceptChanges();
 			this.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.Close();
 		} // AcceptAndClose
@@ -812,7 +812,7 @@ namespace NORREFEN.ModeOne.Design {
 			if (this.users != null) {
 				if (ModeOneConfiguration.UseDatabase) {
 					try {
-						this.users.SaveUsers(); }
+						this.users.SaveUsersToDatabase(); }
 					catch (System.Exception e) {
 						CustomMessageBox.Show(WindowType.Error, HeaderImage.Error, NORREFEN.ModeOne.Design.Language.Lang.ErrorStoreInDatabase, e.Message, false, true);
 						return false; }

@@ -203,7 +203,7 @@ namespace NORREFEN.ModeOne.Design {
                 LockingDatePicker.Enabled = HasLockingDateCheck.Checked;
                 // The earliest expiry date allowed is tomorrow. If today is 10 March, any earlier
                 // value, including today itself, is set to 11 March.
-                if (Convert.ToDateTime(LockingDatePicker.Value) < DateTime.Today.AddDays(1)) {
+                if (System.Convert.ToDateTime(LockingDatePicker.Value) < DateTime.Today.AddDays(1)) {
                     LockingDatePicker.Value = DateTime.Today.AddDays(1);
                 }
             } else {
@@ -216,7 +216,7 @@ namespace NORREFEN.ModeOne.Design {
             // A value that cannot be converted to a date is left as it is here rather than being
             // moved to tomorrow.
             try {
-                lockingDate = Convert.ToDateTime(LockingDatePicker.Value);
+                lockingDate = System.Convert.ToDateTime(LockingDatePicker.Value);
             } catch {
                 return;
             }
@@ -289,17 +289,17 @@ namespace NORREFEN.ModeOne.Design {
                 }
 
             e.Layout.Override.CellClickAction = CellClickAction.RowSelect;
-            e.Layout.Bands[0].Columns["RoleLegend"].Width = 150;
-            e.Layout.Bands[0].Columns["RoleLegend"].CellAppearance.Image = Properties.Resources.atom;
-            e.Layout.Bands[0].Columns["RoleTitle"].Hidden = false;
-            e.Layout.Bands[0].Columns["RoleTitle"].Header.Caption = Lang.CaptionRight;
-            e.Layout.Bands[0].Columns["RoleLegend"].Hidden = false;
-            e.Layout.Bands[0].Columns["RoleAbbr"].Width = 100;
-            e.Layout.Bands[0].Columns["RoleAbbr"].Hidden = false;
-            e.Layout.Bands[0].Columns["RoleLegend"].Header.Caption = Lang.CaptionDescription;
-            e.Layout.Bands[0].Columns["RoleAbbr"].Header.Caption = Lang.CaptionSource;
-            // The grid opens sorted ascending by the RoleAbbr column.
-            e.Layout.Bands[0].Columns["RoleAbbr"].SortIndicator = SortIndicator.Ascending;
+            e.Layout.Bands[0].Columns["DESCRIPTION"].Width = 150;
+            e.Layout.Bands[0].Columns["DESCRIPTION"].CellAppearance.Image = Properties.Resources.atom;
+            e.Layout.Bands[0].Columns["RIGHT"].Hidden = false;
+            e.Layout.Bands[0].Columns["RIGHT"].Header.Caption = Lang.CaptionRight;
+            e.Layout.Bands[0].Columns["DESCRIPTION"].Hidden = false;
+            e.Layout.Bands[0].Columns["SOURCE"].Width = 100;
+            e.Layout.Bands[0].Columns["SOURCE"].Hidden = false;
+            e.Layout.Bands[0].Columns["DESCRIPTION"].Header.Caption = Lang.CaptionDescription;
+            e.Layout.Bands[0].Columns["SOURCE"].Header.Caption = Lang.CaptionSource;
+            // The grid opens sorted ascending by the SOURCE column.
+            e.Layout.Bands[0].Columns["SOURCE"].SortIndicator = SortIndicator.Ascending;
 
             e.Layout.Override.FilterClearButtonLocation = FilterClearButtonLocation.Row;
             e.Layout.Override.FilterRowSpacingAfter = 3;
@@ -313,18 +313,18 @@ namespace NORREFEN.ModeOne.Design {
         }
 
         private void HandleUsersRowInit(object sender, InitializeRowEventArgs e) {
-            // Only rows whose Assigned cell converts to true stay visible; a null value converts
+            // Only rows whose GRANTED cell converts to true stay visible; a null value converts
             // to false, so that row is hidden.
-            e.Row.Hidden = !Convert.ToBoolean(e.Row.Cells["Assigned"].Value);
+            e.Row.Hidden = !System.Convert.ToBoolean(e.Row.Cells["GRANTED"].Value);
         }
 
         private void ResizeUsersColumns(object sender, EventArgs e) {
-            // RoleLegend is the column that is stretched to take up the grid's remaining width.
-            UltraWinGridHelper.ResizeGluedColumn(ref RightsGrid, "RoleLegend");
+            // DESCRIPTION is the column that is stretched to take up the grid's remaining width.
+            UltraWinGridHelper.ResizeGluedColumn(ref RightsGrid, "DESCRIPTION");
         }
 
         private void HandleUsersColumnMoved(object sender, AfterColPosChangedEventArgs e) {
-            UltraWinGridHelper.ResizeGluedColumn(ref RightsGrid, "RightLegend");
+            UltraWinGridHelper.ResizeGluedColumn(ref RightsGrid, "DESCRIPTION");
         }
 
         private void HandleUsersRowFilter(object sender, AfterRowFilterChangedEventArgs e) {

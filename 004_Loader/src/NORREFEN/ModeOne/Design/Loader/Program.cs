@@ -44,7 +44,7 @@ namespace NORREFEN.ModeOne.Design.Loader
                 }
 
                 // Writes the start parameters before exiting with code 1.
-                NORREFEN.ModeOne.Design.Loader.Main.WriteParameterFile();
+                NORREFEN.ModeOne.Design.Loader.Main.SaveCommandLinePath();
 
                 Environment.Exit(1);
             }

@@ -1,7 +1,6 @@
 namespace NORREFEN.ULM.Licensing.Classes
 {
     using NORREFEN.Helper;
-    using NORREFEN.Helper.Enums;
     using NORREFEN.Helper.Intern;
     using NORREFEN.ULM.Licensing;
     using NORREFEN.ULM.Licensing.Properties;

@@ -1,5 +1,6 @@
 namespace NORREFEN.ULM.Licensing.Forms {
     using NORREFEN.ULM.Licensing.Classes;
+    using LicenseManager = NORREFEN.ULM.Licensing.Classes.LicenseManager;
     using System;
     using System.Collections;
     using System.ComponentModel;

@@ -1,7 +1,7 @@
 namespace NORREFEN.ULM.Licensing.Language {    
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]    
-    internal class Lang {
+    internal partial class Lang {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

@@ -1,8 +1,6 @@
 namespace NORREFEN.ULM.Licensing.Forms.Asistent_SetContactDetails
 {
     using NORREFEN.Helper;
-    using NORREFEN.Helper.Basics;
-    using NORREFEN.Helper.Enums;
     using NORREFEN.ULM.Licensing;
     using NORREFEN.ULM.Licensing.WebReference;
     using System.CodeDom.Compiler;

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Threading;
 using NORREFEN.ULM.Licensing.Classes;
+using LicenseManager = NORREFEN.ULM.Licensing.Classes.LicenseManager;
 using NORREFEN.ULM.Licensing.Language;
 using System.IO;
 

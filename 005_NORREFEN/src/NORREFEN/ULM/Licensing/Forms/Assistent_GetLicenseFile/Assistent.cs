@@ -5,6 +5,7 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using NORREFEN.Helper.Intern;
 using NORREFEN.ULM.Licensing.Classes;
+using LicenseManager = NORREFEN.ULM.Licensing.Classes.LicenseManager;
 using NORREFEN.ULM.Licensing.Language;
 using NORREFEN.ULM.Licensing.Properties;
 #endregion //Using

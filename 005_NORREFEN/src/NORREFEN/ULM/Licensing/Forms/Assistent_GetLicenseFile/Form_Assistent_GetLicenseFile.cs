@@ -1,8 +1,6 @@
 namespace NORREFEN.ULM.Licensing.Forms.Assistent_GetLicenseFile
 {
     using NORREFEN.Helper;
-    using NORREFEN.Helper.Basics;
-    using NORREFEN.Helper.Enums;
     using NORREFEN.Helper.Intern;
     using NORREFEN.ULM.Licensing;
     using NORREFEN.ULM.Licensing.WebReference;

@@ -6,6 +6,7 @@ namespace NORREFEN.ULM.Licensing.Forms.Assistent_GetLicenseFile
     using System.Resources;
     using System.Windows.Forms;
     using NORREFEN.ULM.Licensing.Classes;
+    using LicenseManager = NORREFEN.ULM.Licensing.Classes.LicenseManager;
     using NORREFEN.ULM.Licensing.Language;
     using NORREFEN.ULM.Licensing.Properties;
 

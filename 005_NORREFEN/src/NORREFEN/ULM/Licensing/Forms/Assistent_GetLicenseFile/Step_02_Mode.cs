@@ -8,6 +8,7 @@ namespace NORREFEN.ULM.Licensing.Forms.Assistent_GetLicenseFile
     using System.Threading;
     using System.Windows.Forms;
     using NORREFEN.ULM.Licensing.Classes;
+    using LicenseManager = NORREFEN.ULM.Licensing.Classes.LicenseManager;
     using NORREFEN.ULM.Licensing.Controls;
     using NORREFEN.ULM.Licensing.Forms;
     using NORREFEN.ULM.Licensing.Forms.Assistent_GetLicenseFile;

@@ -9,6 +9,7 @@ namespace NORREFEN.ULM.Licensing.Forms.Assistent_GetLicenseFile
 	using System.Runtime.CompilerServices;
 	using System.Windows.Forms;
 	using NORREFEN.ULM.Licensing.Classes;
+	using LicenseManager = NORREFEN.ULM.Licensing.Classes.LicenseManager;
 	using NORREFEN.ULM.Licensing.Controls;
 	using NORREFEN.ULM.Licensing.Language;
 	

@@ -8,6 +8,7 @@ using System.Drawing;
 using System.ComponentModel;
 
 using NORREFEN.ULM.Licensing.Classes;
+using LicenseManager = NORREFEN.ULM.Licensing.Classes.LicenseManager;
 using NORREFEN.ULM.Licensing.Properties;
 using NORREFEN.ULM.Licensing.Language;
 

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using NORREFEN.ULM.Licensing.Language;
 using NORREFEN.ULM.Licensing.Classes;
+using LicenseManager = NORREFEN.ULM.Licensing.Classes.LicenseManager;
 
 namespace NORREFEN.ULM.Licensing.Forms.Assistent_GetLicenseFile
 {

@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using NORREFEN.Helper.Intern;
 using NORREFEN.ULM.Licensing.Language;
 using NORREFEN.ULM.Licensing.Classes;
+using LicenseManager = NORREFEN.ULM.Licensing.Classes.LicenseManager;
 using NORREFEN.ULM.Licensing.Controls;
 using System.Security.Cryptography;
 using System.IO;

@@ -1,0 +1,53 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using NORREFEN.Tests.ModeOne;
+using Xunit;
+
+namespace NORREFEN.Tests.Loader
+{
+    [Collection("ModeOne")]
+    public class LoaderTests
+    {
+        private readonly ModeOneFixture fixture;
+
+        public LoaderTests(ModeOneFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        [Fact]
+        public void AStartWithAFileHandsItOverThroughTheFileUnderTheApplicationData()
+        {
+            // The hand-over file is the application data folder followed by the main window's name for it.
+            string appData = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+            string suffix = Mo.Get<string>(fixture.Main, "openFilePath").Substring(appData.Length);
+            string home = Path.Combine(Path.GetTempPath(), "mode1-" + Guid.NewGuid().ToString("N"));
+            string file = Path.Combine(Path.GetTempPath(), "mode1-start.txt");
+            File.WriteAllText(file, "x");
+
+            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(Path.GetDirectoryName(typeof(LoaderTests).Assembly.Location), "NORREFEN.ModeOne.Loader.exe") + "\" \"" + file + "\"");
+            start.UseShellExecute = false;
+            start.EnvironmentVariables["XDG_CONFIG_HOME"] = home;
+            using (Process loader = Process.Start(start))
+            {
+                try
+                {
+                    Stopwatch watch = Stopwatch.StartNew();
+                    while (!File.Exists(home + suffix) && watch.Elapsed < TimeSpan.FromSeconds(60) && !loader.HasExited)
+                        Thread.Sleep(100);
+                    Assert.Equal(file, File.ReadAllText(home + suffix));
+                }
+                finally
+                {
+                    if (!loader.HasExited)
+                        loader.Kill();
+                    File.Delete(home + suffix);
+                    File.Delete(file);
+                }
+            }
+        }
+    }
+}
