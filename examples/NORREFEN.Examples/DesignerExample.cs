@@ -6,7 +6,7 @@ using NORREFEN.Ixdalin.Designer;
 namespace NORREFEN.Examples
 {
     /// <summary>
-    /// designer: a form with a design surface holding a few controls and a property grid bound
+    /// designer: a form with a design surface holding a few controls of the control library and a property grid bound
     /// through PropertyGridService. Select with clicks or a rubber band, move by mouse or arrow keys,
     /// resize by the handles; snap lines show when edges line up.
     /// </summary>
@@ -23,9 +23,10 @@ namespace NORREFEN.Examples
                 form.Controls.Add(grid);
                 surface.PropertyGridService = grid;
 
-                var speed = new Label { Text = "Speed", Font = new Font(FontFamily.GenericSansSerif, 14f), Bounds = new Rectangle(40, 30, 120, 30) };
-                var gauge = new ProgressBar { Value = 60, Bounds = new Rectangle(40, 80, 240, 28) };
-                var display = new Label { Text = "123.4", Font = new Font(FontFamily.GenericMonospace, 28f, FontStyle.Bold), ForeColor = Color.Red, BackColor = Color.Black, TextAlign = ContentAlignment.MiddleRight, Bounds = new Rectangle(40, 140, 180, 56) };
+                // Controls of the control library.
+                var speed = new NORREFEN.Ixdalin.Controls.Label { Text = "Speed", Bounds = new Rectangle(40, 20, 160, 30) };
+                var gauge = new NORREFEN.Ixdalin.Controls.Gauge { Value = 60, Bounds = new Rectangle(40, 60, 220, 220) };
+                var display = new NORREFEN.Ixdalin.Controls.SevenSegmentDisplay { Title = "Speed", Value = 123.4, DecimalPlaces = 1, Bounds = new Rectangle(290, 60, 250, 100) };
                 surface.AddControls(new Control[] { speed, gauge, display }, false);
                 // The overlay draws the selection once it has a handle.
                 form.Shown += (sender, e) => surface.SelectControls(gauge);
