@@ -83,6 +83,10 @@ internal static class RightsLedger
         _cDataTable.Columns.Add("SOURCE", typeof(String));
         _cDataTable.Columns.Add("DESCRIPTION", typeof(String));
         _cDataTable.Columns.Add("GRANTED", typeof(Boolean));
+        // The user editor's rights grid (ConfigureGridLayout) names its columns through hidden
+        // strings; under the accessor stand-in each is a name of its own, so the table holds them too.
+        foreach (string hiddenColumn in new string[] { Module.ap<string>(2155515135u), Module.at<string>(4276027442u), Module.ar<string>(398318923u), Module.ao<string>(3957613224u), Module.ap<string>(3758578732u), Module.aq<string>(2514538821u), Module.ar<string>(566219286u), Module.at<string>(3823896427u), Module.ap<string>(4241723628u), Module.ar<string>(957527004u), Module.aq<string>(4235253588u), Module.ap<string>(2376368517u) })
+            _cDataTable.Columns.Add(hiddenColumn, typeof(Object));
 
         // Unauthorised users get the empty but fully shaped table, so bound grids still find their
         // columns.

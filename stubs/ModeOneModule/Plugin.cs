@@ -1,8 +1,8 @@
 // Stand-in module for the ModeOne plug-in host (Main.LoadPlugins): no module is in the
 // repository. It shows that a module is loaded, initialised and unregistered: it opens a window
 // in the main window, registers a handler for handed-over ".txt" files, lists the files the main
-// window hands it, and removes itself again when the main window closes. Each step is also
-// written to the standard output.
+// window hands it, announces its right when the rights management opens, and removes itself again
+// when the main window closes. Each step is also written to the standard output.
 using System;
 using System.Windows.Forms;
 using NORREFEN.ModeOne.Data;
@@ -48,6 +48,9 @@ namespace NORREFEN.ModeOne
 		{
 			if (e.EventData == textFiles)
 				Report("opens " + textFiles.FileName);
+			// The rights management opens: the module announces its right ("ModeOne|source|right|description").
+			if (Id.LifecycleAction_RightsManagementEditor_Open.Equals(e.EventData))
+				main.DataExchange(this, new ModeOneDataEventArgs("ModeOne|" + Name + "|OpenTextFiles|Opens handed-over text files"));
 		}
 
 		private void Report(string text)

@@ -36,9 +36,15 @@ namespace NORREFEN.Tests.Loader
                 try
                 {
                     Stopwatch watch = Stopwatch.StartNew();
-                    while (!File.Exists(home + suffix) && watch.Elapsed < TimeSpan.FromSeconds(60) && !loader.HasExited)
+                    // The loader may still be writing the file: wait until it holds the path.
+                    string handedOver = null;
+                    while (handedOver != file && watch.Elapsed < TimeSpan.FromSeconds(60) && !loader.HasExited)
+                    {
                         Thread.Sleep(100);
-                    Assert.Equal(file, File.ReadAllText(home + suffix));
+                        try { handedOver = File.Exists(home + suffix) ? File.ReadAllText(home + suffix) : null; }
+                        catch (IOException) { }
+                    }
+                    Assert.Equal(file, handedOver);
                 }
                 finally
                 {

@@ -30,6 +30,8 @@ namespace NORREFEN.ModeOne.Data
 		private bool hasLockingDate;
 		private DateTime lockingDate = DateTime.Today.AddDays(1);
 		private int no;
+		// A stored record is read back unchanged: the flag is not written with it.
+		[NonSerialized]
 		private bool wasChanged;
 		private bool wasDeleted;
 		private Collection<ModeOneRight> rights = new Collection<ModeOneRight>();

@@ -18,6 +18,8 @@ namespace NORREFEN.ModeOne.Data
 		private string email = string.Empty;
 		private bool active = true;
 		private int no;
+		// A stored record is read back unchanged: the flag is not written with it.
+		[NonSerialized]
 		private bool wasChanged;
 		private bool wasDeleted;
 		private Collection<ModeOneRight> rights = new Collection<ModeOneRight>();

@@ -585,7 +585,9 @@ namespace NORREFEN.ModeOne.Data
 			// The user editor's roles grid (ConfigureUserGridLayout) names its columns through hidden
 			// strings; under the accessor stand-in each is a name of its own, so the table holds them too.
 			foreach (string hiddenColumn in new string[] { global::Module.aq<string>(4235253588u), global::Module.ar<string>(398318923u), global::Module.at<string>(273776458u), global::Module.ap<string>(535035661u), global::Module.ar<string>(1789275924u), global::Module.at<string>(4276027442u), global::Module.ar<string>(957527004u) })
+			{
 				dataTable.Columns.Add(hiddenColumn, typeof(object));
+			}
 			if (!CurrentUser.HasRight(Information.MakeRightString(Rights.ViewUserRoles)))
 			{
 				return dataTable;
