@@ -1,8 +1,8 @@
 namespace NORREFEN.SelraTor.Data
 {
 	/// <summary>
-	/// Data type of a connector. The wizards name the 32-bit types in several ways, so Int32 and
-	/// Integer stand for Long, and Real and Float for Double.
+	/// Data type of a connector. The wizards name the 32-bit types in several ways, so Int32,
+	/// Integer and Enumeration stand for Long, and Real and Float for Double.
 	/// </summary>
 	public enum SelraTorDataType
 	{
@@ -12,6 +12,7 @@ namespace NORREFEN.SelraTor.Data
 		Double,
 		Int32 = Long,
 		Integer = Long,
+		Enumeration = Long,
 		Real = Double,
 		Float = Double
 	}

@@ -14,7 +14,7 @@ using NORREFEN.SelraTor.Data.PBXCommon.PST;
 namespace NORREFEN.Examples
 {
     /// <summary>
-    /// selrator [seconds]: does the structure editor's part for the three wizard plug-ins. It builds a
+    /// selrator [seconds]: does the structure editor's part for the wizard plug-ins. It builds a
     /// configuration with one device (client) from a small PST package and some function blocks, loads
     /// each wizard assembly, hands it the configuration, the selected blocks and the file name, shows
     /// it (closing it after the given seconds, if any), then calls ValidateConfig, and New and Saved
@@ -22,7 +22,17 @@ namespace NORREFEN.Examples
     /// </summary>
     public static class SelratorExample
     {
-        private static readonly string[] Wizards = { "NORREFEN.SelraTor.Designer", "NORREFEN.SelraTor.Designer.TwoDLookupTable", "NORREFEN.SelraTor.Designer.CanOut" };
+        /// <summary>
+        /// One row a wizard: its assembly, and the block of its catalogue that it is given (catalogue,
+        /// namespace, block name, whether the block's value connector is an input, its settings
+        /// "Name|DataType|Value|..."); a row without a catalogue gives the wizard no block.
+        /// </summary>
+        private static readonly object[][] Wizards =
+        {
+            new object[] { "NORREFEN.SelraTor.Designer", null, null, null, false, null },
+            new object[] { "NORREFEN.SelraTor.Designer.TwoDLookupTable", "TwoDLookupTable", "Function.Map", "Map1", false, "BreakpointsColumnCount|3|0|BreakpointsRowCount|3|0|BreakpointsColumn|4||BreakpointsRow|4||TableData1|4||TableData2|4||TableData3|4||TableData4|4||LookupMethod|3|0" },
+            new object[] { "NORREFEN.SelraTor.Designer.CanOut", "CAN_Output", "PBX190.CAN.Output", "CanOut1", true, null },
+        };
 
         public static int Run(string[] args)
         {
@@ -40,12 +50,18 @@ namespace NORREFEN.Examples
             SelraTorFunctionBlock speed = AddBlock(elements, client, "Sensor", "PBX190.IO", "Engine Speed", false);
             speed.ConnectorOutputs[0].EventEnabled = true;
             speed.ConnectorOutputs[0].DataLogCycle = 100;
-            SelraTorFunctionBlock table = AddBlock(elements, client, "TwoDLookupTable", "Function.Map", "Map1", false);
-            SetSettings(table, "BreakpointsColumnCount|3|0|BreakpointsRowCount|3|0|BreakpointsColumn|4||BreakpointsRow|4||TableData1|4||TableData2|4||TableData3|4||TableData4|4||LookupMethod|3|0");
-            SelraTorFunctionBlock canOut = AddBlock(elements, client, "CAN_Output", "PBX190.CAN.Output", "CanOut1", true);
-            Dictionary<string, SelraTorFunctionBlock> selected = new Dictionary<string, SelraTorFunctionBlock> { { Wizards[1], table }, { Wizards[2], canOut } };
+            Dictionary<string, SelraTorFunctionBlock> selected = new Dictionary<string, SelraTorFunctionBlock>();
+            foreach (object[] row in Wizards.Where(x => x[1] != null))
+            {
+                SelraTorFunctionBlock block = AddBlock(elements, client, (string)row[1], (string)row[2], (string)row[3], (bool)row[4]);
+                if (row[5] != null)
+                {
+                    SetSettings(block, (string)row[5]);
+                }
+                selected.Add((string)row[0], block);
+            }
 
-            foreach (string name in Wizards)
+            foreach (string name in Wizards.Select(x => (string)x[0]))
             {
                 Console.WriteLine("== " + name);
                 Form wizard;

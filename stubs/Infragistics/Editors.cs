@@ -44,7 +44,9 @@ namespace Infragistics.Win.UltraWinEditors
 		public void EndInit() { }
 	}
 
-	/// <summary>A number editor; Value is boxed as int, or as double where the mask has decimal places.</summary>
+	public enum NumericType { Integer, Double, Decimal }
+
+	/// <summary>A number editor; Value is boxed as int, or as double where NumericType is Double or the mask has decimal places.</summary>
 	public class UltraNumericEditor : NumericUpDown
 	{
 		private readonly AppearanceSlot appearance;
@@ -59,7 +61,7 @@ namespace Infragistics.Win.UltraWinEditors
 
 		public new object Value {
 			get {
-				return DecimalPlaces > 0 ? (object)(double)base.Value : (int)base.Value;
+				return NumericType == NumericType.Double || DecimalPlaces > 0 ? (object)(double)base.Value : (int)base.Value;
 			}
 			set { base.Value = Math.Max(Minimum, Math.Min(Maximum, value == null ? 0m : System.Convert.ToDecimal(value))); }
 		}
@@ -79,6 +81,7 @@ namespace Infragistics.Win.UltraWinEditors
 		}
 
 		public char PromptChar { get; set; }
+		public NumericType NumericType { get; set; }
 		public ButtonDisplayStyle SpinButtonDisplayStyle { get; set; }
 		public Appearance Appearance { get { return appearance.Value; } set { appearance.Value = value; } }
 	}

@@ -97,6 +97,15 @@ namespace NORREFEN.SelraTor.Data.PBXCommon.PST
 	{
 		[XmlElement("TwoDLookupTable")]
 		public DeviceDescriptionECUFunctionblocksCount[] TwoDLookupTable { get; set; }
+
+		[XmlElement("NonVolatile_B")]
+		public DeviceDescriptionECUFunctionblocksCount[] NonVolatile_B { get; set; }
+
+		[XmlElement("NonVolatile_F")]
+		public DeviceDescriptionECUFunctionblocksCount[] NonVolatile_F { get; set; }
+
+		[XmlElement("NonVolatile_I")]
+		public DeviceDescriptionECUFunctionblocksCount[] NonVolatile_I { get; set; }
 	}
 
 	/// <summary>

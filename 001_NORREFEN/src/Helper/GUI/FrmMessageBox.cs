@@ -114,6 +114,8 @@ namespace NORREFEN.Helper.GUI
                     return new[] { DialogResult.Cancel, DialogResult.No, DialogResult.Yes };
                 case WindowType.RetryCancel:
                     return new[] { DialogResult.Cancel, DialogResult.Retry };
+                case WindowType.OKCancel:
+                    return new[] { DialogResult.Cancel, DialogResult.OK };
                 default:
                     return new[] { DialogResult.OK };
             }

@@ -15,6 +15,16 @@ namespace NORREFEN.Helper.GUI
         Warning,
         WARNING = Warning,
         Exclamation = Warning,
-        Alert = Warning
+        Alert = Warning,
+        NoImage = None,
+        INFORMATION = Information,
+        SearchInformation = Information,
+        Icon_Error = Error,
+        ErrorImage = Error,
+        Error16 = Error,
+        Cancel = Error,
+        Icon_Warning = Warning,
+        WarningImage = Warning,
+        Warning16 = Warning
     }
 }

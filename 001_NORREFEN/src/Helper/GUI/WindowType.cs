@@ -21,6 +21,15 @@ namespace NORREFEN.Helper.GUI
         Question,
         YesNo,
         YesNoCancel,
-        RetryCancel
+        RetryCancel,
+        OKCancel,
+        OkOnly = OKOnly,
+        Custom = Standard,
+        BasicType = Standard,
+        Logon = Standard,
+        WindowsMessageBox = Standard,
+        Message = Information,
+        Request_Paramat = Information,
+        Yes = OK
     }
 }
