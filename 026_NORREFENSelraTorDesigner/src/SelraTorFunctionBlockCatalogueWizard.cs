@@ -339,12 +339,12 @@ namespace NORREFEN.SelraTor.Designer
                     {
                         foreach (DataRow dr in table.Rows)
                         {
-                            if (string.Compare((string)dr["AttributesName"], _channelName, StringComparison.OrdinalIgnoreCase) == 0)
+                            if (string.Compare((string)dr["Name"], _channelName, StringComparison.OrdinalIgnoreCase) == 0)
                             {
                                 // Parameter values are boxed longs, so they are unboxed as long
                                 // and then narrowed; a direct (int) unbox would throw
                                 // InvalidCastException.
-                                int channel = (int)(long)dr["Parameter"];
+                                int channel = (int)(long)dr["Value"];
                                 if (channel < 0)
                                     continue;
 
@@ -360,9 +360,9 @@ namespace NORREFEN.SelraTor.Designer
 
                                 usedChannels.Add(channel);
                             }
-                            else if (string.Compare((string)dr["AttributesName"], _modeName, StringComparison.OrdinalIgnoreCase) == 0)
+                            else if (string.Compare((string)dr["Name"], _modeName, StringComparison.OrdinalIgnoreCase) == 0)
                             {
-                                int mode = (int)(long)dr["Parameter"];
+                                int mode = (int)(long)dr["Value"];
                                 // A negative mode means unset; such a block contributes only its
                                 // own channel.
                                 if (mode < 0)
@@ -373,10 +373,10 @@ namespace NORREFEN.SelraTor.Designer
 
                                 foreach (DataRow linkedRow in table.Rows)
                                 {
-                                    if (string.Compare((string)linkedRow["AttributesName"], _linkedChannelName, StringComparison.OrdinalIgnoreCase) != 0)
+                                    if (string.Compare((string)linkedRow["Name"], _linkedChannelName, StringComparison.OrdinalIgnoreCase) != 0)
                                         continue;
 
-                                    int linkedChannel = (int)(long)linkedRow["Parameter"];
+                                    int linkedChannel = (int)(long)linkedRow["Value"];
                                     if (linkedChannel < 0)
                                         continue;
 
@@ -493,31 +493,31 @@ namespace NORREFEN.SelraTor.Designer
                 foreach (DataRow dr in set.Rows)
                 {
                     // fb - basic stettings 
-                    if (string.Compare((string)dr["AttributesName"], _channelName, StringComparison.OrdinalIgnoreCase) == 0)
-                        channel = (long)dr["Parameter"];
+                    if (string.Compare((string)dr["Name"], _channelName, StringComparison.OrdinalIgnoreCase) == 0)
+                        channel = (long)dr["Value"];
 
                     // CurrentLimit - settings
 
-                    if (string.Compare((string)dr["AttributesName"], _currentLimitValueName, StringComparison.OrdinalIgnoreCase) == 0)
-                        currentLimitValue = (double)dr["Parameter"];
+                    if (string.Compare((string)dr["Name"], _currentLimitValueName, StringComparison.OrdinalIgnoreCase) == 0)
+                        currentLimitValue = (double)dr["Value"];
 
-                    if (string.Compare((string)dr["AttributesName"], _currentLimitTimeName, StringComparison.OrdinalIgnoreCase) == 0)
-                        currentLimitTime = (long)dr["Parameter"];
+                    if (string.Compare((string)dr["Name"], _currentLimitTimeName, StringComparison.OrdinalIgnoreCase) == 0)
+                        currentLimitTime = (long)dr["Value"];
 
-                    if (string.Compare((string)dr["AttributesName"], _modeName, StringComparison.OrdinalIgnoreCase) == 0)
-                        mode = (long)dr["Parameter"];
+                    if (string.Compare((string)dr["Name"], _modeName, StringComparison.OrdinalIgnoreCase) == 0)
+                        mode = (long)dr["Value"];
 
-                    if (string.Compare((string)dr["AttributesName"], _linkedChannelName, StringComparison.OrdinalIgnoreCase) == 0)
-                        linkedChannel = (long)dr["Parameter"];
+                    if (string.Compare((string)dr["Name"], _linkedChannelName, StringComparison.OrdinalIgnoreCase) == 0)
+                        linkedChannel = (long)dr["Value"];
 
-                    if (string.Compare((string)dr["AttributesName"], _frequencyName, StringComparison.OrdinalIgnoreCase) == 0)
-                        frequency = (double)dr["Parameter"];
+                    if (string.Compare((string)dr["Name"], _frequencyName, StringComparison.OrdinalIgnoreCase) == 0)
+                        frequency = (double)dr["Value"];
                 }
             }
 
             // All six settings must be present; otherwise false is returned and the controls keep
             // their designer defaults.
-            if (!channel.HasValue || channel > cbChannel.Items.Count || !currentLimitValue.HasValue || !frequency.HasValue
+            if (!channel.HasValue || channel >= cbChannel.Items.Count || !currentLimitValue.HasValue || !frequency.HasValue
                 || !mode.HasValue || !linkedChannel.HasValue || !currentLimitTime.HasValue)
                 return false;
 
@@ -550,53 +550,53 @@ namespace NORREFEN.SelraTor.Designer
             foreach (DataRow dr in setting.Rows)
             {
                 // Module Settings
-                if (string.Compare((string)dr["AttributesName"], _channelName, StringComparison.OrdinalIgnoreCase) == 0)
+                if (string.Compare((string)dr["Name"], _channelName, StringComparison.OrdinalIgnoreCase) == 0)
                 {
-                    dr["Parameter"] = (long)cbChannel.SelectedIndex;
+                    dr["Value"] = (long)cbChannel.SelectedIndex;
                     DataChanged = true;
                 }
 
                 // CurrentLimit settings
 
-                if (string.Compare((string)dr["AttributesName"], _currentLimitValueName, StringComparison.OrdinalIgnoreCase) == 0)
+                if (string.Compare((string)dr["Name"], _currentLimitValueName, StringComparison.OrdinalIgnoreCase) == 0)
                 {
                     // The (int) unboxing cast requires the editor value to be a boxed int; setting
                     // NumericType to Double on this editor would make it throw
                     // InvalidCastException. The int is widened on storing, so 7 becomes 7.0, which
                     // matches the (double) read in loadDataInControls.
-                    dr["Parameter"] = (double)(int)nudCurrentLimit_Value.Value;
+                    dr["Value"] = (double)(int)nudCurrentLimit_Value.Value;
                     DataChanged = true;
                 }
 
-                if (string.Compare((string)dr["AttributesName"], _currentLimitTimeName, StringComparison.OrdinalIgnoreCase) == 0)
+                if (string.Compare((string)dr["Name"], _currentLimitTimeName, StringComparison.OrdinalIgnoreCase) == 0)
                 {
                     // The same boxed-int requirement applies here; the value is stored as long
                     // because loadDataInControls unboxes this row with (long).
-                    dr["Parameter"] = (long)(int)nudCurrentLimit_Time.Value;
+                    dr["Value"] = (long)(int)nudCurrentLimit_Time.Value;
                     DataChanged = true;
                 }
 
-                if (string.Compare((string)dr["AttributesName"], _modeName, StringComparison.OrdinalIgnoreCase) == 0)
+                if (string.Compare((string)dr["Name"], _modeName, StringComparison.OrdinalIgnoreCase) == 0)
                 {
-                    dr["Parameter"] = (long)cbMode.SelectedIndex;
+                    dr["Value"] = (long)cbMode.SelectedIndex;
                     DataChanged = true;
                 }
 
-                if (string.Compare((string)dr["AttributesName"], _linkedChannelName, StringComparison.OrdinalIgnoreCase) == 0)
+                if (string.Compare((string)dr["Name"], _linkedChannelName, StringComparison.OrdinalIgnoreCase) == 0)
                 {
                     // Without a linked mode the combo holds -1, and 0 is stored instead, so
                     // ValidateConfig never reports the row as missing. createWizard marks a linked
                     // channel as used only when the block's mode is linked, so this 0 never marks
                     // channel 0.
-                    dr["Parameter"] = (long)Math.Max(0, cbLinkedChannel.SelectedIndex);
+                    dr["Value"] = (long)Math.Max(0, cbLinkedChannel.SelectedIndex);
                     DataChanged = true;
                 }
 
-                if (string.Compare((string)dr["AttributesName"], _frequencyName, StringComparison.OrdinalIgnoreCase) == 0)
+                if (string.Compare((string)dr["Name"], _frequencyName, StringComparison.OrdinalIgnoreCase) == 0)
                 {
                     // Unboxing to double matches the NumericType.Double set on nudFrequency in
                     // InitializeComponent.
-                    dr["Parameter"] = (double)nudFrequency.Value;
+                    dr["Value"] = (double)nudFrequency.Value;
                     DataChanged = true;
                 }
             }
@@ -676,33 +676,33 @@ namespace NORREFEN.SelraTor.Designer
                 {
                     foreach (DataRow dataRow in settingDataTable.Rows)
                     {
-                        if (string.Compare((string)dataRow["AttributesName"], _modeName, StringComparison.OrdinalIgnoreCase) == 0)
+                        if (string.Compare((string)dataRow["Name"], _modeName, StringComparison.OrdinalIgnoreCase) == 0)
                         {
-                            if ((int)(long)dataRow["Parameter"] < 0)
+                            if ((int)(long)dataRow["Value"] < 0)
                             {
                                 num++;
                                 mistakes += string.Format("{0} ({1}); ", design.Name, design.Client);
                             }
                         }
-                        else if (string.Compare((string)dataRow["AttributesName"], _channelName, StringComparison.OrdinalIgnoreCase) == 0)
+                        else if (string.Compare((string)dataRow["Name"], _channelName, StringComparison.OrdinalIgnoreCase) == 0)
                         {
-                            if ((int)(long)dataRow["Parameter"] < 0)
+                            if ((int)(long)dataRow["Value"] < 0)
                             {
                                 num++;
                                 mistakes += string.Format("{0} ({1}); ", design.Name, design.Client);
                             }
                         }
-                        else if (string.Compare((string)dataRow["AttributesName"], _linkedChannelName, StringComparison.OrdinalIgnoreCase) == 0)
+                        else if (string.Compare((string)dataRow["Name"], _linkedChannelName, StringComparison.OrdinalIgnoreCase) == 0)
                         {
-                            if ((int)(long)dataRow["Parameter"] >= 0)
+                            if ((int)(long)dataRow["Value"] >= 0)
                                 continue;
 
                             foreach (DataRow modeRow in settingDataTable.Rows)
                             {
-                                if (string.Compare((string)modeRow["AttributesName"], _modeName, StringComparison.OrdinalIgnoreCase) != 0)
+                                if (string.Compare((string)modeRow["Name"], _modeName, StringComparison.OrdinalIgnoreCase) != 0)
                                     continue;
 
-                                int mode = (int)(long)modeRow["Parameter"];
+                                int mode = (int)(long)modeRow["Value"];
                                 if (mode >= 0 && (_modeValues[mode] == "Linked A" || _modeValues[mode] == "Linked B"))
                                 {
                                     num++;
@@ -758,15 +758,15 @@ namespace NORREFEN.SelraTor.Designer
                         {
                             foreach (DataRow row in table.Rows)
                             {
-                                if (string.Compare((string)row["AttributesName"], _channelName, StringComparison.OrdinalIgnoreCase) == 0)
+                                if (string.Compare((string)row["Name"], _channelName, StringComparison.OrdinalIgnoreCase) == 0)
                                 {
                                     // The stored value must be a valid index into channelValues,
                                     // or the List indexer throws ArgumentOutOfRangeException.
-                                    channelUsage[(int)(long)row["Parameter"]]++;
+                                    channelUsage[(int)(long)row["Value"]]++;
                                 }
-                                else if (string.Compare((string)row["AttributesName"], _modeName, StringComparison.OrdinalIgnoreCase) == 0)
+                                else if (string.Compare((string)row["Name"], _modeName, StringComparison.OrdinalIgnoreCase) == 0)
                                 {
-                                    int mode = (int)(long)row["Parameter"];
+                                    int mode = (int)(long)row["Value"];
                                     if (_modeValues[mode] != "Linked A" && _modeValues[mode] != "Linked B")
                                         continue;
 
@@ -775,8 +775,8 @@ namespace NORREFEN.SelraTor.Designer
                                     // with linked channel 2 give channel 2 a count of 2.
                                     foreach (DataRow linkedRow in table.Rows)
                                     {
-                                        if (string.Compare((string)linkedRow["AttributesName"], _linkedChannelName, StringComparison.OrdinalIgnoreCase) == 0)
-                                            channelUsage[(int)(long)linkedRow["Parameter"]]++;
+                                        if (string.Compare((string)linkedRow["Name"], _linkedChannelName, StringComparison.OrdinalIgnoreCase) == 0)
+                                            channelUsage[(int)(long)linkedRow["Value"]]++;
                                     }
                                 }
                             }
@@ -804,11 +804,11 @@ namespace NORREFEN.SelraTor.Designer
                             {
                                 foreach (DataRow item2 in table.Rows)
                                 {
-                                    if (string.Compare((string)item2["AttributesName"], _channelName, StringComparison.OrdinalIgnoreCase) != 0
-                                        && string.Compare((string)item2["AttributesName"], _linkedChannelName, StringComparison.OrdinalIgnoreCase) != 0)
+                                    if (string.Compare((string)item2["Name"], _channelName, StringComparison.OrdinalIgnoreCase) != 0
+                                        && string.Compare((string)item2["Name"], _linkedChannelName, StringComparison.OrdinalIgnoreCase) != 0)
                                         continue;
 
-                                    if ((int)(long)item2["Parameter"] == channel && !names.Contains(otherClient.Name))
+                                    if ((int)(long)item2["Value"] == channel && !names.Contains(otherClient.Name))
                                     {
                                         hasConflict = true;
                                         conflicts = conflicts + "  - " + otherClient.Name + Environment.NewLine;

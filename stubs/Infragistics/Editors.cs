@@ -104,6 +104,9 @@ namespace Infragistics.Win.UltraWinEditors
 
 		public string NullText { get; set; }
 
+		/// <summary>Whether the value may be left empty; the list keeps its selection either way.</summary>
+		public bool Nullable { get; set; }
+
 		/// <summary>The items; with a DataSource, one item per bound object.</summary>
 		public new ValueListItemsCollection Items {
 			get {

@@ -216,6 +216,8 @@ namespace Infragistics.Win
 
 		public int IndexOf(ValueListItem item) { return List.IndexOf(item); }
 
+		public object[] All { get { object[] all = new object[List.Count]; List.CopyTo(all, 0); return all; } }
+
 		internal void SetItems(IEnumerable<ValueListItem> items)
 		{
 			List.Clear();

@@ -36,6 +36,23 @@ namespace NORREFEN.SelraTor.Data.PBXCommon.PST
 				return (DeviceDescription)serializer.Deserialize(stream);
 			}
 		}
+
+		/// <summary>
+		/// The table limits of a device whose description gives none.
+		/// </summary>
+		public static DeviceDescriptionECUSysconfig GetDefaultSysConfig()
+		{
+			return new DeviceDescriptionECUSysconfig
+			{
+				MAX_CALLTAB_ENTRIES = 256,
+				MAX_INT_IN_LINKTAB_ENTRIES = 1024,
+				MAX_EXT_IN_LINKTAB_ENTRIES = 256,
+				MAX_EXT_OUT_LINKTAB_ENTRIES = 256,
+				MAX_EXT_IN_VIS_LINKTAB_ENTRIES = 128,
+				MAX_EXT_OUT_VIS_LINKTAB_ENTRIES = 128,
+				MAX_LOGTAB_ENTRIES = 512
+			};
+		}
 	}
 
 	[Serializable]
@@ -49,6 +66,44 @@ namespace NORREFEN.SelraTor.Data.PBXCommon.PST
 
 		[XmlElement("Exportfile")]
 		public DeviceDescriptionECUExportfile[] Exportfile { get; set; }
+
+		[XmlElement("Sysconfig")]
+		public DeviceDescriptionECUSysconfig[] Sysconfig { get; set; }
+
+		/// <summary>
+		/// The device type, which begins the names of the clients set up for it.
+		/// </summary>
+		[XmlAttribute]
+		public string ShortDescription { get; set; }
+	}
+
+	/// <summary>
+	/// The sizes of the device's tables: call table (one entry a block), internal and external
+	/// link tables, the external links of event-enabled connectors (VIS) and the log table.
+	/// </summary>
+	[Serializable]
+	public class DeviceDescriptionECUSysconfig
+	{
+		[XmlAttribute]
+		public uint MAX_CALLTAB_ENTRIES { get; set; }
+
+		[XmlAttribute]
+		public uint MAX_INT_IN_LINKTAB_ENTRIES { get; set; }
+
+		[XmlAttribute]
+		public uint MAX_EXT_IN_LINKTAB_ENTRIES { get; set; }
+
+		[XmlAttribute]
+		public uint MAX_EXT_OUT_LINKTAB_ENTRIES { get; set; }
+
+		[XmlAttribute]
+		public uint MAX_EXT_IN_VIS_LINKTAB_ENTRIES { get; set; }
+
+		[XmlAttribute]
+		public uint MAX_EXT_OUT_VIS_LINKTAB_ENTRIES { get; set; }
+
+		[XmlAttribute]
+		public uint MAX_LOGTAB_ENTRIES { get; set; }
 	}
 
 	[Serializable]

@@ -23,7 +23,7 @@ namespace NORREFEN.SelraTor.Data.Elements
 
 		public int Id { get; }
 
-		public string Name { get; }
+		public string Name { get; set; }
 
 		public ClientTypes ClientType { get; }
 

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace NORREFEN.SelraTor.Data.Elements
 {
@@ -54,6 +56,21 @@ namespace NORREFEN.SelraTor.Data.Elements
 
 		public int DataLogCycle { get; set; }
 
+		public SelraTorPoolingMode PoolingMode { get; set; }
+
+		public bool IsInput
+		{
+			get { return FunctionBlock.ConnectorInputs.Contains(this); }
+		}
+
+		/// <summary>
+		/// The links of the configuration that start or end at this connector.
+		/// </summary>
+		public IEnumerable<SelraTorVariable> Variables
+		{
+			get { return FunctionBlock.Elements.ElementVariables.Where(x => x.Source == this || x.Destination == this); }
+		}
+
 		/// <summary>
 		/// The block's catalogue and the connector's name, e.g. "PBX190.CAN.CAN_TxEvent.Trigger".
 		/// </summary>
@@ -61,5 +78,31 @@ namespace NORREFEN.SelraTor.Data.Elements
 		{
 			return FunctionBlock.Catalogue.ToStringWithNamespace() + "." + Catalogue.Name;
 		}
+	}
+
+	/// <summary>
+	/// How an input takes the values of several links: Patch lets only one link feed it.
+	/// </summary>
+	public enum SelraTorPoolingMode
+	{
+		None,
+		Patch
+	}
+
+	/// <summary>
+	/// A link from an output connector (Source) to an input connector (Destination).
+	/// </summary>
+	[Serializable]
+	public class SelraTorVariable
+	{
+		public SelraTorVariable(SelraTorConnector source, SelraTorConnector destination)
+		{
+			Source = source;
+			Destination = destination;
+		}
+
+		public SelraTorConnector Source { get; }
+
+		public SelraTorConnector Destination { get; }
 	}
 }

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization.Formatters.Binary;
 
 namespace NORREFEN.SelraTor.Data.Elements
 {
@@ -17,6 +19,61 @@ namespace NORREFEN.SelraTor.Data.Elements
 		public List<SelraTorFunctionBlockCatalogue> ElementFunctionBlockCatalogues { get; } = new List<SelraTorFunctionBlockCatalogue>();
 
 		public List<SelraTorFunctionBlock> ElementFunctionBlocks { get; } = new List<SelraTorFunctionBlock>();
+
+		/// <summary>
+		/// The links between the blocks' connectors.
+		/// </summary>
+		public List<SelraTorVariable> ElementVariables { get; } = new List<SelraTorVariable>();
+
+		/// <summary>
+		/// All inputs and outputs of all function blocks.
+		/// </summary>
+		public IEnumerable<SelraTorConnector> ElementConnectors
+		{
+			get { return ElementFunctionBlocks.SelectMany(x => x.ConnectorInputs.Concat(x.ConnectorOutputs)); }
+		}
+
+		public string CommunicationGroup { get; set; }
+
+		/// <summary>
+		/// Reads a configuration file as the editor writes it (a catalogue file is one too).
+		/// </summary>
+		public static SelraTorElements LoadFile(string fileName)
+		{
+			using (FileStream stream = File.OpenRead(fileName))
+			{
+				return (SelraTorElements)new BinaryFormatter().Deserialize(stream);
+			}
+		}
+
+		/// <summary>
+		/// Adds the catalogues of a catalogue file.
+		/// </summary>
+		public void ImportCatalogues(string fileName)
+		{
+			ElementFunctionBlockCatalogues.AddRange(LoadFile(fileName).ElementFunctionBlockCatalogues);
+		}
+
+		public void DeleteCatalogue(SelraTorFunctionBlockCatalogue catalogue)
+		{
+			ElementFunctionBlockCatalogues.Remove(catalogue);
+		}
+
+		/// <summary>
+		/// True if a function block is of the catalogue.
+		/// </summary>
+		public bool ValidateCatalogueInUse(SelraTorFunctionBlockCatalogue catalogue)
+		{
+			return ElementFunctionBlocks.Any(x => x.Catalogue == catalogue);
+		}
+
+		/// <summary>
+		/// True if a function block is on the client.
+		/// </summary>
+		public bool ValidateClientInUse(SelraTorClient client)
+		{
+			return ElementFunctionBlocks.Any(x => x.Client == client);
+		}
 
 		/// <summary>
 		/// Adds a client with the next free Id, so the first client gets 1.

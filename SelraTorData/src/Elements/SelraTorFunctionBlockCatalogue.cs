@@ -14,9 +14,18 @@ namespace NORREFEN.SelraTor.Data.Elements
 			Namespace = nameSpace;
 		}
 
-		public string Name { get; }
+		public string Name { get; private set; }
 
-		public string Namespace { get; }
+		public string Namespace { get; private set; }
+
+		/// <summary>
+		/// Takes over the name and namespace of the same catalogue read anew (e.g. from a PST package).
+		/// </summary>
+		public void CloneProperties(SelraTorFunctionBlockCatalogue other)
+		{
+			Name = other.Name;
+			Namespace = other.Namespace;
+		}
 
 		public string ToStringWithNamespace()
 		{
