@@ -32,6 +32,8 @@ namespace NORREFEN.Examples
             new object[] { "NORREFEN.SelraTor.Designer", null, null, null, false, null },
             new object[] { "NORREFEN.SelraTor.Designer.TwoDLookupTable", "TwoDLookupTable", "Function.Map", "Map1", false, "BreakpointsColumnCount|3|0|BreakpointsRowCount|3|0|BreakpointsColumn|4||BreakpointsRow|4||TableData1|4||TableData2|4||TableData3|4||TableData4|4||LookupMethod|3|0" },
             new object[] { "NORREFEN.SelraTor.Designer.CanOut", "CAN_Output", "PBX190.CAN.Output", "CanOut1", true, null },
+            new object[] { "NORREFEN.SelraTor.Designer.ProjectSetup", null, null, null, false, null },
+            new object[] { "NORREFEN.SelraTor.Designer.PwmOutputChannel", "PwmOutput", "Device.IO", "PwmOutput_OUT 1", true, "Channel|3|0|Mode|3|2|LinkedChannel|3|0|CurrentLimitValue|2|5|CurrentLimitTime|3|100|Frequency|2|50" },
         };
 
         public static int Run(string[] args)
@@ -82,15 +84,15 @@ namespace NORREFEN.Examples
                 editorWizard.ConfigurationFileName = configuration;
                 catalogueWizard.SelectedFunctionBlocks = selected.ContainsKey(name) ? new List<SelraTorFunctionBlock> { selected[name] } : new List<SelraTorFunctionBlock>();
                 IElementHooks hooks = wizard as IElementHooks;
-                if (hooks != null)
-                {
-                    Console.WriteLine("New: " + hooks.New(elements));
-                }
-
                 using (Timer close = new Timer { Interval = Math.Max(1, seconds) * 1000 })
                 {
                     close.Tick += delegate { foreach (Form form in Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToList()) { form.Close(); } };
                     close.Enabled = seconds > 0;
+                    if (hooks != null)
+                    {
+                        // a wizard may show itself in New (the project setup does)
+                        Console.WriteLine("New: " + hooks.New(elements));
+                    }
                     Console.WriteLine("shown: " + wizard.ShowDialog() + ", data changed: " + editorWizard.DataChanged);
                     Console.WriteLine("ValidateConfig: " + editorWizard.ValidateConfig(elements));
                 }
@@ -173,7 +175,7 @@ namespace NORREFEN.Examples
             string content = Path.Combine(dir, "pst");
             Dictionary<string, string> files = new Dictionary<string, string>
             {
-                { "racelab/DeviceDescription.xml", "<DeviceDescription><ECU><CAN_IO><CANInterface Name=\"CAN A\" Num=\"0\" ResistorSwitch=\"true\" BaudrateSwitch=\"true\" />"
+                { "racelab/DeviceDescription.xml", "<DeviceDescription><ECU ShortDescription=\"PBX190\"><CAN_IO><CANInterface Name=\"CAN A\" Num=\"0\" ResistorSwitch=\"true\" BaudrateSwitch=\"true\" />"
                     + "<Baudrates><Baudrate rate=\"500000\" /><Baudrate rate=\"1000000\" /></Baudrates></CAN_IO><Functionblocks><TwoDLookupTable Count=\"4\" /></Functionblocks></ECU></DeviceDescription>" },
                 { "racelab/FaultMemory.xml", "<FaultMemory />" },
                 { "racelab/DeviceDescription2RaceCon.xml", "<RaceCon />" },
