@@ -21,6 +21,9 @@ using NORREFEN.SelraTor.Data.PBXCommon.Helpers;
 #endregion
 
 namespace NORREFEN.SelraTor.Designer {
+    using Convert = System.Convert;
+    using PST = NORREFEN.SelraTor.Data.PBXCommon.PST;
+
     /// <summary>
     /// Dialog for one NonVolatile_F function block. It reads the block's setting rows into the
     /// controls and writes them back on OK. It also keeps the block's Functionblock_ID channel
@@ -58,7 +61,7 @@ namespace NORREFEN.SelraTor.Designer {
         /// </summary>
         private string aliasName = "NonVolatile_F";
 
-        private string catalogueNamespace = "CORE";
+        private string catalogueNamespace = "Function";
         private string parameterColumnName = "Name";
         private string valueColumnName = "Value";
         #endregion
@@ -153,7 +156,7 @@ namespace NORREFEN.SelraTor.Designer {
             activeFunctionBlock = SelectedFunctionBlocks[0];
             // The device description supplies the structure count that bounds the channel id, so
             // the dialog cannot continue without it.
-            pstDevice = SaveLoadHelper.ReadPropertyFromClient<PST.DeviceDescription>(PST.PropertyFileName, activeFunctionBlock.Client);
+            pstDevice = SaveLoadHelper.ReadPropertyFromClient<PST.DeviceDescription>(SaveLoadHelper.DeviceDescription_Name, activeFunctionBlock.Client);
 
             if(pstDevice == null) {
                 CustomMessageBox.Show(WindowType.Yes, HeaderImage.Warning, Lang.errInvalidPST);
@@ -309,7 +312,7 @@ namespace NORREFEN.SelraTor.Designer {
 
             Dictionary<SelraTorClient, int> structureCounts = new Dictionary<SelraTorClient, int>();
             functionBlocksByClient.Keys.ToList().ForEach(client => {
-                PST.DeviceDescription device = SaveLoadHelper.ReadPropertyFromClient<PST.DeviceDescription>(PST.PropertyFileName, client);
+                PST.DeviceDescription device = SaveLoadHelper.ReadPropertyFromClient<PST.DeviceDescription>(SaveLoadHelper.DeviceDescription_Name, client);
                 // The structure count is taken from the first ECU, the first function block list
                 // and the first NonVolatile_F entry only.
                 structureCounts.Add(client, Convert.ToInt32(device.ECU[0].Functionblocks[0].NonVolatile_F[0].Count));

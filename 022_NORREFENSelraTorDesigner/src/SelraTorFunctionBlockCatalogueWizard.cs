@@ -17,6 +17,8 @@ using NORREFEN.SelraTor.Data.PBXCommon.PST;
 
 namespace NORREFEN.SelraTor.Designer
 {
+    using Convert = System.Convert;
+
     /// <summary>
     /// Editor dialog for a single non-volatile memory block of the catalogue named by _wizardName.
     /// It loads the block's settings table into the controls, checks the borders and the reserved

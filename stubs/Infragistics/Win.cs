@@ -81,6 +81,8 @@ namespace Infragistics.Win
 		public string TextHAlignAsString { get { return textHAlign.ToString(); } set { TextHAlign = (HAlign)Enum.Parse(typeof(HAlign), value, true); } }
 		public string TextVAlignAsString { get { return textVAlign.ToString(); } set { TextVAlign = (VAlign)Enum.Parse(typeof(VAlign), value, true); } }
 		public Color BackColor2 { get; set; }
+		public Color BackColorDisabled { get; set; }
+		public Color BackColorDisabled2 { get; set; }
 		public Color BorderColor { get; set; }
 		public Alpha BorderAlpha { get; set; }
 		public GradientStyle BackGradientStyle { get; set; }
