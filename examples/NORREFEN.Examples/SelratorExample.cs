@@ -32,6 +32,8 @@ namespace NORREFEN.Examples
             new object[] { "NORREFEN.SelraTor.Designer", null, null, null, false, null },
             new object[] { "NORREFEN.SelraTor.Designer.TwoDLookupTable", "TwoDLookupTable", "Function.Map", "Map1", false, "BreakpointsColumnCount|3|0|BreakpointsRowCount|3|0|BreakpointsColumn|4||BreakpointsRow|4||TableData1|4||TableData2|4||TableData3|4||TableData4|4||LookupMethod|3|0" },
             new object[] { "NORREFEN.SelraTor.Designer.CanOut", "CAN_Output", "PBX190.CAN.Output", "CanOut1", true, null },
+            new object[] { "NORREFEN.SelraTor.Designer.NonVolatileFloat", "NonVolatile_F", "Function.NonVolatile", "NvFloat1", true, "Functionblock_ID|3|0|Default|2|1.5|Non-Volatile Floats|0|True|MinimumEnabled|0|True|MaximumEnabled|0|False|Minimum|2|-10|Maximum|2|100" },
+            new object[] { "NORREFEN.SelraTor.Designer.NonVolatileInteger", "NonVolatileI", "Function.NonVolatile", "NvInt1", true, "ECU_NonVolatileI|3|0|NonVolatileItemChannelValue|3|5|NonVolatileItemIndividual|0|False|NonVolatileItemUseFixedLowerBorder|0|True|NonVolatileItemUseFixedUpperBorder|0|True|ChannelFixedLowerBorder|3|0|ChannelFixedUpperBorder|3|10" },
         };
 
         public static int Run(string[] args)
@@ -174,7 +176,7 @@ namespace NORREFEN.Examples
             Dictionary<string, string> files = new Dictionary<string, string>
             {
                 { "racelab/DeviceDescription.xml", "<DeviceDescription><ECU><CAN_IO><CANInterface Name=\"CAN A\" Num=\"0\" ResistorSwitch=\"true\" BaudrateSwitch=\"true\" />"
-                    + "<Baudrates><Baudrate rate=\"500000\" /><Baudrate rate=\"1000000\" /></Baudrates></CAN_IO><Functionblocks><TwoDLookupTable Count=\"4\" /></Functionblocks></ECU></DeviceDescription>" },
+                    + "<Baudrates><Baudrate rate=\"500000\" /><Baudrate rate=\"1000000\" /></Baudrates></CAN_IO><Functionblocks><TwoDLookupTable Count=\"4\" /><NonVolatile_F Count=\"4\" /><NonVolatile_I Count=\"4\" /></Functionblocks></ECU></DeviceDescription>" },
                 { "racelab/FaultMemory.xml", "<FaultMemory />" },
                 { "racelab/DeviceDescription2RaceCon.xml", "<RaceCon />" },
                 { "racelab/ECU/pbx-head.a2l", "/* $CONFIG_NAME$ */\r\n" },
