@@ -1,4 +1,6 @@
 // Stand-in for the Infragistics WinForms suite: the masked edit's members that the wizards call.
+using System;
+using System.Globalization;
 using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinMaskedEdit
@@ -13,7 +15,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 	public enum MaskedEditTabNavigation { NextControl, NextSection }
 
 	/// <summary>A text box whose input mask limits what can be typed: a leading '-' allows a sign, each 'n' a
-	/// digit, a '.' the decimal point (e.g. "-nnn.nn" takes "-12.5"). Text holds the raw value as set or typed.</summary>
+	/// digit, a '.' the culture's decimal point (e.g. "-nnn.nn" takes "-12.5"). Text holds the raw value as set or typed.</summary>
 	public class UltraMaskedEdit : TextBox
 	{
 		private readonly AppearanceSlot appearance;
@@ -49,7 +51,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 				mask = mask.Substring(1);
 				if (text.StartsWith("-")) text = text.Substring(1);
 			}
-			string[] maskParts = mask.Split('.'), textParts = text.Split('.');
+			string[] maskParts = mask.Split('.'), textParts = text.Split(new[] { CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator }, StringSplitOptions.None);
 			if (textParts.Length > maskParts.Length) return false;
 			for (int i = 0; i < textParts.Length; i++) {
 				if (textParts[i].Length > maskParts[i].Length) return false;
