@@ -57,7 +57,7 @@ namespace NORREFEN.SelraTor.Designer
         private String m_FBName = SelraTor.HiPwrHS_PBX190.Designer.Wizard.Properties.Resources.FBName;
         private String m_ChannelName = SelraTor.HiPwrHS_PBX190.Designer.Wizard.Properties.Resources.ChannelName;
         /// <summary>
-        /// The position in this ';'-separated list is the channel index stored in T_value and used
+        /// The position in this ';'-separated list is the channel index stored in Value and used
         /// as the combo item index. Example: with three entries, the second one is stored as 1.
         /// </summary>
         private String[] m_ChannelValues = SelraTor.HiPwrHS_PBX190.Designer.Wizard.Properties.Resources.ChannelValues.Split(';');
@@ -265,7 +265,7 @@ namespace NORREFEN.SelraTor.Designer
 
             foreach (SelraTorFunctionBlock fb in functionBlocks)
             {
-                // Each settings table is disposed after reading. Only the Name and T_value columns
+                // Each settings table is disposed after reading. Only the Name and Value columns
                 // are used.
                 using (DataTable settingTable = SelraTorFunctionBlockConfiguration.GetSettingDataTable(fb))
                 {
@@ -273,11 +273,11 @@ namespace NORREFEN.SelraTor.Designer
                     {
                         if (String.Compare((string)settingRow["Name"], m_ChannelName, StringComparison.OrdinalIgnoreCase) == 0)
                         {
-                            // T_value holds a boxed Int64, so it must be unboxed as Int64 before
+                            // Value holds a boxed Int64, so it must be unboxed as Int64 before
                             // narrowing to Int32. A direct (Int32) cast of the object would throw
                             // InvalidCastException. The same double cast is used wherever a
                             // channel is read.
-                            Int32 channel = (Int32)(Int64)settingRow["T_value"];
+                            Int32 channel = (Int32)(Int64)settingRow["Value"];
                             if (channel < 0)
                             {
                                 unconfiguredList += String.Format("\t- {0} ({1})", ((DesignBlock)fb).Name, fb.Client) + Environment.NewLine;
@@ -330,7 +330,7 @@ namespace NORREFEN.SelraTor.Designer
                             if (String.Compare((string)settingRow["Name"], m_ChannelName, StringComparison.OrdinalIgnoreCase) == 0 ||
                                 String.Compare((string)settingRow["Name"], m_LinkedChannelName, StringComparison.OrdinalIgnoreCase) == 0)
                             {
-                                Int32 usedChannel = (Int32)(Int64)settingRow["T_value"];
+                                Int32 usedChannel = (Int32)(Int64)settingRow["Value"];
                                 if (usedChannel > -1)
                                 {
                                     // The channel and the linked channel both count against the
@@ -373,7 +373,7 @@ namespace NORREFEN.SelraTor.Designer
                                 if (String.Compare((string)settingRow["Name"], m_ChannelName, StringComparison.OrdinalIgnoreCase) == 0 ||
                                     String.Compare((string)settingRow["Name"], m_LinkedChannelName, StringComparison.OrdinalIgnoreCase) == 0)
                                 {
-                                    Int32 channelSetValue = (Int32)(Int64)settingRow["T_value"];
+                                    Int32 channelSetValue = (Int32)(Int64)settingRow["Value"];
                                     // The names list keeps a block from being listed twice under
                                     // one channel when both of its settings point to that channel.
                                     if (channelSetValue == j && !names.Contains(((DesignBlock)fb).Name))
@@ -454,19 +454,19 @@ namespace NORREFEN.SelraTor.Designer
                                     continue;
                                 }
 
-                                Int32 channel = (Int32)(Int64)settingRow["T_value"];
+                                Int32 channel = (Int32)(Int64)settingRow["Value"];
                                 if (channel >= 0)
                                 {
                                     // The marker is appended only once per item, even when several
                                     // blocks use the same channel or a channel is both used and
                                     // linked.
-                                    if (!cmb_Name.Items[channel].ToString().EndsWith("   (not used)"))
+                                    if (!cmb_Name.Items[channel].ToString().EndsWith("   (in use)"))
                                     {
-                                        cmb_Name.Items[channel].DisplayText += "   (not used)";
+                                        cmb_Name.Items[channel].DisplayText += "   (in use)";
                                     }
-                                    if (!cmb_LinkedChannel.Items[channel].ToString().EndsWith("   (not used)"))
+                                    if (!cmb_LinkedChannel.Items[channel].ToString().EndsWith("   (in use)"))
                                     {
-                                        cmb_LinkedChannel.Items[channel].DisplayText += "   (not used)";
+                                        cmb_LinkedChannel.Items[channel].DisplayText += "   (in use)";
                                     }
                                     // Only the channel setting feeds usedChannels. Linked channels
                                     // get the marker but never count toward "all channels used".
@@ -481,16 +481,16 @@ namespace NORREFEN.SelraTor.Designer
                                     continue;
                                 }
 
-                                Int32 linkedChannel = (Int32)(Int64)settingRow["T_value"];
+                                Int32 linkedChannel = (Int32)(Int64)settingRow["Value"];
                                 if (linkedChannel >= 0)
                                 {
-                                    if (!cmb_Name.Items[linkedChannel].ToString().EndsWith("   (not used)"))
+                                    if (!cmb_Name.Items[linkedChannel].ToString().EndsWith("   (in use)"))
                                     {
-                                        cmb_Name.Items[linkedChannel].DisplayText += "   (not used)";
+                                        cmb_Name.Items[linkedChannel].DisplayText += "   (in use)";
                                     }
-                                    if (!cmb_LinkedChannel.Items[linkedChannel].ToString().EndsWith("   (not used)"))
+                                    if (!cmb_LinkedChannel.Items[linkedChannel].ToString().EndsWith("   (in use)"))
                                     {
-                                        cmb_LinkedChannel.Items[linkedChannel].DisplayText += "   (not used)";
+                                        cmb_LinkedChannel.Items[linkedChannel].DisplayText += "   (in use)";
                                     }
                                 }
                             }
@@ -537,19 +537,19 @@ namespace NORREFEN.SelraTor.Designer
                 {
                     if (String.Compare((string)dataRow["Name"], m_ChannelName, StringComparison.OrdinalIgnoreCase) == 0)
                     {
-                        ch = (Int64)dataRow["T_value"];
+                        ch = (Int64)dataRow["Value"];
                     }
                     else if (String.Compare((string)dataRow["Name"], m_CurrentLimitValueName, StringComparison.OrdinalIgnoreCase) == 0)
                     {
-                        maxv = (Double)dataRow["T_value"];
+                        maxv = (Double)dataRow["Value"];
                     }
                     else if (String.Compare((string)dataRow["Name"], m_CurrentLimitTimeName, StringComparison.OrdinalIgnoreCase) == 0)
                     {
-                        time = (Double)dataRow["T_value"];
+                        time = (Double)dataRow["Value"];
                     }
                     else if (String.Compare((string)dataRow["Name"], m_LinkedChannelName, StringComparison.OrdinalIgnoreCase) == 0)
                     {
-                        linked = (Int64)dataRow["T_value"];
+                        linked = (Int64)dataRow["Value"];
                     }
                 }
             }
@@ -586,7 +586,7 @@ namespace NORREFEN.SelraTor.Designer
                 {
                     // The channel is stored as its combo index, matching what FillWizard reads
                     // back.
-                    dataRow["T_value"] = (Int64)cmb_Name.SelectedIndex;
+                    dataRow["Value"] = (Int64)cmb_Name.SelectedIndex;
                     DataChanged = true;
                 }
                 else if (String.Compare((string)dataRow["Name"], m_CurrentLimitValueName, StringComparison.OrdinalIgnoreCase) == 0)
@@ -594,26 +594,26 @@ namespace NORREFEN.SelraTor.Designer
                     // Unboxing as Int32 requires the current limit editor's Value to hold an
                     // Int32. That editor has no NumericType set, while the time editor is set to
                     // Double and is read as double.
-                    dataRow["T_value"] = (double)(Int32)c_ed_CurrentLimitValue.Value;
+                    dataRow["Value"] = (double)(Int32)c_ed_CurrentLimitValue.Value;
                     DataChanged = true;
                 }
                 else if (String.Compare((string)dataRow["Name"], m_CurrentLimitTimeName, StringComparison.OrdinalIgnoreCase) == 0)
                 {
-                    dataRow["T_value"] = (double)c_ed_CurrentLimitTime.Value;
+                    dataRow["Value"] = (double)c_ed_CurrentLimitTime.Value;
                     DataChanged = true;
                 }
                 else if (String.Compare((string)dataRow["Name"], m_LinkedChannelName, StringComparison.OrdinalIgnoreCase) == 0)
                 {
                     // The linked channel is stored as its combo index, in the same scheme as the
                     // channel.
-                    dataRow["T_value"] = (Int64)cmb_LinkedChannel.SelectedIndex;
+                    dataRow["Value"] = (Int64)cmb_LinkedChannel.SelectedIndex;
                     DataChanged = true;
                 }
             }
 
-            // The "   (not used)" marker is display text only and must not end up in the block
+            // The "   (in use)" marker is display text only and must not end up in the block
             // name.
-            name = cmb_Name.Text.Replace("   (not used)", string.Empty);
+            name = cmb_Name.Text.Replace("   (in use)", string.Empty);
             // A rename happens when the channel changed or the current name no longer contains the
             // channel name. Example: FBName "X" and channel "C" give "X_C".
             if (m_Index != cmb_Name.SelectedIndex || !((DesignBlock)m_FunctionBlock).Name.Contains(name))
@@ -624,7 +624,7 @@ namespace NORREFEN.SelraTor.Designer
                 // name through CreateDesignBlockName.
                 if (!String.Equals(((DesignBlock)m_FunctionBlock).Name, value2))
                 {
-                    Elements.RenameDesignBlock((DesignBlock)m_FunctionBlock, Elements.CreateDesignBlockName(value2));
+                    Elements.RenameDesignBlock(m_FunctionBlock, Elements.CreateDesignBlockName(value2));
                 }
             }
 
