@@ -564,7 +564,7 @@ namespace NORREFEN.SelraTor.Designer
 
             // All four settings must be present; otherwise the controls are left as they are and
             // the caller reports a changed catalogue.
-            if (!indexClientFB.HasValue || indexClientFB.Value > this.comboBox_clientFB.Items.Count || !peakeTimeValue.HasValue || !overCurrentValue.HasValue || !indexClientFB2.HasValue)
+            if (!indexClientFB.HasValue || indexClientFB.Value >= this.comboBox_clientFB.Items.Count || !peakeTimeValue.HasValue || !overCurrentValue.HasValue || !indexClientFB2.HasValue)
             {
                 return false;
             }
