@@ -32,6 +32,8 @@ namespace NORREFEN.Examples
             new object[] { "NORREFEN.SelraTor.Designer", null, null, null, false, null },
             new object[] { "NORREFEN.SelraTor.Designer.TwoDLookupTable", "TwoDLookupTable", "Function.Map", "Map1", false, "BreakpointsColumnCount|3|0|BreakpointsRowCount|3|0|BreakpointsColumn|4||BreakpointsRow|4||TableData1|4||TableData2|4||TableData3|4||TableData4|4||LookupMethod|3|0" },
             new object[] { "NORREFEN.SelraTor.Designer.CanOut", "CAN_Output", "PBX190.CAN.Output", "CanOut1", true, null },
+            new object[] { "NORREFEN.SelraTor.Designer.HiPwrHsPbx190", "HiPwrHS", "PBX190.IO.HiPwrHS", "HiPwrHS_HS1", true, "Channel|3|0|LinkedChannel|3|1|CurrentLimitValue|2|20|CurrentLimitTime|2|1.5" },
+            new object[] { "NORREFEN.SelraTor.Designer.LinkedSwitchChannel", "HighSideSwitch", "NORREFEN/PBX190/IO", "HighSideSwitch_CH3", true, "SwitchChannel|3|2|LinkedChannel|3|3|CurrentLimitValue|2|10.5|CurrentLimitTime|2|5" },
         };
 
         public static int Run(string[] args)
