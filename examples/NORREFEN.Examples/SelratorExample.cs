@@ -36,6 +36,8 @@ namespace NORREFEN.Examples
             new object[] { "NORREFEN.SelraTor.Designer.PwmOutputChannel", "PwmOutput", "Device.IO", "PwmOutput_OUT 1", true, "Channel|3|0|Mode|3|2|LinkedChannel|3|0|CurrentLimitValue|2|5|CurrentLimitTime|3|100|Frequency|2|50" },
             new object[] { "NORREFEN.SelraTor.Designer.NonVolatileFloat", "NonVolatile_F", "Function.NonVolatile", "NvFloat1", true, "Functionblock_ID|3|0|Default|2|1.5|Non-Volatile Floats|0|True|MinimumEnabled|0|True|MaximumEnabled|0|False|Minimum|2|-10|Maximum|2|100" },
             new object[] { "NORREFEN.SelraTor.Designer.NonVolatileInteger", "NonVolatileI", "Function.NonVolatile", "NvInt1", true, "ECU_NonVolatileI|3|0|NonVolatileItemChannelValue|3|5|NonVolatileItemIndividual|0|False|NonVolatileItemUseFixedLowerBorder|0|True|NonVolatileItemUseFixedUpperBorder|0|True|ChannelFixedLowerBorder|3|0|ChannelFixedUpperBorder|3|10" },
+            new object[] { "NORREFEN.SelraTor.Designer.HiPwrHsPbx190", "HiPwrHS", "PBX190.IO.HiPwrHS", "HiPwrHS_HS1", true, "Channel|3|0|LinkedChannel|3|1|CurrentLimitValue|2|20|CurrentLimitTime|2|1.5" },
+            new object[] { "NORREFEN.SelraTor.Designer.LinkedSwitchChannel", "HighSideSwitch", "NORREFEN/PBX190/IO", "HighSideSwitch_CH3", true, "SwitchChannel|3|2|LinkedChannel|3|3|CurrentLimitValue|2|10.5|CurrentLimitTime|2|5" },
         };
 
         public static int Run(string[] args)

@@ -131,7 +131,7 @@ namespace NORREFEN.SelraTor.Data.Elements
 			return result;
 		}
 
-		public void RenameDesignBlock(SelraTorFunctionBlock block, string name)
+		public void RenameDesignBlock(DesignBlock block, string name)
 		{
 			block.Name = name;
 		}
