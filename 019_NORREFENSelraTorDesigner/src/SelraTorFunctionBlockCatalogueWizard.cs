@@ -357,10 +357,10 @@ namespace NORREFEN.SelraTor.Designer
                         bool checkName = string.Compare((string)settingRow["Name"], channelname, StringComparison.OrdinalIgnoreCase) == 0;
                         if (checkName)
                         {
-                            // FieldIndex of the selection rows holds a boxed Int64, so it has to
+                            // Value of the selection rows holds a boxed Int64, so it has to
                             // be unboxed as long before it is narrowed to int. A negative value
                             // means no selection was made.
-                            bool notSelected = (int)(long)settingRow["FieldIndex"] < 0;
+                            bool notSelected = (int)(long)settingRow["Value"] < 0;
                             if (notSelected)
                             {
                                 numFBsFound += 1;
@@ -424,7 +424,7 @@ namespace NORREFEN.SelraTor.Designer
                                              string.Compare((string)settingRow["Name"], linkedchannelname, StringComparison.OrdinalIgnoreCase) == 0;
                             if (checkName)
                             {
-                                int index = (int)(long)settingRow["FieldIndex"];
+                                int index = (int)(long)settingRow["Value"];
                                 if (index > -1)
                                 {
                                     // The stored index has to be below the number of selections,
@@ -465,7 +465,7 @@ namespace NORREFEN.SelraTor.Designer
                                         continue;
                                     }
 
-                                    int index = (int)(long)settingRow["FieldIndex"];
+                                    int index = (int)(long)settingRow["Value"];
                                     string fbName = ((NORREFEN.SelraTor.Data.Elements.DesignBlock)fb).Name;
                                     // listedFBs is recreated for each Function Block, so it only
                                     // keeps a block from being listed twice when both its main and
@@ -549,7 +549,7 @@ namespace NORREFEN.SelraTor.Designer
                             if (string.Compare((string)drConfig["Name"], channelname, StringComparison.OrdinalIgnoreCase) == 0)
                             {
                                 //find the correct item in the combobox..
-                                int positionNumeric = (int)(long)drConfig["FieldIndex"];
+                                int positionNumeric = (int)(long)drConfig["Value"];
 
                                 if (positionNumeric >= 0)
                                 {
@@ -581,7 +581,7 @@ namespace NORREFEN.SelraTor.Designer
                                     if (string.Compare((string)drLinked["Name"], linkedchannelname, StringComparison.OrdinalIgnoreCase) == 0)
                                     {
                                         //find the correct item in the combobox..
-                                        int positionSigned = (int)(long)drLinked["FieldIndex"];
+                                        int positionSigned = (int)(long)drLinked["Value"];
 
                                         if (positionSigned >= 0)
                                         {
@@ -647,19 +647,19 @@ namespace NORREFEN.SelraTor.Designer
                         // The unboxing casts need the exact stored types: Int64 for the two
                         // selection rows and Double for the limit value and time. Any other type
                         // throws InvalidCastException.
-                        selectedIndex = (long)drConfig["FieldIndex"];
+                        selectedIndex = (long)drConfig["Value"];
                     }
                     else if (string.Compare((string)drConfig["Name"], currentlimitvaluename, StringComparison.OrdinalIgnoreCase) == 0)
                     {
-                        currentLimitValue = (double)drConfig["FieldIndex"];
+                        currentLimitValue = (double)drConfig["Value"];
                     }
                     else if (string.Compare((string)drConfig["Name"], currentlimittimename, StringComparison.OrdinalIgnoreCase) == 0)
                     {
-                        currentLimitTime = (double)drConfig["FieldIndex"];
+                        currentLimitTime = (double)drConfig["Value"];
                     }
                     else if (string.Compare((string)drConfig["Name"], linkedchannelname, StringComparison.OrdinalIgnoreCase) == 0)
                     {
-                        linkedIndex = (long)drConfig["FieldIndex"];
+                        linkedIndex = (long)drConfig["Value"];
                     }
                 }
             }
@@ -698,7 +698,7 @@ namespace NORREFEN.SelraTor.Designer
                 {
                     // An empty selection is stored as -1, the value ValidateConfig treats as no
                     // selection.
-                    dr["FieldIndex"] = (Int64)NumericSpeedSignCombo.SelectedIndex;
+                    dr["Value"] = (Int64)NumericSpeedSignCombo.SelectedIndex;
 
                     DataChanged = true;
                 }
@@ -707,20 +707,20 @@ namespace NORREFEN.SelraTor.Designer
                 {
                     // The value is truncated to a whole number before it is stored, for example
                     // 12.7 is saved as 12.0.
-                    dr["FieldIndex"] = (double)(int)NumericSpeedSign.Value;
+                    dr["Value"] = (double)(int)NumericSpeedSign.Value;
 
                     DataChanged = true;
                 }
                 //else if channel for setting the current time is selected..
                 else if (string.Compare((string)dr["Name"], currentlimittimename, StringComparison.OrdinalIgnoreCase) == 0)
                 {
-                    dr["FieldIndex"] = (double)NumericSpeed.Value;
+                    dr["Value"] = (double)NumericSpeed.Value;
 
                     DataChanged = true;
                 }
                 else if (string.Compare((string)dr["Name"], linkedchannelname, StringComparison.OrdinalIgnoreCase) == 0)
                 {
-                    dr["FieldIndex"] = (Int64)NumericSpeedCombo.SelectedIndex;
+                    dr["Value"] = (Int64)NumericSpeedCombo.SelectedIndex;
 
                     DataChanged = true;
                 }
