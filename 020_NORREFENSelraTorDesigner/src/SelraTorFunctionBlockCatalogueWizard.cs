@@ -15,6 +15,8 @@ using NORREFEN.SelraTor.Data.PBXCommon.Helpers;
 
 namespace NORREFEN.SelraTor.Designer
 {
+    using Convert = System.Convert;
+
     /// <summary>
     /// Configuration dialog for one NonVolatile_B block of the IO_FN catalogue. It loads the
     /// channel instance and two flags from the block's setting table, reassigns an invalid or
@@ -26,8 +28,7 @@ namespace NORREFEN.SelraTor.Designer
 
 
         /// <summary>
-        /// Row names looked up in the block's setting table. target doubles as the client property
-        /// name of the device description.
+        /// Row names looked up in the block's setting table.
         /// </summary>
         private const string channelName = "Channel";
         private const string blockName = "NonVolatile_B";
@@ -94,9 +95,9 @@ namespace NORREFEN.SelraTor.Designer
 
             //only one function block selected
             selectedFunctionBlock = SelectedFunctionBlocks[0];
-            // The device description is stored on the block's client under the "Target" property
-            // name. Saving needs it for the channel count, so the dialog closes without it.
-            deviceDescription = SaveLoadHelper.ReadPropertyFromClient<DeviceDescription>(target, selectedFunctionBlock.Client);
+            // The device description is stored on the block's client under the property name the
+            // PST load writes. Saving needs it for the channel count, so the dialog closes without it.
+            deviceDescription = SaveLoadHelper.ReadPropertyFromClient<DeviceDescription>(SaveLoadHelper.DeviceDescription_Name, selectedFunctionBlock.Client);
             if (deviceDescription == null)
             {
                 CustomMessageBox.Show(WindowType.OKCancel, HeaderImage.Info, "The device configuration is missing!");
@@ -286,10 +287,10 @@ namespace NORREFEN.SelraTor.Designer
 
         public bool ValidateConfig(SelraTorElements input)
         {
-            // Only the IO_FN catalogue in a namespace starting with "NORREFEN.SelraTor.Device.PBX"
-            // is checked. Without such a catalogue, or without blocks on a client, validation
+            // Only the IO_FN catalogue in a namespace starting with "Function", where GUIHelper looks
+            // for it, is checked. Without such a catalogue, or without blocks on a client, validation
             // passes.
-            SelraTorFunctionBlockCatalogue catalogue = input.ElementFunctionBlockCatalogues.FirstOrDefault(x => (x.Name == catalogueName) && x.Namespace.StartsWith("NORREFEN.SelraTor.Device.PBX"));
+            SelraTorFunctionBlockCatalogue catalogue = input.ElementFunctionBlockCatalogues.FirstOrDefault(x => (x.Name == catalogueName) && x.Namespace.StartsWith("Function"));
             if (catalogue == null)
                 return true;
             // Blocks with no client are left out, since channels are counted per client.
@@ -313,7 +314,7 @@ namespace NORREFEN.SelraTor.Designer
             // for each SelraTorClient load the Device Configuration
             grupedFunctionBlocks.Keys.ToList().ForEach(client =>
             {
-                DeviceDescription deviceConfig = SaveLoadHelper.ReadPropertyFromClient<DeviceDescription>(target, client);
+                DeviceDescription deviceConfig = SaveLoadHelper.ReadPropertyFromClient<DeviceDescription>(SaveLoadHelper.DeviceDescription_Name, client);
                 // The per-client channel limit uses the same first-ECU path as SaveConfig, so both
                 // checks agree on the range.
                 deviceConfigs.Add(client, Convert.ToInt32(deviceConfig.ECU[0].Functionblocks[0].NonVolatile_B[0].Count));
