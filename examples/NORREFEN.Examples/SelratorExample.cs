@@ -32,6 +32,8 @@ namespace NORREFEN.Examples
             new object[] { "NORREFEN.SelraTor.Designer", null, null, null, false, null },
             new object[] { "NORREFEN.SelraTor.Designer.TwoDLookupTable", "TwoDLookupTable", "Function.Map", "Map1", false, "BreakpointsColumnCount|3|0|BreakpointsRowCount|3|0|BreakpointsColumn|4||BreakpointsRow|4||TableData1|4||TableData2|4||TableData3|4||TableData4|4||LookupMethod|3|0" },
             new object[] { "NORREFEN.SelraTor.Designer.CanOut", "CAN_Output", "PBX190.CAN.Output", "CanOut1", true, null },
+            new object[] { "NORREFEN.SelraTor.Designer.PassiveNodeChannel", "PowerOutput", "PassiveNode.IO", "PowerOutput1", true, "Channel|3|0|LinkedChannel|3|1|CurrentLimitValue|2|10|CurrentLimitTime|2|2" },
+            new object[] { "NORREFEN.SelraTor.Designer.NonVolatileBoolean", "IO_FN", "Function.IO", "NonVolatileB1", true, "Channel|3|-1|NonVolatile_B|0|False|Target|0|False" },
         };
 
         public static int Run(string[] args)
@@ -174,7 +176,7 @@ namespace NORREFEN.Examples
             Dictionary<string, string> files = new Dictionary<string, string>
             {
                 { "racelab/DeviceDescription.xml", "<DeviceDescription><ECU><CAN_IO><CANInterface Name=\"CAN A\" Num=\"0\" ResistorSwitch=\"true\" BaudrateSwitch=\"true\" />"
-                    + "<Baudrates><Baudrate rate=\"500000\" /><Baudrate rate=\"1000000\" /></Baudrates></CAN_IO><Functionblocks><TwoDLookupTable Count=\"4\" /></Functionblocks></ECU></DeviceDescription>" },
+                    + "<Baudrates><Baudrate rate=\"500000\" /><Baudrate rate=\"1000000\" /></Baudrates></CAN_IO><Functionblocks><TwoDLookupTable Count=\"4\" /><NonVolatile_B Count=\"4\" /></Functionblocks></ECU></DeviceDescription>" },
                 { "racelab/FaultMemory.xml", "<FaultMemory />" },
                 { "racelab/DeviceDescription2RaceCon.xml", "<RaceCon />" },
                 { "racelab/ECU/pbx-head.a2l", "/* $CONFIG_NAME$ */\r\n" },
