@@ -38,6 +38,8 @@ namespace NORREFEN.Examples
             new object[] { "NORREFEN.SelraTor.Designer.NonVolatileInteger", "NonVolatileI", "Function.NonVolatile", "NvInt1", true, "ECU_NonVolatileI|3|0|NonVolatileItemChannelValue|3|5|NonVolatileItemIndividual|0|False|NonVolatileItemUseFixedLowerBorder|0|True|NonVolatileItemUseFixedUpperBorder|0|True|ChannelFixedLowerBorder|3|0|ChannelFixedUpperBorder|3|10" },
             new object[] { "NORREFEN.SelraTor.Designer.HiPwrHsPbx190", "HiPwrHS", "PBX190.IO.HiPwrHS", "HiPwrHS_HS1", true, "Channel|3|0|LinkedChannel|3|1|CurrentLimitValue|2|20|CurrentLimitTime|2|1.5" },
             new object[] { "NORREFEN.SelraTor.Designer.LinkedSwitchChannel", "HighSideSwitch", "NORREFEN/PBX190/IO", "HighSideSwitch_CH3", true, "SwitchChannel|3|2|LinkedChannel|3|3|CurrentLimitValue|2|10.5|CurrentLimitTime|2|5" },
+            new object[] { "NORREFEN.SelraTor.Designer.PassiveNodeChannel", "PowerOutput", "PassiveNode.IO", "PowerOutput1", true, "Channel|3|0|LinkedChannel|3|1|CurrentLimitValue|2|10|CurrentLimitTime|2|2" },
+            new object[] { "NORREFEN.SelraTor.Designer.NonVolatileBoolean", "IO_FN", "Function.IO", "NonVolatileB1", true, "Channel|3|-1|NonVolatile_B|0|False|Target|0|False" },
         };
 
         public static int Run(string[] args)
@@ -180,7 +182,7 @@ namespace NORREFEN.Examples
             Dictionary<string, string> files = new Dictionary<string, string>
             {
                 { "racelab/DeviceDescription.xml", "<DeviceDescription><ECU ShortDescription=\"PBX190\"><CAN_IO><CANInterface Name=\"CAN A\" Num=\"0\" ResistorSwitch=\"true\" BaudrateSwitch=\"true\" />"
-                    + "<Baudrates><Baudrate rate=\"500000\" /><Baudrate rate=\"1000000\" /></Baudrates></CAN_IO><Functionblocks><TwoDLookupTable Count=\"4\" /><NonVolatile_F Count=\"4\" /><NonVolatile_I Count=\"4\" /></Functionblocks></ECU></DeviceDescription>" },
+                    + "<Baudrates><Baudrate rate=\"500000\" /><Baudrate rate=\"1000000\" /></Baudrates></CAN_IO><Functionblocks><TwoDLookupTable Count=\"4\" /><NonVolatile_F Count=\"4\" /><NonVolatile_I Count=\"4\" /><NonVolatile_B Count=\"4\" /></Functionblocks></ECU></DeviceDescription>" },
                 { "racelab/FaultMemory.xml", "<FaultMemory />" },
                 { "racelab/DeviceDescription2RaceCon.xml", "<RaceCon />" },
                 { "racelab/ECU/pbx-head.a2l", "/* $CONFIG_NAME$ */\r\n" },
