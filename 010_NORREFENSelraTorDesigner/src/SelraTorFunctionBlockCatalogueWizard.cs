@@ -12,6 +12,7 @@ using NORREFEN.SelraTor.Data;
 using NORREFEN.SelraTor.Data.Elements;
 using NORREFEN.SelraTor.Data.PBXCommon;
 using NORREFEN.SelraTor.Data.PBXCommon.Helpers;
+using PST = NORREFEN.SelraTor.Data.PBXCommon.PST;
 
 
 namespace NORREFEN.SelraTor.Designer
@@ -368,7 +369,7 @@ namespace NORREFEN.SelraTor.Designer
                 }
             }
 
-            if (!firstChannelIndex.HasValue || firstChannelIndex > comboBox1.Items.Count)
+            if (!firstChannelIndex.HasValue || firstChannelIndex >= comboBox1.Items.Count)
                 return false;
 
             // Kept so Setparamat can tell whether the user picked another interface.

@@ -14,6 +14,8 @@ using NORREFEN.SelraTor.Data;
 using NORREFEN.SelraTor.Data.Elements;
 
 namespace NORREFEN.SelraTor.Designer {
+    using Convert = System.Convert;
+
     #region SelraTorFunctionBlockCatalogueWizard
 
     /// <summary>
@@ -26,7 +28,7 @@ namespace NORREFEN.SelraTor.Designer {
         private SelraTorFunctionBlock selectedFunctionBlock;
 
         /// <summary>
-        /// Rows are matched on ValueType1 against these two strings, ignoring case.
+        /// Rows are matched on their name against these two strings, ignoring case.
         /// </summary>
         private string _constChannelLimitedDI = "DI";
         private string _constChannelLimitedAI = "AI";
@@ -36,12 +38,12 @@ namespace NORREFEN.SelraTor.Designer {
         /// </summary>
         private string[] arrChannelValues = WizardResources.ChannelValues.Split(new char[] { ';' });
         /// <summary>
-        /// Order matters: the channel code read from the DI row picks an entry here by 1-based
-        /// position, so 1 gives 3507 and 2 gives 3508.
+        /// Not read: the DI row holds an entry of ListOfTypeIDAI.
         /// </summary>
         private List<long> ListOfTypeIDDI = new List<long>(new long[] { 3507, 3508 });
         /// <summary>
-        /// Saving picks an entry here by the combo's 0-based index, so index 0 gives 3509.
+        /// Saving picks an entry here by the combo's 0-based index, so index 0 gives 3509; loading
+        /// finds the stored id here again.
         /// </summary>
         private List<long> ListOfTypeIDAI = new List<long>(new long[] { 3509, 3510, 3511 });
 
@@ -161,22 +163,22 @@ namespace NORREFEN.SelraTor.Designer {
 
             using (DataTable dataTable = SelraTorFunctionBlockConfiguration.GetSettingDataTable(selectedFunctionBlock))
                 foreach (DataRow row in dataTable.Rows) {
-                    // ValueType1 must hold a string; a DBNull there makes the cast throw.
-                    bool inputDaType = string.Compare((string)row["ValueType1"], _constChannelLimitedDI, StringComparison.OrdinalIgnoreCase) == 0;
+                    // Name must hold a string; a DBNull there makes the cast throw.
+                    bool inputDaType = string.Compare((string)row["Name"], _constChannelLimitedDI, StringComparison.OrdinalIgnoreCase) == 0;
                     if (!inputDaType)
                     {
-                        bool outputDaType = string.Compare((string)row["ValueType1"], _constChannelLimitedAI, StringComparison.OrdinalIgnoreCase) == 0;
+                        bool outputDaType = string.Compare((string)row["Name"], _constChannelLimitedAI, StringComparison.OrdinalIgnoreCase) == 0;
                         if (outputDaType)
-                            num = new double?((double)row["DefaultValue"]);
+                            num = new double?((double)row["Value"]);
                         continue;
                     }
-                    // A code below 1 or above the list length throws ArgumentOutOfRangeException.
+                    // The type id that saveConfig wrote gives back its combo index (-1 if unknown).
                     // If several DI rows exist, the last one wins.
-                    settingsConstChannelNumber = new long?(ListOfTypeIDDI[(int)Convert.ToInt64(row["DefaultValue"]) - 1]);
+                    settingsConstChannelNumber = new long?(ListOfTypeIDAI.IndexOf(Convert.ToInt64(row["Value"])));
                 }
 
             // Both a DI and an AI row must have been found, or nothing is shown.
-            if (!settingsConstChannelNumber.HasValue || ((long)settingsConstChannelNumber.Value > ((Infragistics.Shared.DisposableObjectCollectionBase)ultraCombo1.Items).Count) || !num.HasValue) {
+            if (!settingsConstChannelNumber.HasValue || ((long)settingsConstChannelNumber.Value >= ((Infragistics.Shared.DisposableObjectCollectionBase)ultraCombo1.Items).Count) || !num.HasValue) {
                 return false;
             }
 
@@ -192,11 +194,11 @@ namespace NORREFEN.SelraTor.Designer {
         private bool saveConfig() {
             DataTable dataTable = SelraTorFunctionBlockConfiguration.GetSettingDataTable(selectedFunctionBlock);
             foreach (DataRow row2 in dataTable.Rows) {
-                if (string.Compare((string)row2["ValueType1"], _constChannelLimitedDI, StringComparison.OrdinalIgnoreCase) == 0) {
-                    row2["DefaultValue"] = ListOfTypeIDAI[ultraCombo1.SelectedIndex];
+                if (string.Compare((string)row2["Name"], _constChannelLimitedDI, StringComparison.OrdinalIgnoreCase) == 0) {
+                    row2["Value"] = ListOfTypeIDAI[ultraCombo1.SelectedIndex];
                     this.DataChanged = true;
-                } else if (string.Compare((string)row2["ValueType1"], _constChannelLimitedAI, StringComparison.OrdinalIgnoreCase) == 0) {
-                    row2["DefaultValue"] = Convert.ToDouble(ultraNumericEditor1.Value);
+                } else if (string.Compare((string)row2["Name"], _constChannelLimitedAI, StringComparison.OrdinalIgnoreCase) == 0) {
+                    row2["Value"] = Convert.ToDouble(ultraNumericEditor1.Value);
                     this.DataChanged = true;
                 }
             }

@@ -16,6 +16,7 @@ using NORREFEN.SelraTor.Data.Elements;
 
 namespace NORREFEN.SelraTor.Designer
 {
+    using Convert = System.Convert;
 
     public partial class SelraTorFunctionBlockCatalogueWizard : Form, IFunctionBlockCatalogueWizard, IStructureEditorWizard
     {
@@ -162,7 +163,7 @@ namespace NORREFEN.SelraTor.Designer
                 }
             }
             Int64 focusItemCount = uc_mux_channel.Items.Count;
-            bool isInvalidIndex = focusIndex == null || focusIndex > focusItemCount;
+            bool isInvalidIndex = focusIndex == null || focusIndex >= focusItemCount;
             // Both the channel row and the constant row must be found. Otherwise the controls stay
             // empty and false is returned.
             if (!isInvalidIndex && constantValue != null)

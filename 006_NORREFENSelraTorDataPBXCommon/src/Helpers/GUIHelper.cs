@@ -22,7 +22,9 @@ namespace NORREFEN.SelraTor.Data.PBXCommon.Helpers
         public enum PBXType
         {
             PBX90=0,
-            PBX190=1
+            PBX190=1,
+            Core=2,
+            Review1=3
         }
 
         /// <summary>
