@@ -40,6 +40,9 @@ namespace NORREFEN.Examples
             new object[] { "NORREFEN.SelraTor.Designer.LinkedSwitchChannel", "HighSideSwitch", "NORREFEN/PBX190/IO", "HighSideSwitch_CH3", true, "SwitchChannel|3|2|LinkedChannel|3|3|CurrentLimitValue|2|10.5|CurrentLimitTime|2|5" },
             new object[] { "NORREFEN.SelraTor.Designer.PassiveNodeChannel", "PowerOutput", "PassiveNode.IO", "PowerOutput1", true, "Channel|3|0|LinkedChannel|3|1|CurrentLimitValue|2|10|CurrentLimitTime|2|2" },
             new object[] { "NORREFEN.SelraTor.Designer.NonVolatileBoolean", "IO_FN", "Function.IO", "NonVolatileB1", true, "Channel|3|-1|NonVolatile_B|0|False|Target|0|False" },
+            new object[] { "NORREFEN.SelraTor.Designer.CanInterface", "CAN_Interface", "s557786126.CAN", "CanInterface1", false, null },
+            new object[] { "NORREFEN.SelraTor.Designer.CompareToConstant", "CompToConst", "PBX190.Logic", "Compare1", false, "DI|3|3510|AI|2|1.5" },
+            new object[] { "NORREFEN.SelraTor.Designer.MuxChannelConstant", "MuxChannelConstant", "PBX190.Logic", "MuxConst1", false, null },
         };
 
         public static int Run(string[] args)
@@ -55,6 +58,7 @@ namespace NORREFEN.Examples
             // the CAN out wizard reads the device description under a key its string table hides; its
             // accessor's stand-in names that key "s751385184"
             client.SetWizardProperty("s751385184", client.GetWizardProperty(SaveLoadHelper.DeviceDescription_Name));
+            client.SetWizardProperty("t2277706401", client.GetWizardProperty(SaveLoadHelper.DeviceDescription_Name)); // the CAN interface wizard's key
             SelraTorFunctionBlock speed = AddBlock(elements, client, "Sensor", "PBX190.IO", "Engine Speed", false);
             speed.ConnectorOutputs[0].EventEnabled = true;
             speed.ConnectorOutputs[0].DataLogCycle = 100;
