@@ -189,7 +189,7 @@ namespace NORREFEN.SelraTor.Designer
             }
             else
             {
-                CustomMessageBox.Show(WindowType.OKCancel, HeaderImage.Error, Module.s<string>(16919277u), string.Empty, null, false, false);
+                CustomMessageBox.Show(WindowType.OKCancel, HeaderImage.Error, Module.s<string>(16919277u), null, false, false);
             }
         }
 
@@ -255,11 +255,11 @@ namespace NORREFEN.SelraTor.Designer
                 {
                     foreach (DataRow row in ioconf.Rows)
                     {
+                        if (string.Compare((string)row[Module.t<string>(1908476237u)], channelName, StringComparison.OrdinalIgnoreCase) != 0) continue;
                         // A row counts only when its index lies below channelOffset. With the
                         // offset of 0 that ValidateConfig passes, only a negative index counts, so
                         // each counted row is a channel with no line assigned.
                         if ((int)(long)row[Module.r<string>(52802936u)] - channelOffset >= 0) continue;
-                        if (string.Compare((string)row[Module.t<string>(1908476237u)], channelName, StringComparison.OrdinalIgnoreCase) != 0) continue;
 
                         counter++;
                         // Collects one entry per offending row for the message below.
@@ -294,7 +294,7 @@ namespace NORREFEN.SelraTor.Designer
                 }
             }
 
-            if (!canLineIndex.HasValue || canLineIndex > _combodiCanLine.Items.Count) return false;
+            if (!canLineIndex.HasValue || canLineIndex >= _combodiCanLine.Items.Count) return false;
             // The loaded index is kept in _oldSelectedIndex so that WriteCanDataModel can tell
             // whether the user picked another line.
             _combodiCanLine.SelectedIndex = _oldSelectedIndex = (int)canLineIndex.Value;

@@ -41,15 +41,15 @@ namespace NORREFEN.SelraTor.Designer
         /// <summary>
         /// Client property holding the device description
         /// </summary>
-        private const string DeviceDescriptionProperty = "DeviceDescription";
+        private const string DeviceDescriptionProperty = SaveLoadHelper.DeviceDescription_Name;
         /// <summary>
         /// Function block property holding the DBC file name
         /// </summary>
-        private const string DbcFileProperty = "DBCFile";
+        private const string DbcFileProperty = SaveLoadHelper.DBCFile_Name;
         /// <summary>
         /// Configuration property holding the DBC folder
         /// </summary>
-        private const string DbcPathProperty = "DBCPath";
+        private const string DbcPathProperty = SaveLoadHelper.DBCFilePath_Name;
         /// <summary>
         /// Display format of the CAN IDs
         /// </summary>
@@ -297,15 +297,18 @@ namespace NORREFEN.SelraTor.Designer
                         false);
             }
 
-            CANConfigModel.ConsolidateModels(this.Elements, ref canConflictedItems);
+            CANConfigModel.ConsolidateModels(this.Elements, out canConflictedItems);
             GUIHelper.ShowConflictedMesssageBoxesMessages(canConflictedItems);
 
-            // Unused signals are removed from the client's model and then from the Elements model.
+            // Unused signals are removed from the model where it was loaded from: the client's, or else the Elements model.
             if (this.functionBlock.Client != null)
             {
                 this.clientModel.RemoveUnusedSignals(this.functionBlock.Client);
             }
-            this.clientModel.RemoveUnusedSignals(this.Elements);
+            else
+            {
+                this.clientModel.RemoveUnusedSignals(this.Elements);
+            }
             // Renumbering follows the removal, so the channel settings of the blocks are updated
             // against the reduced signal list.
             RenumberSignals(this.clientModel, this.Elements);
@@ -364,9 +367,9 @@ namespace NORREFEN.SelraTor.Designer
                                 Folder,
                                 this.functionBlock,
                                 this.Elements,
-                                ref IntegerPlaces,
-                                ref DecimalPlaces,
-                                ref logVal);
+                                out IntegerPlaces,
+                                out DecimalPlaces,
+                                out logVal);
                 // The file name and folder are only taken over when the file loaded. On failure
                 // the previous DBC file stays in use.
                 if (dBCFile != null)
@@ -559,7 +562,7 @@ namespace NORREFEN.SelraTor.Designer
             SaveLoadHelper.LoadLegacyData(input);
             CANConfigModel.CreateAllNotExistingModels(input, true);
 
-            CANConfigModel.ConsolidateModels(input, ref canConflictedItems);
+            CANConfigModel.ConsolidateModels(input, out canConflictedItems);
             GUIHelper.ShowConflictedMesssageBoxesMessages(canConflictedItems);
 
             // Each client is validated and then saved before the next one is looked at. When a
@@ -642,7 +645,7 @@ namespace NORREFEN.SelraTor.Designer
                                 // ListElements receives the IDSimple values of the blocks that
                                 // share the signal. The block names listed below are taken from
                                 // that list.
-                                bool TwiceSignal2 = CANConfigModel.CheckSignalExisting(signal, ((CANSignal_In_MUX)frame).ChildSignals, ref ListElements);
+                                bool TwiceSignal2 = CANConfigModel.CheckSignalExisting(signal, ((CANSignal_In_MUX)frame).ChildSignals, out ListElements);
 
                                 if (TwiceSignal2)
                                 {
@@ -666,7 +669,7 @@ namespace NORREFEN.SelraTor.Designer
                             // Check CAN In signal for existence
                             List<int> ListElements = new List<int>();
 
-                            bool TwiceSignal = CANConfigModel.CheckSignalExisting(frame, CANin.ChildSignals, ref ListElements);
+                            bool TwiceSignal = CANConfigModel.CheckSignalExisting(frame, CANin.ChildSignals, out ListElements);
 
                             if (TwiceSignal)
                             {
@@ -1062,18 +1065,18 @@ namespace NORREFEN.SelraTor.Designer
         /// </summary>
         private static void RenumberSignals(CANConfigModel model, SelraTorElements elements, out bool changed)
         {
-            List<CANSignal> renumberedSignals = null;
+            List<Tuple<CANSignal, uint, uint>> renumberedSignals = null;
 
             changed = false;
 
             // Nothing is touched when no index changed, and changed stays false.
-            if (!model.RenumberCANInIndex(ref renumberedSignals))
+            if (!model.RenumberCANInIndex(out renumberedSignals))
             {
                 return;
             }
 
             List<SelraTorFunctionBlock> blocks = SaveLoadHelper.GetListOfCANInBlocks(elements);
-            IEnumerable<KeyValuePair<CANSignal, SelraTorFunctionBlock>> pairs = SaveLoadHelper.GetFunctionBlocksForSignals(renumberedSignals, blocks);
+            IEnumerable<KeyValuePair<CANSignal, SelraTorFunctionBlock>> pairs = SaveLoadHelper.GetFunctionBlocksForSignalsWithIntf(renumberedSignals, blocks);
 
             foreach (KeyValuePair<CANSignal, SelraTorFunctionBlock> pair in pairs)
             {
