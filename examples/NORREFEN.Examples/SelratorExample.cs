@@ -32,6 +32,8 @@ namespace NORREFEN.Examples
             new object[] { "NORREFEN.SelraTor.Designer", null, null, null, false, null },
             new object[] { "NORREFEN.SelraTor.Designer.TwoDLookupTable", "TwoDLookupTable", "Function.Map", "Map1", false, "BreakpointsColumnCount|3|0|BreakpointsRowCount|3|0|BreakpointsColumn|4||BreakpointsRow|4||TableData1|4||TableData2|4||TableData3|4||TableData4|4||LookupMethod|3|0" },
             new object[] { "NORREFEN.SelraTor.Designer.CanOut", "CAN_Output", "PBX190.CAN.Output", "CanOut1", true, null },
+            new object[] { "NORREFEN.SelraTor.Designer.CanLine", "CAN_Line", "t4042403320.CAN", "CanLine1", false, null },
+            new object[] { "NORREFEN.SelraTor.Designer.CanIn", "CAN_Input", "PBX190.CAN.Input", "CanIn1", false, null },
         };
 
         public static int Run(string[] args)
@@ -47,6 +49,7 @@ namespace NORREFEN.Examples
             // the CAN out wizard reads the device description under a key its string table hides; its
             // accessor's stand-in names that key "s751385184"
             client.SetWizardProperty("s751385184", client.GetWizardProperty(SaveLoadHelper.DeviceDescription_Name));
+            client.SetWizardProperty("r3168685468", client.GetWizardProperty(SaveLoadHelper.DeviceDescription_Name)); // the CAN line wizard's key
             SelraTorFunctionBlock speed = AddBlock(elements, client, "Sensor", "PBX190.IO", "Engine Speed", false);
             speed.ConnectorOutputs[0].EventEnabled = true;
             speed.ConnectorOutputs[0].DataLogCycle = 100;
