@@ -300,7 +300,8 @@ namespace NORREFEN.SelraTor.Designer
             CANConfigModel.ConsolidateModels(this.Elements, out canConflictedItems);
             GUIHelper.ShowConflictedMesssageBoxesMessages(canConflictedItems);
 
-            // Unused signals are removed from the model where it was loaded from: the client's, or else the Elements model.
+            // Unused signals are removed from the model where it was loaded from: the client's, or
+            // else the Elements model.
             if (this.functionBlock.Client != null)
             {
                 this.clientModel.RemoveUnusedSignals(this.functionBlock.Client);
