@@ -43,6 +43,8 @@ namespace NORREFEN.Examples
             new object[] { "NORREFEN.SelraTor.Designer.CanInterface", "CAN_Interface", "s557786126.CAN", "CanInterface1", false, null },
             new object[] { "NORREFEN.SelraTor.Designer.CompareToConstant", "CompToConst", "PBX190.Logic", "Compare1", false, "DI|3|3510|AI|2|1.5" },
             new object[] { "NORREFEN.SelraTor.Designer.MuxChannelConstant", "MuxChannelConstant", "PBX190.Logic", "MuxConst1", false, null },
+            new object[] { "NORREFEN.SelraTor.Designer.CanLine", "CAN_Line", "t4042403320.CAN", "CanLine1", false, null },
+            new object[] { "NORREFEN.SelraTor.Designer.CanIn", "CAN_Input", "PBX190.CAN.Input", "CanIn1", false, null },
         };
 
         public static int Run(string[] args)
@@ -59,6 +61,7 @@ namespace NORREFEN.Examples
             // accessor's stand-in names that key "s751385184"
             client.SetWizardProperty("s751385184", client.GetWizardProperty(SaveLoadHelper.DeviceDescription_Name));
             client.SetWizardProperty("t2277706401", client.GetWizardProperty(SaveLoadHelper.DeviceDescription_Name)); // the CAN interface wizard's key
+            client.SetWizardProperty("r3168685468", client.GetWizardProperty(SaveLoadHelper.DeviceDescription_Name)); // the CAN line wizard's key
             SelraTorFunctionBlock speed = AddBlock(elements, client, "Sensor", "PBX190.IO", "Engine Speed", false);
             speed.ConnectorOutputs[0].EventEnabled = true;
             speed.ConnectorOutputs[0].DataLogCycle = 100;
