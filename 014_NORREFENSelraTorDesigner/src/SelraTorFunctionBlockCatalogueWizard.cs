@@ -152,7 +152,7 @@ namespace NORREFEN.SelraTor.Designer
 
             // If there is no channel setting or the value lies beyond the list, the wizard stays
             // disabled.
-            if (!channelValue.HasValue || channelValue > comboBoxChannelValue.Items.Count)
+            if (!channelValue.HasValue || channelValue >= comboBoxChannelValue.Items.Count)
                 return false;
 
             // The loaded index is kept so that WriteData can tell whether the user picked another
@@ -179,7 +179,7 @@ namespace NORREFEN.SelraTor.Designer
             }
 
             //// Bestimme Card von MP120 und passe die ChannelGroup im Blocknamen an
-            string fbNameWithCard = comboBoxChannelValue.Text.Replace(Ressourcen.ID, string.Empty);
+            string fbNameWithCard = comboBoxChannelValue.Text.Replace(Ressourcen.ID, string.Empty).Replace(" (ALREADY USED)", string.Empty);
             // The block is renamed if the channel changed or its name lacks the current channel
             // text, which also repairs stale names.
             if ((flexSelectedIndex != comboBoxChannelValue.SelectedIndex)

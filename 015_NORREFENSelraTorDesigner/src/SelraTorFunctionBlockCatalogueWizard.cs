@@ -6,7 +6,6 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 
-using SelraTor.Data.Interface;
 using NORREFEN.Helper.GUI;
 using NORREFEN.SelraTor.Data;
 using NORREFEN.SelraTor.Data.Elements;
@@ -272,23 +271,23 @@ namespace NORREFEN.SelraTor.Designer
                 foreach (System.Data.DataRow row in dataTable.Rows)
                 {
                     // ChannelName
-                    if (string.Compare((String)row["fieldname"], strChannelName, StringComparison.OrdinalIgnoreCase) == 0)
+                    if (string.Compare((String)row["Name"], strChannelName, StringComparison.OrdinalIgnoreCase) == 0)
                     {
                         // The stored channel must be boxed as long and both limits as double. Any
                         // other type makes these unboxing casts throw InvalidCastException.
-                        itrChannelValue = (long)row["fieldvalue"];
+                        itrChannelValue = (long)row["Value"];
                     }
 
                     // Current Limit Value
-                    if (string.Compare((String)row["fieldname"], strCurLimitName, StringComparison.OrdinalIgnoreCase) == 0)
+                    if (string.Compare((String)row["Name"], strCurLimitName, StringComparison.OrdinalIgnoreCase) == 0)
                     {
-                        iCutOff = (double)row["fieldvalue"];
+                        iCutOff = (double)row["Value"];
                     }
 
                     // Current Limit Time
-                    if (string.Compare((String)row["fieldname"], strCurLimitTimeName, StringComparison.OrdinalIgnoreCase) == 0)
+                    if (string.Compare((String)row["Name"], strCurLimitTimeName, StringComparison.OrdinalIgnoreCase) == 0)
                     {
-                        iFrequency = (double)row["fieldvalue"];
+                        iFrequency = (double)row["Value"];
                     }
                 }
             }
@@ -296,7 +295,7 @@ namespace NORREFEN.SelraTor.Designer
             // All three settings must be present. If one is missing, the controls keep their
             // designer defaults, oldSelectedValue stays 0, and false is returned.
             if (!itrChannelValue.HasValue
-                || itrChannelValue > this.cboChannelValue.Items.Count
+                || itrChannelValue >= this.cboChannelValue.Items.Count
                 || !iCutOff.HasValue
                 || !iFrequency.HasValue)
             {
@@ -326,7 +325,7 @@ namespace NORREFEN.SelraTor.Designer
         {
             // The "IP - " prefix is dropped so the block name holds only the channel text. For
             // example, "IP - A" becomes "A".
-            String strChannelValue = ((String)this.cboChannelValue.Text).Replace("IP - ", String.Empty);
+            String strChannelValue = ((String)this.cboChannelValue.Text).Replace("IP - ", String.Empty).Replace(" (ALREADY USED)", String.Empty);
             bool changedNameExist = false;
             bool isChanged = false;
 
@@ -336,11 +335,11 @@ namespace NORREFEN.SelraTor.Designer
             foreach (System.Data.DataRow row in dataTable.Rows)
             {
                 // ChannelName
-                if (string.Compare((String)row["fieldname"], strChannelName, StringComparison.OrdinalIgnoreCase) == 0)
+                if (string.Compare((String)row["Name"], strChannelName, StringComparison.OrdinalIgnoreCase) == 0)
                 {
                     // The channel is stored as the combo index, not the text, which matches what
                     // CheckConfig reads back.
-                    row["fieldvalue"] = (long)this.cboChannelValue.SelectedIndex;
+                    row["Value"] = (long)this.cboChannelValue.SelectedIndex;
                     // DataChanged is set whenever a matching row exists, even if the value did not
                     // change. This means the table is written back whenever any of the three rows
                     // is present.
@@ -349,18 +348,18 @@ namespace NORREFEN.SelraTor.Designer
 
 
                 // Current Limit Value
-                if (string.Compare((String)row["fieldname"], strCurLimitName, StringComparison.OrdinalIgnoreCase) == 0)
+                if (string.Compare((String)row["Name"], strCurLimitName, StringComparison.OrdinalIgnoreCase) == 0)
                 {
                     // The editor value is unboxed as int, so it must hold an int. It is stored as
                     // a whole double, for example 12 becomes 12.0.
-                    row["fieldvalue"] = (double)(int)this.touCutOff.Value;
+                    row["Value"] = (double)(int)this.touCutOff.Value;
                     DataChanged = true;
                 }
 
                 // Current Limit Time
-                if (string.Compare((String)row["fieldname"], strCurLimitTimeName, StringComparison.OrdinalIgnoreCase) == 0)
+                if (string.Compare((String)row["Name"], strCurLimitTimeName, StringComparison.OrdinalIgnoreCase) == 0)
                 {
-                    row["fieldvalue"] = (double)this.touFrequency.Value;
+                    row["Value"] = (double)this.touFrequency.Value;
                     DataChanged = true;
                 }
             }

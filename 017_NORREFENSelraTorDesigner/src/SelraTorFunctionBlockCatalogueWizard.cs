@@ -146,12 +146,12 @@ namespace NORREFEN.SelraTor.Designer
       {
         foreach (DataRow row in settingDataTable.Rows)
         {
-          if (string.Compare((string) row["SettingName"], this._channelName, StringComparison.OrdinalIgnoreCase) == 0)
-            channelIndex = new long?((long) row["SettingValue"]);
-          else if (string.Compare((string) row["SettingName"], this._currentLimitValueName, StringComparison.OrdinalIgnoreCase) == 0)
-            timeSetting = new double?((double) row["SettingValue"]);
-          else if (string.Compare((string) row["SettingName"], this._currentLimitTimeName, StringComparison.OrdinalIgnoreCase) == 0)
-            valueSetting = new double?((double) row["SettingValue"]);
+          if (string.Compare((string) row["Name"], this._channelName, StringComparison.OrdinalIgnoreCase) == 0)
+            channelIndex = new long?((long) row["Value"]);
+          else if (string.Compare((string) row["Name"], this._currentLimitValueName, StringComparison.OrdinalIgnoreCase) == 0)
+            timeSetting = new double?((double) row["Value"]);
+          else if (string.Compare((string) row["Name"], this._currentLimitTimeName, StringComparison.OrdinalIgnoreCase) == 0)
+            valueSetting = new double?((double) row["Value"]);
         }
       }
       // Loading stops here if the channel setting is missing or points past the last combo item,
@@ -172,24 +172,24 @@ namespace NORREFEN.SelraTor.Designer
       DataTable settingDataTable = SelraTorFunctionBlockConfiguration.GetSettingDataTable(this.fb);
       foreach (DataRow row in settingDataTable.Rows)
       {
-        if (string.Compare((string) row["SettingName"], this._channelName, StringComparison.OrdinalIgnoreCase) == 0)
+        if (string.Compare((string) row["Name"], this._channelName, StringComparison.OrdinalIgnoreCase) == 0)
         {
-          row["SettingValue"] = (object) (long) this.comboIO.SelectedIndex;
+          row["Value"] = (object) (long) this.comboIO.SelectedIndex;
           this.DataChanged = true;
         }
-        else if (string.Compare((string) row["SettingName"], this._currentLimitValueName, StringComparison.OrdinalIgnoreCase) == 0)
+        else if (string.Compare((string) row["Name"], this._currentLimitValueName, StringComparison.OrdinalIgnoreCase) == 0)
         {
-          row["SettingValue"] = (object) (double) (int) this.neTime.Value;
+          row["Value"] = (object) (double) (int) this.neTime.Value;
           this.DataChanged = true;
         }
-        else if (string.Compare((string) row["SettingName"], this._currentLimitTimeName, StringComparison.OrdinalIgnoreCase) == 0)
+        else if (string.Compare((string) row["Name"], this._currentLimitTimeName, StringComparison.OrdinalIgnoreCase) == 0)
         {
-          row["SettingValue"] = (object) (double) this.neValue.Value;
+          row["Value"] = (object) (double) this.neValue.Value;
           this.DataChanged = true;
         }
       }
       // The leading "- " is dropped before the text is used in the name, e.g. "- X1" becomes "X1".
-      string text = this.comboIO.Text.Replace("- ", string.Empty);
+      string text = this.comboIO.Text.Replace("- ", string.Empty).Replace(" (ALREADY USED)", string.Empty);
       // The block is renamed only if the channel changed or the current name lacks the channel
       // text. It is skipped when the new name equals the current one.
       if (this.startSelectedIndex != this.comboIO.SelectedIndex || !((DesignBlock) this.fb).Name.Contains(text))

@@ -18,6 +18,8 @@ namespace NORREFEN.SelraTor.Data
 		private const char Separator = '|';
 		private const int IntegerDataType = 3;
 		private const int RealDataType = 2;
+		public const string SETTINGS_PROPERITY = "Name";
+		public const string SETTINGS_VALUE = "Value";
 
 		public static DataTable GetSettingDataTable(SelraTorFunctionBlock functionBlock)
 		{
