@@ -32,6 +32,9 @@ namespace NORREFEN.Examples
             new object[] { "NORREFEN.SelraTor.Designer", null, null, null, false, null },
             new object[] { "NORREFEN.SelraTor.Designer.TwoDLookupTable", "TwoDLookupTable", "Function.Map", "Map1", false, "BreakpointsColumnCount|3|0|BreakpointsRowCount|3|0|BreakpointsColumn|4||BreakpointsRow|4||TableData1|4||TableData2|4||TableData3|4||TableData4|4||LookupMethod|3|0" },
             new object[] { "NORREFEN.SelraTor.Designer.CanOut", "CAN_Output", "PBX190.CAN.Output", "CanOut1", true, null },
+            new object[] { "NORREFEN.SelraTor.Designer.IoChannel", "IoChannel", "PBX90.IO", "IoChannel - A1", false, "Channel|3|0" },
+            new object[] { "NORREFEN.SelraTor.Designer.HighSideChannel", "HighSide", "PBX90.IO", "HighSide : A", true, "Channel|3|0|CurrentLimitValue|2|10|CurrentLimitTime|2|50" },
+            new object[] { "NORREFEN.SelraTor.Designer.CurrentLimitChannel", "PwrOut", "PBX90.IO", "PwrOut X2", true, "Channel|3|1|CurrentLimitValue|2|5|CurrentLimitTime|2|20" },
         };
 
         public static int Run(string[] args)
