@@ -45,6 +45,9 @@ namespace NORREFEN.Examples
             new object[] { "NORREFEN.SelraTor.Designer.MuxChannelConstant", "MuxChannelConstant", "PBX190.Logic", "MuxConst1", false, null },
             new object[] { "NORREFEN.SelraTor.Designer.CanLine", "CAN_Line", "t4042403320.CAN", "CanLine1", false, null },
             new object[] { "NORREFEN.SelraTor.Designer.CanIn", "CAN_Input", "PBX190.CAN.Input", "CanIn1", false, null },
+            new object[] { "NORREFEN.SelraTor.Designer.IoChannel", "IoChannel", "PBX90.IO", "IoChannel - A1", false, "Channel|3|0" },
+            new object[] { "NORREFEN.SelraTor.Designer.HighSideChannel", "HighSide", "PBX90.IO", "HighSide : A", true, "Channel|3|0|CurrentLimitValue|2|10|CurrentLimitTime|2|50" },
+            new object[] { "NORREFEN.SelraTor.Designer.CurrentLimitChannel", "PwrOut", "PBX90.IO", "PwrOut X2", true, "Channel|3|1|CurrentLimitValue|2|5|CurrentLimitTime|2|20" },
         };
 
         public static int Run(string[] args)
