@@ -85,6 +85,8 @@ namespace NORREFEN.SelraTor.Designer
         public SelraTorFunctionBlockCatalogueWizard()
         {
             InitializeComponent();
+            // The combo lists the configuration's function blocks; its handlers read the value as a block.
+            Load += delegate { foreach (TCore.SelraTorFunctionBlock block in _elements.ElementFunctionBlocks) _myChoice.Items.Add(block); };
         }
 
 

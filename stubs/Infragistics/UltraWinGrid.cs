@@ -84,6 +84,12 @@ namespace Infragistics.Win.UltraWinGrid
 	{
 	}
 
+	public class BeforeUltraGridPerformActionEventArgs : CancelEventArgs
+	{
+		public BeforeUltraGridPerformActionEventArgs(UltraGridAction action) { UltraGridAction = action; }
+		public UltraGridAction UltraGridAction { get; private set; }
+	}
+
 	public class DoubleClickRowEventArgs : EventArgs
 	{
 	}
@@ -97,6 +103,7 @@ namespace Infragistics.Win.UltraWinGrid
 	public delegate void AfterRowFilterChangedEventHandler(object sender, AfterRowFilterChangedEventArgs e);
 	public delegate void AfterSelectChangeEventHandler(object sender, AfterSelectChangeEventArgs e);
 	public delegate void DoubleClickRowEventHandler(object sender, DoubleClickRowEventArgs e);
+	public delegate void BeforeUltraGridPerformActionEventHandler(object sender, BeforeUltraGridPerformActionEventArgs e);
 
 	/// <summary>The hit-test element of a column header.</summary>
 	public class HeaderUIElement : UIElement
@@ -400,6 +407,10 @@ namespace Infragistics.Win.UltraWinGrid
 		public DefaultableBoolean CellMultiLine { get { return cellMultiLine; } set { cellMultiLine = value; ApplyStyle(); } }
 		public ValueList ValueList { get { return valueList; } set { valueList = value; if (Col.DataGridView != null) Col.DataGridView.InvalidateColumn(Col.Index); } }
 		public ColumnStyle Style { get; set; }
+		public Infragistics.Win.UltraWinMaskedEdit.MaskMode MaskDisplayMode { get; set; }
+		public Infragistics.Win.UltraWinMaskedEdit.MaskMode MaskDataMode { get; set; }
+		public string MaskInput { get; set; }
+		public IFormatProvider FormatInfo { get { return Col.DefaultCellStyle.FormatProvider; } set { Col.DefaultCellStyle.FormatProvider = value; } }
 
 		public SortIndicator SortIndicator {
 			get { return sortIndicator; }
@@ -513,7 +524,7 @@ namespace Infragistics.Win.UltraWinGrid
 		public CellsCollection Cells { get; private set; }
 		public int Index { get { return ViewRow.Index; } }
 		public object ListObject { get { return ViewRow.DataBoundItem; } }
-		internal bool IsUnmodifiedTemplateAddRow { get { return ViewRow.IsNewRow; } }
+		public bool IsUnmodifiedTemplateAddRow { get { return ViewRow.IsNewRow; } }
 		public bool Hidden { get { return hidden; } set { hidden = value; Grid.UpdateVisibility(this); } }
 		public bool Selected { get { return ViewRow.Selected; } set { ViewRow.Selected = value; } }
 		public int Height { get { return ViewRow.Height; } set { ViewRow.Height = value; } }
@@ -582,9 +593,14 @@ namespace Infragistics.Win.UltraWinGrid
 		public SelectedRowsCollection Rows { get; private set; }
 	}
 
+	public abstract class UltraGridBase : Control
+	{
+		public abstract UltraGridRow ActiveRow { get; set; }
+	}
+
 	/// <summary>The grid control: a DataGridView bound to the DataSource, with an optional caption
 	/// and filter row above it.</summary>
-	public class UltraGrid : Control, ISupportInitialize
+	public class UltraGrid : UltraGridBase, ISupportInitialize
 	{
 		internal readonly DataGridView View = new DataGridView();
 		private readonly Label caption = new Label();
@@ -637,6 +653,7 @@ namespace Infragistics.Win.UltraWinGrid
 		public event CellEventHandler AfterCellListCloseUp;
 		public event ErrorEventHandler Error;
 		public event EventHandler AfterRowActivate;
+		public event BeforeUltraGridPerformActionEventHandler BeforePerformAction;
 
 		public UltraGridLayout DisplayLayout { get; private set; }
 		public RowsCollection Rows { get; private set; }
@@ -648,7 +665,7 @@ namespace Infragistics.Win.UltraWinGrid
 			set { dataSource = value; Bind(); }
 		}
 
-		public UltraGridRow ActiveRow {
+		public override UltraGridRow ActiveRow {
 			get {
 				DataGridViewRow r = View.CurrentRow;
 				return r == null || r.Index < 0 ? null : Wrap(r);
@@ -698,6 +715,9 @@ namespace Infragistics.Win.UltraWinGrid
 
 		public bool PerformAction(UltraGridAction action, bool shift, bool control)
 		{
+			BeforeUltraGridPerformActionEventArgs before = new BeforeUltraGridPerformActionEventArgs(action);
+			if (BeforePerformAction != null) BeforePerformAction(this, before);
+			if (before.Cancel) return false;
 			switch (action) {
 				case UltraGridAction.ExitEditMode:
 					return EndEditSafe();
