@@ -32,6 +32,8 @@ namespace NORREFEN.Examples
             new object[] { "NORREFEN.SelraTor.Designer", null, null, null, false, null },
             new object[] { "NORREFEN.SelraTor.Designer.TwoDLookupTable", "TwoDLookupTable", "Function.Map", "Map1", false, "BreakpointsColumnCount|3|0|BreakpointsRowCount|3|0|BreakpointsColumn|4||BreakpointsRow|4||TableData1|4||TableData2|4||TableData3|4||TableData4|4||LookupMethod|3|0" },
             new object[] { "NORREFEN.SelraTor.Designer.CanOut", "CAN_Output", "PBX190.CAN.Output", "CanOut1", true, null },
+            new object[] { "NORREFEN.SelraTor.Designer.OneDLookupTable", "OneDLookupTable", "Function.Curve", "Curve1", false, "Count|3|3|Out|4|0;5;20|P1|4|0;50;100|InputIndex|3|0" },
+            new object[] { "NORREFEN.SelraTor.Designer.FunctionBlockChooser", null, null, null, false, null },
         };
 
         public static int Run(string[] args)
@@ -91,7 +93,15 @@ namespace NORREFEN.Examples
                 {
                     close.Tick += delegate { foreach (Form form in Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToList()) { form.Close(); } };
                     close.Enabled = seconds > 0;
-                    Console.WriteLine("shown: " + wizard.ShowDialog() + ", data changed: " + editorWizard.DataChanged);
+                    try
+                    {
+                        Console.WriteLine("shown: " + wizard.ShowDialog() + ", data changed: " + editorWizard.DataChanged);
+                    }
+                    catch (ObjectDisposedException)
+                    {
+                        // Mono prints an exception of the wizard's Load and disposes the window
+                        Console.WriteLine("not shown: its Load failed");
+                    }
                     Console.WriteLine("ValidateConfig: " + editorWizard.ValidateConfig(elements));
                 }
                 if (hooks != null)

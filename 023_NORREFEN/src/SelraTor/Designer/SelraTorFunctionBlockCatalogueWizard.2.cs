@@ -14,6 +14,9 @@ using System.Globalization;
 
 namespace NORREFEN.SelraTor.Designer
 {
+    using Convert = System.Convert;
+    using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
+
     public partial class SelraTorFunctionBlockCatalogueWizard : Form, NORREFEN.SelraTor.Data.IFunctionBlockCatalogueWizard, NORREFEN.SelraTor.Data.IStructureEditorWizard
     {
 

@@ -140,13 +140,13 @@ namespace NORREFEN.SelraTor.Designer
             {
                 foreach (DataRow row in Configuration.Rows)
                 {
-                    if (string.Compare((string)row["Property"], "Out", StringComparison.OrdinalIgnoreCase) == 0)
-                        Output = SplitAndConvert<double>((string)row["Value"], "ValueFromPipeString");
+                    if (string.Compare((string)row["Name"], "Out", StringComparison.OrdinalIgnoreCase) == 0)
+                        Output = SplitAndConvert<double>((string)row["Value"], ";");
 
-                    if (string.Compare((string)row["Property"], "P1", StringComparison.OrdinalIgnoreCase) == 0)
-                        Input = SplitAndConvert<double>((string)row["Value"], "ValueFromPipeString");
+                    if (string.Compare((string)row["Name"], "P1", StringComparison.OrdinalIgnoreCase) == 0)
+                        Input = SplitAndConvert<double>((string)row["Value"], ";");
 
-                    if (string.Compare((string)row["Property"], "InputIndex", StringComparison.OrdinalIgnoreCase) == 0)
+                    if (string.Compare((string)row["Name"], "InputIndex", StringComparison.OrdinalIgnoreCase) == 0)
                         this.chartTypeSelector.SelectedIndex = (int)(long)row["Value"];
                 }
             }
@@ -191,29 +191,29 @@ namespace NORREFEN.SelraTor.Designer
             }
             // Despite the names, this string holds the Y column, written to Out, and the next
             // holds V, written to P1.
-            string InputDelClick = JoinValues<double>(outputs, "ValueToPipeString");
-            string outputDelClick = JoinValues<double>(inputs, "ValueToPipeString");
+            string InputDelClick = JoinValues<double>(outputs, ";");
+            string outputDelClick = JoinValues<double>(inputs, ";");
 
             System.Data.DataTable Configuration = SelraTorFunctionBlockConfiguration.GetSettingDataTable(this.functionBlock);
 
             foreach (DataRow row in Configuration.Rows)
             {
-                if (string.Compare((string)row["Property"], "Count", StringComparison.OrdinalIgnoreCase) == 0)
+                if (string.Compare((string)row["Name"], "Count", StringComparison.OrdinalIgnoreCase) == 0)
                     row["Value"] = this.catalogueTable.Rows.Count;
 
-                if (string.Compare((string)row["Property"], "Out", StringComparison.OrdinalIgnoreCase) == 0)
+                if (string.Compare((string)row["Name"], "Out", StringComparison.OrdinalIgnoreCase) == 0)
                 {
                     row["Value"] = InputDelClick;
                     DataChanged = true;
                 }
 
-                if (string.Compare((string)row["Property"], "P1", StringComparison.OrdinalIgnoreCase) == 0)
+                if (string.Compare((string)row["Name"], "P1", StringComparison.OrdinalIgnoreCase) == 0)
                 {
                     row["Value"] = outputDelClick;
                     DataChanged = true;
                 }
 
-                if (string.Compare((string)row["Property"], "InputIndex", StringComparison.OrdinalIgnoreCase) == 0)
+                if (string.Compare((string)row["Name"], "InputIndex", StringComparison.OrdinalIgnoreCase) == 0)
                     row["Value"] = (long)this.chartTypeSelector.SelectedIndex;
             }
 
@@ -234,6 +234,7 @@ namespace NORREFEN.SelraTor.Designer
             // Rebinding makes the chart read the rebuilt result table.
             if (xySeries != null)
                 xySeries.DataBind();
+            this.suppressChanges = false;
         }
     }
 }
