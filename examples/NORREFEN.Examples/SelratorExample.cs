@@ -32,8 +32,8 @@ namespace NORREFEN.Examples
             new object[] { "NORREFEN.SelraTor.Designer", null, null, null, false, null },
             new object[] { "NORREFEN.SelraTor.Designer.TwoDLookupTable", "TwoDLookupTable", "Function.Map", "Map1", false, "BreakpointsColumnCount|3|0|BreakpointsRowCount|3|0|BreakpointsColumn|4||BreakpointsRow|4||TableData1|4||TableData2|4||TableData3|4||TableData4|4||LookupMethod|3|0" },
             new object[] { "NORREFEN.SelraTor.Designer.CanOut", "CAN_Output", "PBX190.CAN.Output", "CanOut1", true, null },
-            new object[] { "NORREFEN.SelraTor.Designer.OneDLookupTable", "OneDLookupTable", "Function.Curve", "Curve1", false, "Count|3|3|Out|4|0;5;20|P1|4|0;50;100|InputIndex|3|0" },
             new object[] { "NORREFEN.SelraTor.Designer.FunctionBlockChooser", null, null, null, false, null },
+            new object[] { "NORREFEN.SelraTor.Designer.OneDLookupTable", "OneDLookupTable", "Function.Curve", "Curve1", false, "Count|3|3|Out|4|0;5;20|P1|4|0;50;100|InputIndex|3|0" },
         };
 
         public static int Run(string[] args)
