@@ -48,6 +48,8 @@ namespace NORREFEN.Examples
             new object[] { "NORREFEN.SelraTor.Designer.IoChannel", "IoChannel", "PBX90.IO", "IoChannel - A1", false, "Channel|3|0" },
             new object[] { "NORREFEN.SelraTor.Designer.HighSideChannel", "HighSide", "PBX90.IO", "HighSide : A", true, "Channel|3|0|CurrentLimitValue|2|10|CurrentLimitTime|2|50" },
             new object[] { "NORREFEN.SelraTor.Designer.CurrentLimitChannel", "PwrOut", "PBX90.IO", "PwrOut X2", true, "Channel|3|1|CurrentLimitValue|2|5|CurrentLimitTime|2|20" },
+            new object[] { "NORREFEN.SelraTor.Designer.FunctionBlockChooser", null, null, null, false, null },
+            new object[] { "NORREFEN.SelraTor.Designer.OneDLookupTable", "OneDLookupTable", "Function.Curve", "Curve1", false, "Count|3|3|Out|4|0;5;20|P1|4|0;50;100|InputIndex|3|0" },
         };
 
         public static int Run(string[] args)
@@ -109,7 +111,15 @@ namespace NORREFEN.Examples
                         // a wizard may show itself in New (the project setup does)
                         Console.WriteLine("New: " + hooks.New(elements));
                     }
-                    Console.WriteLine("shown: " + wizard.ShowDialog() + ", data changed: " + editorWizard.DataChanged);
+                    try
+                    {
+                        Console.WriteLine("shown: " + wizard.ShowDialog() + ", data changed: " + editorWizard.DataChanged);
+                    }
+                    catch (ObjectDisposedException)
+                    {
+                        // Mono prints an exception of the wizard's Load and disposes the window
+                        Console.WriteLine("not shown: its Load failed");
+                    }
                     Console.WriteLine("ValidateConfig: " + editorWizard.ValidateConfig(elements));
                 }
                 if (hooks != null)
