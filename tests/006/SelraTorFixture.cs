@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using NORREFEN.SelraTor.Data;
@@ -73,6 +74,14 @@ SIG_VALTYPE_ 256 Load : 1;
         public static DeviceDescription Device()
         {
             return (DeviceDescription)new XmlSerializer(typeof(DeviceDescription)).Deserialize(new StringReader(DeviceXml));
+        }
+
+        /// <summary>
+        /// A private field of a form, as its own handlers see it.
+        /// </summary>
+        public static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
         /// <summary>

@@ -11,6 +11,7 @@ using NORREFEN.SelraTor.Data.Elements;
 using NORREFEN.SelraTor.Data.PBXCommon.CANDataModel;
 using W007::NORREFEN.SelraTor.Designer;
 using Xunit;
+using static NORREFEN.Tests.SelraTor.SelraTorFixture;
 
 namespace NORREFEN.Tests.SelraTor
 {
@@ -30,11 +31,6 @@ namespace NORREFEN.Tests.SelraTor
         {
             client = elements.AddClient("PBX 1", ClientTypes.ePXModules);
             client.SetWizardProperty(HiddenDeviceDescriptionKey, SelraTorFixture.Device());
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
         private static string[] Lines(SelraTorFunctionBlockCatalogueWizard wizard)

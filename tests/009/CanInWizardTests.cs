@@ -15,6 +15,7 @@ using NORREFEN.SelraTor.Data.PBXCommon.DBC;
 using NORREFEN.SelraTor.Data.PBXCommon.Helpers;
 using W009::NORREFEN.SelraTor.Designer;
 using Xunit;
+using static NORREFEN.Tests.SelraTor.SelraTorFixture;
 
 namespace NORREFEN.Tests.SelraTor
 {
@@ -29,11 +30,6 @@ namespace NORREFEN.Tests.SelraTor
             client = elements.AddClient("PBX 1", ClientTypes.ePXModules);
             client.SetWizardProperty(SaveLoadHelper.DeviceDescription_Name, SelraTorFixture.Device());
             File.WriteAllText(dbcPath, SelraTorFixture.Dbc);
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
         /// <summary>

@@ -12,6 +12,7 @@ using NORREFEN.SelraTor.Data;
 using NORREFEN.SelraTor.Data.Elements;
 using W010::NORREFEN.SelraTor.Designer;
 using Xunit;
+using static NORREFEN.Tests.SelraTor.SelraTorFixture;
 
 namespace NORREFEN.Tests.SelraTor
 {
@@ -27,11 +28,6 @@ namespace NORREFEN.Tests.SelraTor
         {
             client = elements.AddClient("PBX 1", ClientTypes.ePXModules);
             client.SetWizardProperty(DeviceKey, SelraTorFixture.Device());
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
         /// <summary>

@@ -7,15 +7,12 @@ using Infragistics.Win.UltraWinListView;
 using NORREFEN.SelraTor.Data.PBXCommon.CANDataModel;
 using CanOutWizard::NORREFEN.SelraTor.Designer;
 using Xunit;
+using static NORREFEN.Tests.SelraTor.SelraTorFixture;
 
 namespace NORREFEN.Tests.SelraTor
 {
     public class CanDialogTests
     {
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        }
 
         [Fact]
         public void CanConfigurationAppliesTheEditedInterfacesOnOk()

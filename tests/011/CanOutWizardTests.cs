@@ -14,6 +14,7 @@ using NORREFEN.SelraTor.Data.PBXCommon.DBC;
 using NORREFEN.SelraTor.Data.PBXCommon.Helpers;
 using CanOutWizard::NORREFEN.SelraTor.Designer;
 using Xunit;
+using static NORREFEN.Tests.SelraTor.SelraTorFixture;
 
 namespace NORREFEN.Tests.SelraTor
 {
@@ -34,11 +35,6 @@ namespace NORREFEN.Tests.SelraTor
             elements.SetWizardProperty(SaveLoadHelper.DeviceDescription_Name, SelraTorFixture.Device());
             client.SetWizardProperty(HiddenDeviceDescriptionKey, SelraTorFixture.Device());
             File.WriteAllText(dbcPath, SelraTorFixture.Dbc);
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
         private SelraTorFunctionBlockCatalogueWizard Open(SelraTorFunctionBlock block)

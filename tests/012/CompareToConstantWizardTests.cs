@@ -9,17 +9,13 @@ using NORREFEN.SelraTor.Data;
 using NORREFEN.SelraTor.Data.Elements;
 using W012::NORREFEN.SelraTor.Designer;
 using Xunit;
+using static NORREFEN.Tests.SelraTor.SelraTorFixture;
 
 namespace NORREFEN.Tests.SelraTor
 {
     public class CompareToConstantWizardTests
     {
         private readonly SelraTorElements elements = new SelraTorElements();
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        }
 
         private SelraTorFunctionBlockCatalogueWizard Open(SelraTorFunctionBlock block)
         {

@@ -12,17 +12,13 @@ using NORREFEN.SelraTor.Data;
 using NORREFEN.SelraTor.Data.Elements;
 using W013::NORREFEN.SelraTor.Designer;
 using Xunit;
+using static NORREFEN.Tests.SelraTor.SelraTorFixture;
 
 namespace NORREFEN.Tests.SelraTor
 {
     public class MuxChannelConstantWizardTests
     {
         private readonly SelraTorElements elements = new SelraTorElements();
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        }
 
         /// <summary>
         /// Shows the wizard for the blocks; an exception of its Load goes to Application.ThreadException

@@ -12,6 +12,7 @@ using Infragistics.Win.UltraWinEditors;
 using NORREFEN.SelraTor.Data.Elements;
 using W014::NORREFEN.SelraTor.Designer;
 using Xunit;
+using static NORREFEN.Tests.SelraTor.SelraTorFixture;
 
 namespace NORREFEN.Tests.SelraTor
 {
@@ -23,11 +24,6 @@ namespace NORREFEN.Tests.SelraTor
         public IoChannelWizardTests()
         {
             client = elements.AddClient("PBX 1", ClientTypes.ePXModules);
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
         private SelraTorFunctionBlock Block(string nameSpace, string name, long channel)

@@ -9,6 +9,7 @@ using Infragistics.Win.UltraWinEditors;
 using NORREFEN.SelraTor.Data.Elements;
 using W015::NORREFEN.SelraTor.Designer;
 using Xunit;
+using static NORREFEN.Tests.SelraTor.SelraTorFixture;
 
 namespace NORREFEN.Tests.SelraTor
 {
@@ -20,11 +21,6 @@ namespace NORREFEN.Tests.SelraTor
         public HighSideWizardTests()
         {
             client = elements.AddClient("PBX 1", ClientTypes.ePXModules);
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
         private SelraTorFunctionBlock Block(string nameSpace, string name, long channel)

@@ -9,6 +9,7 @@ using Infragistics.Win.UltraWinEditors;
 using NORREFEN.SelraTor.Data.Elements;
 using W016::NORREFEN.SelraTor.Designer;
 using Xunit;
+using static NORREFEN.Tests.SelraTor.SelraTorFixture;
 
 namespace NORREFEN.Tests.SelraTor
 {
@@ -27,11 +28,6 @@ namespace NORREFEN.Tests.SelraTor
             SelraTorFunctionBlock block = elements.AddBlock("HiPwrHS", "PBX190.IO.HiPwrHS", name, owner ?? client);
             block.SetSettings("Channel", 3, channel, "LinkedChannel", 3, linked, "CurrentLimitValue", 2, 20.0, "CurrentLimitTime", 2, 1.5);
             return block;
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
         [Fact]

@@ -8,6 +8,7 @@ using Infragistics.Win.UltraWinEditors;
 using NORREFEN.SelraTor.Data.Elements;
 using W017::NORREFEN.SelraTor.Designer;
 using Xunit;
+using static NORREFEN.Tests.SelraTor.SelraTorFixture;
 
 namespace NORREFEN.Tests.SelraTor
 {
@@ -19,11 +20,6 @@ namespace NORREFEN.Tests.SelraTor
         public PowerOutputWizardTests()
         {
             client = elements.AddClient("PBX 1", ClientTypes.ePXModules);
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
         private SelraTorFunctionBlockCatalogueWizard Open(SelraTorFunctionBlock block)

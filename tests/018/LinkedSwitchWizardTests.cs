@@ -9,6 +9,7 @@ using Infragistics.Win.UltraWinEditors;
 using NORREFEN.SelraTor.Data.Elements;
 using W018::NORREFEN.SelraTor.Designer;
 using Xunit;
+using static NORREFEN.Tests.SelraTor.SelraTorFixture;
 
 namespace NORREFEN.Tests.SelraTor
 {
@@ -27,11 +28,6 @@ namespace NORREFEN.Tests.SelraTor
             SelraTorFunctionBlock block = elements.AddBlock("HighSideSwitch", "NORREFEN/PBX190/IO", name, owner ?? client);
             block.SetSettings("SwitchChannel", 3, channel, "LinkedChannel", 3, linked, "CurrentLimitValue", 2, 10.5, "CurrentLimitTime", 2, 5.0);
             return block;
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
         private SelraTorFunctionBlockCatalogueWizard Open(SelraTorFunctionBlock block)

@@ -10,6 +10,7 @@ using NORREFEN.SelraTor.Data;
 using NORREFEN.SelraTor.Data.Elements;
 using W019::NORREFEN.SelraTor.Designer;
 using Xunit;
+using static NORREFEN.Tests.SelraTor.SelraTorFixture;
 
 namespace NORREFEN.Tests.SelraTor
 {
@@ -28,11 +29,6 @@ namespace NORREFEN.Tests.SelraTor
             SelraTorFunctionBlock block = elements.AddBlock("PowerOutput", "PassiveNode.IO", name, client);
             block.SetSettings("Channel", 3, channel, "LinkedChannel", 3, linked, "CurrentLimitValue", 2, 0.0, "CurrentLimitTime", 2, 0.0);
             return block;
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
         [Fact]

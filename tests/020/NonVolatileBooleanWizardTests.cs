@@ -10,6 +10,7 @@ using NORREFEN.SelraTor.Data.PBXCommon.Helpers;
 using NORREFEN.SelraTor.Data.PBXCommon.PST;
 using W020::NORREFEN.SelraTor.Designer;
 using Xunit;
+using static NORREFEN.Tests.SelraTor.SelraTorFixture;
 
 namespace NORREFEN.Tests.SelraTor
 {
@@ -31,11 +32,6 @@ namespace NORREFEN.Tests.SelraTor
             SelraTorFunctionBlock block = elements.AddBlock("IO_FN", "Function.IO", name, client);
             block.SetSettings("Channel", 3, channel, "NonVolatile_B", 0, false, "Target", 0, false);
             return block;
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
         private SelraTorFunctionBlockCatalogueWizard Open(SelraTorFunctionBlock block)

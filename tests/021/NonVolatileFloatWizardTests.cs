@@ -12,6 +12,7 @@ using NORREFEN.SelraTor.Data.PBXCommon.Helpers;
 using NORREFEN.SelraTor.Data.PBXCommon.PST;
 using W021::NORREFEN.SelraTor.Designer;
 using Xunit;
+using static NORREFEN.Tests.SelraTor.SelraTorFixture;
 
 namespace NORREFEN.Tests.SelraTor
 {
@@ -34,11 +35,6 @@ namespace NORREFEN.Tests.SelraTor
             block.SetSettings("Functionblock_ID", 3, channel, "Default", 2, 1.5, "Non-Volatile Floats", 0, false,
                 "MinimumEnabled", 0, true, "MaximumEnabled", 0, false, "Minimum", 2, -10.0, "Maximum", 2, 100.0);
             return block;
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
         private SelraTorFunctionBlockCatalogueWizard Open(SelraTorFunctionBlock block)

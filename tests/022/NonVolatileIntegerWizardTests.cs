@@ -12,6 +12,7 @@ using NORREFEN.SelraTor.Data.PBXCommon.Helpers;
 using NORREFEN.SelraTor.Data.PBXCommon.PST;
 using W022::NORREFEN.SelraTor.Designer;
 using Xunit;
+using static NORREFEN.Tests.SelraTor.SelraTorFixture;
 
 namespace NORREFEN.Tests.SelraTor
 {
@@ -35,11 +36,6 @@ namespace NORREFEN.Tests.SelraTor
                 "NonVolatileItemUseFixedLowerBorder", 0, true, "NonVolatileItemUseFixedUpperBorder", 0, false,
                 "ChannelFixedLowerBorder", 3, 0, "ChannelFixedUpperBorder", 3, 100);
             return block;
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
         private SelraTorFunctionBlockCatalogueWizard Open(SelraTorFunctionBlock block)

@@ -10,6 +10,7 @@ using Infragistics.Win.UltraWinEditors;
 using NORREFEN.SelraTor.Data.Elements;
 using W026::NORREFEN.SelraTor.Designer;
 using Xunit;
+using static NORREFEN.Tests.SelraTor.SelraTorFixture;
 
 namespace NORREFEN.Tests.SelraTor
 {
@@ -32,11 +33,6 @@ namespace NORREFEN.Tests.SelraTor
             block.SetSettings("Channel", 3, channel, "Mode", 3, mode, "LinkedChannel", 3, linked,
                 "CurrentLimitValue", 2, 5.0, "CurrentLimitTime", 3, 100L, "Frequency", 2, 50.0);
             return block;
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
         [Fact]
