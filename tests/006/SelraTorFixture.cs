@@ -77,6 +77,20 @@ SIG_VALTYPE_ 256 Load : 1;
         }
 
         /// <summary>
+        /// Shows a form and returns the exception of its Load, which Mono hands to
+        /// Application.ThreadException while the form stays open (null if Load ran through).
+        /// </summary>
+        public static Exception ShowForLoadError(Form form)
+        {
+            Exception caught = null;
+            System.Threading.ThreadExceptionEventHandler handler = (sender, e) => caught = e.Exception;
+            Application.ThreadException += handler;
+            try { form.Show(); }
+            finally { Application.ThreadException -= handler; }
+            return caught;
+        }
+
+        /// <summary>
         /// A private field of a form, as its own handlers see it.
         /// </summary>
         public static T Field<T>(object owner, string name)

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinEditors;
@@ -36,13 +35,8 @@ namespace NORREFEN.Tests.SelraTor
         /// </summary>
         private SelraTorFunctionBlockCatalogueWizard Open(SelraTorFunctionBlock block, out Exception loadError)
         {
-            Exception caught = null;
-            ThreadExceptionEventHandler handler = (sender, e) => caught = e.Exception;
             SelraTorFunctionBlockCatalogueWizard wizard = new SelraTorFunctionBlockCatalogueWizard { Elements = elements, SelectedFunctionBlocks = new List<SelraTorFunctionBlock> { block } };
-            Application.ThreadException += handler;
-            try { wizard.Show(); }
-            finally { Application.ThreadException -= handler; }
-            loadError = caught;
+            loadError = ShowForLoadError(wizard);
             return wizard;
         }
 

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinEditors;
@@ -26,13 +25,8 @@ namespace NORREFEN.Tests.SelraTor
         /// </summary>
         private SelraTorFunctionBlockCatalogueWizard Open(out Exception loadError, params SelraTorFunctionBlock[] blocks)
         {
-            Exception caught = null;
-            ThreadExceptionEventHandler handler = (sender, e) => caught = e.Exception;
             SelraTorFunctionBlockCatalogueWizard wizard = new SelraTorFunctionBlockCatalogueWizard { Elements = elements, SelectedFunctionBlocks = blocks.ToList() };
-            Application.ThreadException += handler;
-            try { wizard.Show(); }
-            finally { Application.ThreadException -= handler; }
-            loadError = caught;
+            loadError = ShowForLoadError(wizard);
             return wizard;
         }
 

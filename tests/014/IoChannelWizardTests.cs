@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Win.Misc;
@@ -90,18 +89,14 @@ namespace NORREFEN.Tests.SelraTor
                 }
 
                 block.SetSettings("Channel", 3, 4); // one past the four PBX90 channels: not loaded, the wizard stays disabled
-                Exception error = null;
-                ThreadExceptionEventHandler caught = (o, e) => error = e.Exception;
-                Application.ThreadException += caught;
-                using (SelraTorFunctionBlockCatalogueWizard wizard = Open(block))
+                using (SelraTorFunctionBlockCatalogueWizard wizard = new SelraTorFunctionBlockCatalogueWizard { Elements = elements, SelectedFunctionBlocks = new List<SelraTorFunctionBlock> { block } })
                 {
+                    Assert.Null(ShowForLoadError(wizard)); // Load ran through
                     UltraComboEditor channels = Field<UltraComboEditor>(wizard, "comboBoxChannelValue");
                     Assert.Equal(-1, channels.SelectedIndex);
                     channels.SelectedIndex = 0;
                     Assert.False(Field<UltraButton>(wizard, "btOk").Enabled);
                 }
-                Application.ThreadException -= caught;
-                Assert.Null(error); // Load ran through
                 Assert.Contains("Blocks configured as A2 (PBX PBX 1):", closer.Texts.Single());
             }
         }
