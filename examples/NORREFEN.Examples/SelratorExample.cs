@@ -194,7 +194,7 @@ namespace NORREFEN.Examples
         }
 
         /// <summary>
-        /// A small PST package: the device description, fault memory and the A2L and tool files of the PRG export.
+        /// A small PST package: the device description, fault memory, the A2L and tool files of the PRG export and one catalogue.
         /// </summary>
         private static string WritePst(string dir)
         {
@@ -215,6 +215,14 @@ namespace NORREFEN.Examples
                 string path = Path.Combine(content, file.Key);
                 Directory.CreateDirectory(Path.GetDirectoryName(path));
                 File.WriteAllText(path, file.Value);
+            }
+            // one function-block catalogue that project setup imports; none of the example's blocks uses it
+            Directory.CreateDirectory(Path.Combine(content, "racelab", "fb"));
+            SelraTorElements catalogue = new SelraTorElements();
+            catalogue.ElementFunctionBlockCatalogues.Add(new SelraTorFunctionBlockCatalogue("Timer", "Function.Logic"));
+            using (FileStream stream = File.Create(Path.Combine(content, "racelab", "fb", "Function.Logic.Timer.vfb")))
+            {
+                new BinaryFormatter().Serialize(stream, catalogue);
             }
             string pst = Path.Combine(dir, "Device.pst");
             PSTFile.Create(content, pst).Dispose();
