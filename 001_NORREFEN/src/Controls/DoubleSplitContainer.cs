@@ -291,9 +291,9 @@ namespace NORREFEN.Controls
         public int SplitterDistance3
         {
             // Splitter 3 is reported in this control's coordinates as the inner distance plus the
-            // outer distance. For example, SplitterDistance2 200 and an inner distance of 150 give
-            // 350.
-            get { return SecondSplitContainer.SplitterDistance + SplitterDistance2; }
+            // outer distance while the first half is shown. For example, SplitterDistance2 200 and
+            // an inner distance of 150 give 350.
+            get { return base.Panel1Collapsed ? SecondSplitContainer.SplitterDistance : SecondSplitContainer.SplitterDistance + SplitterDistance2; }
             set 
             {
                 int val = value;
@@ -338,9 +338,14 @@ namespace NORREFEN.Controls
         [Description("Gets the size and location of the third splitter relative to the DoubleSplitContainer.")]
         public Rectangle SplitterRectangle3
         {
-            // Only Y is shifted by the outer splitter position plus SplitterWidth. For example,
-            // inner Y 100, outer Y 200 and width 4 give 304.
-            get { return new Rectangle(SecondSplitContainer.SplitterRectangle.X, SecondSplitContainer.SplitterRectangle.Y + SplitterRectangle2.Y + SplitterWidth, SecondSplitContainer.SplitterRectangle.Width, SecondSplitContainer.SplitterRectangle.Height); }
+            // Only X (vertical) or Y (horizontal) is shifted by the outer splitter position plus
+            // SplitterWidth. For example, inner Y 100, outer Y 200 and width 4 give 304.
+            get
+            {
+                if (this.Orientation == Orientation.Vertical)
+                    return new Rectangle(SecondSplitContainer.SplitterRectangle.X + SplitterRectangle2.X + SplitterWidth, SecondSplitContainer.SplitterRectangle.Y, SecondSplitContainer.SplitterRectangle.Width, SecondSplitContainer.SplitterRectangle.Height);
+                return new Rectangle(SecondSplitContainer.SplitterRectangle.X, SecondSplitContainer.SplitterRectangle.Y + SplitterRectangle2.Y + SplitterWidth, SecondSplitContainer.SplitterRectangle.Width, SecondSplitContainer.SplitterRectangle.Height);
+            }
         }
         #endregion
 
