@@ -110,7 +110,7 @@ namespace NORREFEN
                     foreach (var item in StateRemoveBuffer.ToList())
                     {
                         StateItems.Remove(item);
-                        FlashCounts.Remove(item);
+                        lock (FlashCounts) FlashCounts.Remove(item);
                         item.Finished();
                     }
                     StateRemoveBuffer.Clear();
@@ -123,7 +123,7 @@ namespace NORREFEN
                     foreach (var item in IntensityRemoveBuffer.ToList())
                     {
                         IntensityItems.Remove(item);
-                        FlashCounts.Remove(item);
+                        lock (FlashCounts) FlashCounts.Remove(item);
                         item.Finished();
                     }
                     IntensityRemoveBuffer.Clear();
@@ -184,7 +184,7 @@ namespace NORREFEN
         {
             while (true)
             {
-                SignalGenerated();
+                lock (StateItems) SignalGenerated();
 
                 // The thread ends once no items are listed or pending. A later Start creates a new
                 // thread.
