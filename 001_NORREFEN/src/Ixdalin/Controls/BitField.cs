@@ -680,6 +680,7 @@ namespace NORREFEN.Ixdalin.Controls
 
             // algorithm
             string binaryValue = StringConversion.ToBinary(this.mValue).PadLeft(this.mBit, '0');
+            binaryValue = binaryValue.Substring(binaryValue.Length - this.mBit);
             Pen pen = new Pen(Color.Black, 1f);
             this.mListBitIndex.Clear();
             if(this.mBit == 0)
@@ -775,8 +776,8 @@ namespace NORREFEN.Ixdalin.Controls
                         {
                             if (this.mValue != this.mValueTemp)
                             {
-                                string currentValue = StringConversion.ToBinary(this.mValue).PadLeft(this.mBit, '0');
-                                string lastValue = StringConversion.ToBinary(this.mValueTemp).PadLeft(this.mBit, '0');
+                                string currentValue = StringConversion.ToBinary(this.mValue, this.mBit);
+                                string lastValue = StringConversion.ToBinary(this.mValueTemp, this.mBit);
                                 if (currentValue.Substring(i, 1) != lastValue.Substring(i, 1))
                                 {
                                     this.mListBitCounter[i]++;
@@ -852,8 +853,8 @@ namespace NORREFEN.Ixdalin.Controls
 
                         if ((bitValue == 0) && (this.mValue != this.mValueTemp))
                         {
-                            string currentValue = StringConversion.ToBinary(this.mValue).PadLeft(this.mBit, '0');
-                            string lastValue = StringConversion.ToBinary(this.mValueTemp).PadLeft(this.mBit, '0');
+                            string currentValue = StringConversion.ToBinary(this.mValue, this.mBit);
+                            string lastValue = StringConversion.ToBinary(this.mValueTemp, this.mBit);
 
                             if (currentValue.Substring(this.mBit - i - 1, 1) != lastValue.Substring(this.mBit - i - 1, 1))
                             {
