@@ -556,7 +556,6 @@ namespace NORREFEN.Ixdalin.Controls
     {
       try
       {
-        ComboBoxCharacteristicsOnMouseUp(sender, args);
         // A drag starts only when the pointer leaves the combo box bounds, so clicks and small
         // moves inside it still open the list normally.
         if (args.X < 0                             ||
@@ -566,6 +565,7 @@ namespace NORREFEN.Ixdalin.Controls
         {
           // Detached before DoDragDrop, which blocks until the drop ends, so moves during the drag
           // loop cannot start a second drag.
+          DetectMouseDrag = false;
           ComboBoxCharacteristics.MouseMove -= ComboBoxCharacteristicsOnMouseMove;
           // The list is closed so it does not stay open while the drag is in progress.
           ComboBoxCharacteristics.DroppedDown = false;
