@@ -148,14 +148,14 @@ namespace NORREFEN.Ixdalin.Controls
                 var operationPointHeight = 0;
                 // Operation and modification point panels only exist for maps. Their current
                 // heights are added so the resize keeps room for them.
-                if (OperationPointContainer != null)
+                if (mSelectedCharacteristic is Map && OperationPointContainer != null)
                 {
                     operationPointHeight = MapContainer.Panel3.Size.Height;
                 }
 
                 // Calculate size of modification point container in map
                 var modificationPointHeight = 0;
-                if (ModificationPointContainer != null)
+                if (mSelectedCharacteristic is Map && ModificationPointContainer != null)
                 {
                     modificationPointHeight = MapContainer.Panel4.Size.Height;
                 }
