@@ -553,7 +553,7 @@ namespace NORREFEN.Ixdalin.Controls
             // true consumes the key so it is not processed further.
             if ((keyData & Keys.Control) == Keys.Control
                 && (keyData & Keys.Shift) == Keys.Shift
-                && (keyData & Keys.L) == Keys.L
+                && (keyData & Keys.KeyCode) == Keys.L
                 && this.mSelectedCharacteristic != null)
             {
                 this.mSelectedCharacteristic.FixOperationPoint();
