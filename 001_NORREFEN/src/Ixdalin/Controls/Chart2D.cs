@@ -1490,6 +1490,10 @@ namespace NORREFEN.Ixdalin.Controls
 
         private void InnerChart_ResetSelectionToReference(object sender, EventArgs e)
         {
+            if (!mAllowResetToReference)
+            {
+                return;
+            }
             ResetToReference(this, e);
         }
 
@@ -1535,6 +1539,10 @@ namespace NORREFEN.Ixdalin.Controls
 
         private void InnerChart_ResetCurveToReference(object sender, EventArgs e)
         {
+            if (!mAllowResetToReference)
+            {
+                return;
+            }
             OnResetValue(new ResetValueEventArgs());
         }
 
@@ -1922,6 +1930,10 @@ namespace NORREFEN.Ixdalin.Controls
         /// </summary>
         private void CalculateAndSetMPValue(CalculationModes mode, double modeValue)
         {
+            if (InnerChart.Selection == null)
+            {
+                return;
+            }
             // Check if a limit violation were generated in the entire array.
             var helper = new UserPermissionHelper();
             var items = new List<Tuple<int, int, double, double, bool, UserPermissionHelper>>();
@@ -2102,6 +2114,7 @@ namespace NORREFEN.Ixdalin.Controls
                     menu.Add(new ToolStripSeparator());
                     TSIResetToReference.Enabled = mAllowResetToReference;
                     menu.Add(TSIResetToReference);
+                    TSIResetMapToReference.Enabled = mAllowResetToReference;
                     menu.Add(TSIResetMapToReference);
                     if (mOperationPointContextMenuVisible)
                     {
