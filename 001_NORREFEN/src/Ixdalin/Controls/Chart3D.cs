@@ -62,9 +62,9 @@ namespace NORREFEN.Ixdalin.Controls
     [NonSerialized]
     private ToolStripItem TSIResetMapToReference;
 
-    private List<Chart3D> Charts = new List<Chart3D>();
+    private static List<Chart3D> Charts = new List<Chart3D>();
 
-    private Dictionary<string, Chart3DView> Views = new Dictionary<string, Chart3DView>();
+    private static Dictionary<string, Chart3DView> Views = new Dictionary<string, Chart3DView>();
 
     private CharacteristicInfo mCharacteristic;
 
@@ -1324,8 +1324,8 @@ namespace NORREFEN.Ixdalin.Controls
       : base(false)
     {
       // Only charts created while SharedViews is true are registered, so the flag must be set
-      // before construction to take effect. Each instance has its own Charts list, so the shared
-      // views reach only the chart itself.
+      // before construction to take effect. All instances share the Charts list, so the shared
+      // views reach every registered chart.
       if (SharedViews)
       {
         Charts.Add(this);
@@ -1473,17 +1473,14 @@ namespace NORREFEN.Ixdalin.Controls
     }
 
     /// <summary>
-    /// Unregisters from Charts only when SharedViews is still true, so turning the flag off while
-    /// charts are alive leaves them in the list.
+    /// Unregisters from the shared Charts list whatever SharedViews is now, so a disposed chart
+    /// never stays in the list.
     /// </summary>
     protected override void Dispose(bool disposing)
     {
       if (disposing)
       {
-        if (SharedViews)
-        {
-          Charts.Remove(this);
-        }
+        Charts.Remove(this);
 
         if (InnerChart != null)
         {
@@ -1762,6 +1759,11 @@ namespace NORREFEN.Ixdalin.Controls
 
     private void InnerChart_ResetSelectionToReference(object sender, EventArgs e)
     {
+      if (!mAllowResetToReference)
+      {
+        return;
+      }
+
       ResetToReference(this, e);
     }
 
@@ -1807,6 +1809,11 @@ namespace NORREFEN.Ixdalin.Controls
 
     private void InnerChart_ResetMapToReference(object sender, EventArgs e)
     {
+      if (!mAllowResetToReference)
+      {
+        return;
+      }
+
       OnResetValue(new ResetValueEventArgs());
     }
 
@@ -2152,6 +2159,11 @@ namespace NORREFEN.Ixdalin.Controls
     /// </summary>
     private void CalculateAndSetMPValue(CalculationModes mode, double modeValue)
     {
+      if (InnerChart.Selection == null)
+      {
+        return;
+      }
+
       UserPermissionHelper constrainHelper = new UserPermissionHelper();
       List<(int X, int Y, double OldValue, double NewValue, bool LastEvent, UserPermissionHelper Helper)> actions = new List<(int X, int Y, double OldValue, double NewValue, bool LastEvent, UserPermissionHelper Helper)>();
       for (int x = InnerChart.Selection.StartX; x <= InnerChart.Selection.EndX; x++)
@@ -2321,6 +2333,7 @@ namespace NORREFEN.Ixdalin.Controls
           TSIResetToReference.Enabled = mAllowResetToReference;
           list.Add(TSIResetToReference);
 
+          TSIResetMapToReference.Enabled = mAllowResetToReference;
           list.Add(TSIResetMapToReference);
 
           if (mOperationPointContextMenuVisible)
