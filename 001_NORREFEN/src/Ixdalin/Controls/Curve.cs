@@ -271,6 +271,7 @@ namespace NORREFEN.Ixdalin.Controls
 
                     // Neuen Wert aktualisieren
                     mXAxisValue = value;
+                    this.ResetXAxisReferenceIndicators();
 
                     // Am Control aktualisieren
                     if (Parent != null && Parent.SelectedCharacteristic == this)
@@ -432,6 +433,7 @@ namespace NORREFEN.Ixdalin.Controls
 
                     // Neuen Wert aktualisieren
                     mValue = value;
+                    this.ResetReferenceIndicators();
                     // Am Control aktualisieren
                     if (Parent != null && Parent.SelectedCharacteristic == this)
                     {
@@ -2033,11 +2035,11 @@ namespace NORREFEN.Ixdalin.Controls
         /// <returns>Kopie der Kennlinienkurve</returns>
         public override object Clone()
         {
-            // The channel name, channel unit, x-axis name and x-axis unit must not be null,
-            // because each one is cast after Clone() is called on it. The constructor chain gives
+            // The channel name and channel unit must not be null, because each one is cast after
+            // Clone() is called on it. A null x-axis name or unit stays null. The constructor chain gives
             // the copy fresh, empty reference indicators sized from the copied arrays. Parent is
             // not copied.
-            Curve newCurve = new Curve((string)mChannelName.Clone(), (string)mChannelUnit.Clone(), (string)mXAxisName.Clone(), (string)mXAxisUnit.Clone(), CloneDoubleArray(mXAxisValue), CloneDoubleArray(mValue), mIsReadOnly, mDecimalPlaces, mIncrement, mMinimum, mMaximum);
+            Curve newCurve = new Curve((string)mChannelName.Clone(), (string)mChannelUnit.Clone(), (string)mXAxisName?.Clone(), (string)mXAxisUnit?.Clone(), CloneDoubleArray(mXAxisValue), CloneDoubleArray(mValue), mIsReadOnly, mDecimalPlaces, mIncrement, mMinimum, mMaximum);
             newCurve.mXAxisDisplayValue = CloneStringArray(mXAxisDisplayValue);
             newCurve.mXAxisVerbalValue = CloneStringArray(mXAxisVerbalValue);
             newCurve.mXAxisState = mXAxisState;
