@@ -111,9 +111,9 @@ namespace NORREFEN.Ixdalin.Controls
             if (!ReadOnly)
             {
                 // The edit goes ahead when display strings exist, when exactly one of old and new
-                // is null, or when the values differ. If both are null, the second test is false
-                // and the third one is never reached.
-                if (mDisplayValue != null || oldValue == null != (newValue == null) || !newValue.Equals(oldValue))
+                // is null, or when the values differ. If both are null, the second and third tests
+                // are both false.
+                if (mDisplayValue != null || oldValue == null != (newValue == null) || (newValue != null && !newValue.Equals(oldValue)))
                 {
                     bool cancel = false;
                     ValueObjectTypes currentFormat = formatType;
@@ -176,7 +176,7 @@ namespace NORREFEN.Ixdalin.Controls
 
                                 return true;
                             }
-                            else if (result == ViolationResult.Accepted)
+                            else if (result == ViolationResult.Accepted || result == ViolationResult.None)
                             {
                                 //Now check soft Limit only if
                                 //old value available and its not already violated soft before change
@@ -332,8 +332,8 @@ namespace NORREFEN.Ixdalin.Controls
                     }
                 }
             }
-            // None means the value lies inside [min, max]. The caller then neither rejects the
-            // edit nor runs the soft-limit check for it.
+            // None means the value lies inside [min, max]. The caller then does not reject the
+            // edit, but still runs the soft-limit check for it.
             return ViolationResult.None;
         }
 
@@ -575,7 +575,7 @@ namespace NORREFEN.Ixdalin.Controls
                         double convert = double.NaN;
                         // When currentValue is not numeric, convert ends up as 0, because TryParse
                         // writes 0 on failure.
-                        double.TryParse(currentValue.ToString(), NumberStyles.Float | NumberStyles.AllowDecimalPoint | NumberStyles.AllowLeadingSign | NumberStyles.AllowTrailingSign | NumberStyles.AllowTrailingWhite | NumberStyles.AllowLeadingWhite | NumberStyles.AllowThousands, CultureInfo, out convert);
+                        double.TryParse((currentValue ?? string.Empty).ToString(), NumberStyles.Float | NumberStyles.AllowDecimalPoint | NumberStyles.AllowLeadingSign | NumberStyles.AllowTrailingSign | NumberStyles.AllowTrailingWhite | NumberStyles.AllowLeadingWhite | NumberStyles.AllowThousands, CultureInfo, out convert);
                         IsMessageActive = true;
                         double? result = InputForm.Show(text, format, decimalPlaces, convert, mode);
                         IsMessageActive = false;
