@@ -148,15 +148,15 @@ namespace NORREFEN.Ixdalin.Controls
 
                     // Check for LimitViolation
                     ViolationResult violate = RaiseLimitViolation(e.ColumnIndex, -1, mXAxisMinimum, mXAxisMaximum, convertedValue, ((DataGridViewCellEventUserPermissionArgs)e).PermissionHelper, ViolationType.Hard);
-                    // The hard limit is checked first; only a hard check that ends as Completed
-                    // leads on to the soft check, and a rejection at either stage cancels the
+                    // The hard limit is checked first; a hard check that is accepted or finds no
+                    // violation leads on to the soft check, and a rejection at either stage cancels the
                     // header edit before any value is stored.
                     if (violate == ViolationResult.Rejected)
                     {
                         e.Cancel = true;
                         return;
                     }
-                    else if (violate == ViolationResult.Completed)
+                    else if (violate == ViolationResult.Accepted || violate == ViolationResult.None)
                     {
                         // The soft-limit check is skipped when the value before editing already
                         // lay in the alarm band, so a user who is already inside the band is not
@@ -200,15 +200,8 @@ namespace NORREFEN.Ixdalin.Controls
                         e.Cancel = true;
                         return;
                     }
-                    if (mXAxisDisplayValue != null)
+                    if ((mXAxisDisplayValue != null) && (e.ColumnIndex < mXAxisDisplayValue.Length))
                     {
-                        args = new AxisChangedEventArgs(AxisTypes.X, e.ColumnIndex, val, LastEvent, XAxisFormat);
-                        OnAxisChanged(args);
-                        if (args.Cancel == true)
-                        {
-                            e.Cancel = true;
-                            return;
-                        }
                         if (val == null)
                         {
                             mXAxisDisplayValue[e.ColumnIndex] = null;
@@ -252,7 +245,7 @@ namespace NORREFEN.Ixdalin.Controls
                         e.Cancel = true;
                         return;
                     }
-                    else if (violate == ViolationResult.Completed)
+                    else if (violate == ViolationResult.Accepted || violate == ViolationResult.None)
                     {
                         if (!ViolationHelper.AlreadySoftLimitViolated(valueBeforeEdit, YAxisMinimum, YAxisMaximum, YAxisAlarmLow, YAxisAlarmHigh))
                         {
@@ -287,15 +280,8 @@ namespace NORREFEN.Ixdalin.Controls
                         e.Cancel = true;
                         return;
                     }
-                    if (mYAxisDisplayValue != null)
+                    if ((mYAxisDisplayValue != null) && (e.RowIndex < mYAxisDisplayValue.Length))
                     {
-                        args = new AxisChangedEventArgs(AxisTypes.Y, e.RowIndex, value, LastEvent, YAxisFormat);
-                        OnAxisChanged(args);
-                        if (args.Cancel == true)
-                        {
-                            e.Cancel = true;
-                            return;
-                        }
                         if (value == null)
                         {
                             mYAxisDisplayValue[e.RowIndex] = null;
