@@ -58,10 +58,10 @@ namespace NORREFEN.Ixdalin.Controls
 			BackColor = Color.White;
 
 			// The ratios start from the default widths over the current width; with the default
-			// 250-pixel size, 100/250 gives 0.4 and 40/250 gives 0.16. Each setter also rescales
-			// the stored width by new ratio over old ratio.
-			DescriptionWidthRatio = mDescriptionWidth / (double)(Size).Width;
-			UnitWidthRatio = mUnitWidth / (double)(Size).Width;
+			// 250-pixel size, 100/250 gives 0.4 and 40/250 gives 0.16. The ratios are stored
+			// directly, so the default widths stay as they are.
+			SetDescriptionWidthRatioInternal(mDescriptionWidth / (double)(Size).Width);
+			SetUnitWidthRatioInternal(mUnitWidth / (double)(Size).Width);
 
 			// Goes through the virtual defaults so a derived class that hides the description or
 			// unit starts hidden.
