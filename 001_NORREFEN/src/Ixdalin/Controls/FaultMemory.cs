@@ -622,6 +622,7 @@ namespace NORREFEN.Ixdalin.Controls {
         private void TextExport(string file) {
             Stream stream = new FileStream(file, FileMode.Create, FileAccess.Write);
             StreamWriter streamWriter = new StreamWriter(stream);
+            try {
 
             // Export MIL
             streamWriter.Write("MIL");
@@ -658,9 +659,12 @@ namespace NORREFEN.Ixdalin.Controls {
                 streamWriter.WriteLine();
             }
 
-            // Finish
-            streamWriter.Dispose();
-            stream.Dispose();
+            }
+            finally {
+                // Finish
+                streamWriter.Dispose();
+                stream.Dispose();
+            }
         }
 
         #endregion
