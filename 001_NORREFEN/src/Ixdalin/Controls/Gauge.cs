@@ -2704,6 +2704,7 @@ namespace NORREFEN.Ixdalin.Controls
 
 		private void PaintAlarmFrontiers()
 		{
+			if (this.ImageAlarmFrontiers != null) this.ImageAlarmFrontiers.Dispose();
 			this.ImageAlarmFrontiers = null;
 			if (!this.mAlarmLowEnabled && !this.mAlarmHighEnabled) return;
 
@@ -2885,6 +2886,7 @@ namespace NORREFEN.Ixdalin.Controls
 
 		private void PaintAlarmLayer()
 		{
+			if (this.ImageAlarm != null) this.ImageAlarm.Dispose();
 			this.ImageAlarm = null;
 			Color alarmColor = this.GetAlarmColor();
 			// An empty colour means no alarm is running or the blink phase is off, and the layer
@@ -3192,6 +3194,8 @@ namespace NORREFEN.Ixdalin.Controls
 			// angle, so the fill grows with the value.
 			for (float Angle = 1; Angle < this.CurrentDrawAngle; Angle = Angle + CurDegrees)
 			{
+				graphicsPath.Dispose();
+				graphicsPathSub.Dispose();
 				graphicsPath = new Drawing2D.GraphicsPath();
 				graphicsPathSub = new Drawing2D.GraphicsPath();
 				Segment = new Rectangle(
@@ -3206,6 +3210,7 @@ namespace NORREFEN.Ixdalin.Controls
 				Start = new Point((int)List[List.Length - 1].X, (int)List[List.Length - 1].Y);
 
 				Segment = new Rectangle((int)SegmentXPos, (int)SegmentYPos, 2 * (int)this.mValueFollowSegmentsRadius, 2 * (int)this.mValueFollowSegmentsRadius);
+				graphicsPath.Dispose();
 				graphicsPath = new Drawing2D.GraphicsPath();
 				graphicsPath.AddArc(Segment, (float)(this.ScaleStartDegrees * 180 / Math.PI - 90 + Angle + Gap), CurDegrees - (2 * Gap));
 				graphicsPath.PathData.Points[graphicsPath.PathPoints.Length - 1].X = (float)Start.X;
@@ -3381,6 +3386,8 @@ namespace NORREFEN.Ixdalin.Controls
 							{
 								#region DrawSegmentXYPositon
 								Scale = new Rectangle((int)(ScaleXPos - outerPosition), (int)(ScaleYPos - outerPosition), (int)(2 * outerPosition), (int)(2 * outerPosition));
+								if (graphicsPath != null) graphicsPath.Dispose();
+								if (graphicsPathSub != null) graphicsPathSub.Dispose();
 								graphicsPath = new Drawing2D.GraphicsPath();
 								graphicsPathSub = new Drawing2D.GraphicsPath();
 								graphicsPath.AddArc(Scale, (float)(this.ScaleStartDegrees * 180 / Math.PI + offsetStart - 90), offsetEnd - offsetStart);
@@ -3389,6 +3396,7 @@ namespace NORREFEN.Ixdalin.Controls
 								Start = new Point((int)List[List.Length - 1].X, (int)List[List.Length - 1].Y);
 
 								Scale = new Rectangle((int)(ScaleXPos - widthReduction), (int)(ScaleYPos - widthReduction), (int)(2 * widthReduction), (int)(2 * widthReduction));
+								graphicsPath.Dispose();
 								graphicsPath = new Drawing2D.GraphicsPath();
 								graphicsPath.AddArc(Scale, (float)(this.ScaleStartDegrees * 180 / Math.PI + offsetStart - 90), offsetEnd - offsetStart);
 								graphicsPath.PathData.Points[graphicsPath.PathPoints.Length - 1].X = (float)Start.X;
@@ -3571,6 +3579,7 @@ namespace NORREFEN.Ixdalin.Controls
 			if (this.cValueFollowSegmentsSorted != null)
 			{
 				// get graphics from image (necessary for discoloring)
+				if (this.BitmapSegments != null) this.BitmapSegments.Dispose();
 				this.BitmapSegments = new Bitmap((int)this.mValueFollowSegmentsCount, 2);
 				Graphics g = Graphics.FromImage(this.BitmapSegments);
 				#region Draw settings
