@@ -18,7 +18,7 @@ namespace NORREFEN.Ixdalin.Controls
 	{
 		Image ImageBackgroundDraw;
 		Image ImageEffectDraw;
-		Image ImageEffect;
+		Image ImageEffect = Helper.LoadResource("GaugeLinearEffect", 1);
 		/// <summary>
 		/// This image matches the default GaugeBackgroundImageIndex of 4. A different index
 		/// replaces it through the property setter.
@@ -2200,6 +2200,7 @@ namespace NORREFEN.Ixdalin.Controls
 		/// </summary>
 		void DrawAlarmLayer()
 		{
+			this.ImageAlarm?.Dispose();
 			this.ImageAlarm = null;
 			if (this.PanelContent.Width <= 0 || this.PanelContent.Height <= 0)
 				return;
