@@ -381,9 +381,9 @@ namespace NORREFEN.Ixdalin.Controls
                 uiGaugeLinear.AlarmHigh = nuAlarmHigh.Value;
                 if (trAlarmHigh != null)
                 {
-                    trAlarmHigh.ValueChanged -= new EventHandler(trAlarmLow_ValueChanged);
+                    trAlarmHigh.ValueChanged -= new EventHandler(trAlarmHigh_ValueChanged);
                     trAlarmHigh.Value = nuAlarmHigh.Value;
-                    trAlarmHigh.ValueChanged += new EventHandler(trAlarmLow_ValueChanged);
+                    trAlarmHigh.ValueChanged += new EventHandler(trAlarmHigh_ValueChanged);
                 }
             }
         }
