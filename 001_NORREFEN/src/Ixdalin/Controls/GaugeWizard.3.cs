@@ -190,13 +190,20 @@ namespace NORREFEN.Ixdalin.Controls
                 // Entries are removed from the gauge by each grid row's index, which is read
                 // before the grid removes the rows. This keeps the gauge list aligned with the
                 // table rows.
-                foreach (UltraGridRow row in e.Rows)
+                int[] indexes = new int[e.Rows.Length];
+                for (int i = 0; i < e.Rows.Length; i++)
+                {
+                    indexes[i] = e.Rows[i].Index;
+                }
+
+                Array.Sort(indexes);
+                for (int i = indexes.Length - 1; i >= 0; i--)
                 {
                     // bDelete stays true during each RemoveAt so that UpdateValueFollowSegments,
                     // which indexes the gauge list by the active row, makes no writes while the
                     // list is shrinking.
                     this.bDelete = true;
-                    this.uiGauge.ValueFollowSegments.RemoveAt(row.Index);
+                    this.uiGauge.ValueFollowSegments.RemoveAt(indexes[i]);
                     this.bDelete = false;
                 }
             }
