@@ -628,14 +628,15 @@ namespace NORREFEN.Ixdalin.Controls
 			// The snapshot is rebuilt only after a resize, a colour change or a state change has
 			// set bDirty, and only when an overlay is actually needed. In the Valid or Offline
 			// state with no highlight, no bitmap work is done.
+			bool wasDirty = bDirty;
 			if (bReady && bDirty == true)
 			{
 				if (mMeasurementStateType == MeasurementStateTypes.MissingDataSource || HighlightLayer)
 					InitializeImage();
 			}
-			if (bReady && imageDraw != null && mMeasurementStateType == MeasurementStateTypes.MissingDataSource)
+			if (bReady && imageDraw != null && mMeasurementStateType == MeasurementStateTypes.MissingDataSource && wasDirty)
 				DrawMissingDataSource();
-			if (bReady && imageDraw != null && HighlightLayer)
+			if (bReady && imageDraw != null && HighlightLayer && wasDirty)
 				DrawHighlightLayer();
 
 			// The cached image is drawn at (-1, -1) so that it lines up with the client area
@@ -987,6 +988,7 @@ namespace NORREFEN.Ixdalin.Controls
 			Bitmap bitmap = new Bitmap(Width, Height);
 			DrawToBitmap(bitmap, new Rectangle(0, 0, Width, Height));
 			PanelContent.Visible = false;
+			imageDraw?.Dispose();
 			imageDraw = new Bitmap(Width, Height);
 			Graphics graphics = Graphics.FromImage(imageDraw);
 			graphics.TextRenderingHint = TextRenderingHint.AntiAlias;
@@ -1131,7 +1133,8 @@ namespace NORREFEN.Ixdalin.Controls
 				if (!control.ContainsFocus)
 					control.Focus();
 
-			base.OnClick(e);
+			if (sender != this)
+				base.OnClick(e);
 		}
 
 		private void Control_DoubleClick(object sender, EventArgs e)
