@@ -648,6 +648,7 @@ namespace NORREFEN.Ixdalin.Controls
             this.Parent.Designer.OnPropertyChanging(this, "XAxisValue");
           }
           this.mXAxisValue = value;
+          this.ResetXAxisReferenceIndicators();
           // The operating point is re-located against the new breakpoints. This can switch
           // OperationPoint off when the point falls outside the new axis.
           this.CreateOperationPoint();
@@ -771,6 +772,7 @@ namespace NORREFEN.Ixdalin.Controls
             this.Parent.Designer.OnPropertyChanging(this, "YAxisValue");
           }
           this.mYAxisValue = value;
+          this.ResetYAxisReferenceIndicators();
           // Re-locating the operating point on the new Y breakpoints can disable it, as for the X
           // axis.
           this.CreateOperationPoint();
@@ -975,6 +977,7 @@ namespace NORREFEN.Ixdalin.Controls
             this.Parent.Designer.OnPropertyChanging(this, "Value");
           }
           this.mValue = value;
+          this.ResetReferenceIndicators();
           // The 3D chart and the grid each get a copy, so their edits cannot alter mValue in place
           // behind the designer's change tracking.
           double[,] duplicatedValue = CharacteristicInfo.CloneDoubleArray(value);
