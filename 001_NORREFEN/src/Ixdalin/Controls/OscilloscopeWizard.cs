@@ -525,12 +525,12 @@ namespace NORREFEN.Ixdalin.Controls
                     channels[index].AlarmLowEnabled = mOscilloscope.ChannelsY[i].AlarmLowEnabled;
                     differences = true;
                 }
-                // The limit is copied only when neither side is NaN. NaN never equals itself, so
-                // without these checks a NaN limit would count as a change on every apply. As
-                // written, a NaN on either side leaves the original's limit unchanged.
+                // The limit is copied unless both sides are NaN. NaN never equals itself, so
+                // without these checks a NaN limit would count as a change on every apply. A NaN
+                // on only one side counts as a change and is copied.
                 if (channels[index].AlarmLow != mOscilloscope.ChannelsY[i].AlarmLow
-                    && !double.IsNaN(channels[index].AlarmLow)
-                    && !double.IsNaN(mOscilloscope.ChannelsY[i].AlarmLow))
+                    && !(double.IsNaN(channels[index].AlarmLow)
+                    && double.IsNaN(mOscilloscope.ChannelsY[i].AlarmLow)))
                 {
                     channels[index].AlarmLow = mOscilloscope.ChannelsY[i].AlarmLow;
                     differences = true;
@@ -542,8 +542,8 @@ namespace NORREFEN.Ixdalin.Controls
                 }
                 // Uses the same NaN rule as the low limit.
                 if (channels[index].AlarmHigh != mOscilloscope.ChannelsY[i].AlarmHigh
-                    && !double.IsNaN(channels[index].AlarmHigh)
-                    && !double.IsNaN(mOscilloscope.ChannelsY[i].AlarmHigh))
+                    && !(double.IsNaN(channels[index].AlarmHigh)
+                    && double.IsNaN(mOscilloscope.ChannelsY[i].AlarmHigh)))
                 {
                     channels[index].AlarmHigh = mOscilloscope.ChannelsY[i].AlarmHigh;
                     differences = true;
