@@ -880,14 +880,21 @@ namespace NORREFEN.Ixdalin.Controls
             // Builds a string of exactly mNumberOfSegments digits. The integer part is left-padded
             // to (segments - decimals) digits and then right-padded with zeros to the full width.
             // Example: with 9 segments, 2 decimals and 12.34, "12" becomes "0000012" and then
-            // "000001200". An integer part longer than (segments - decimals) digits is not
-            // truncated by the padding.
-            string sValue = ((int)dValue).ToString(System.Globalization.NumberFormatInfo.CurrentInfo).PadLeft((int)mNumberOfSegments - mDecimalPlaces, '0').PadRight((int)mNumberOfSegments, '0');
+            // "000001200". An integer part longer than (segments - decimals) digits is shown as
+            // all nines.
+            int iIntegerDigits = (int)mNumberOfSegments - mDecimalPlaces;
+            string sInteger = Math.Truncate(dValue).ToString("F0", System.Globalization.NumberFormatInfo.CurrentInfo);
+            bool isOverflow = sInteger.Length > iIntegerDigits;
+            if (isOverflow)
+            {
+                sInteger = new string('9', iIntegerDigits);
+            }
+            string sValue = sInteger.PadLeft(iIntegerDigits, '0').PadRight((int)mNumberOfSegments, '0');
             if (mDecimalPlaces > 0)
             {
                 // Substring(2) strips the leading "0." of the fraction so that only the decimal
                 // digits remain, for example 0.34 with two places gives "34".
-                string sDecimal = (StringConversion.ToDecimal(dValue - (int)dValue, (int)mDecimalPlaces)).Substring(2);
+                string sDecimal = isOverflow ? new string('9', mDecimalPlaces) : (StringConversion.ToDecimal(dValue - Math.Truncate(dValue), (int)mDecimalPlaces)).Substring(2);
                 // Inserts the decimal digits just before the zero padding. Example: "000001200"
                 // with "34" becomes "00000123400".
                 sValue = sValue.Insert(sValue.Length - sDecimal.Length, sDecimal);
