@@ -58,9 +58,10 @@ namespace NORREFEN.Ixdalin.XamlControls
                         mNotifyPropertyChange.OnPropertyChanging("Tabs");
                     }
 
+                    List<MultiOscilloscopeTab> newTabs = new List<MultiOscilloscopeTab>(value);
                     TabsInternal.Clear();
                     base.Items.Clear();
-                    foreach (MultiOscilloscopeTab tab in value)
+                    foreach (MultiOscilloscopeTab tab in newTabs)
                     {
                         tab.MultiOscilloscope = this;
                         tab.Parent = mWrappedParent;
