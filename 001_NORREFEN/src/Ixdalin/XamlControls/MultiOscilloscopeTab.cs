@@ -215,6 +215,10 @@ namespace NORREFEN.Ixdalin.XamlControls
             for (int count = OscilloscopesInternal.Count - 1; count >= mColumns * mRows; count--)
             {
                 oscilloscope = OscilloscopesInternal[count];
+                if (oscilloscope.HostedElement == FullscreenOscilloscope)
+                {
+                    SwitchFullscreen(FullscreenOscilloscope);
+                }
                 Table.Children.Remove(oscilloscope.HostedElement);
                 OscilloscopesInternal.Remove(oscilloscope);
                 oscilloscope.Dispose();
