@@ -1399,7 +1399,7 @@ namespace System.Windows.Forms
 			mHeaderEditingCell = headerCell;
 			// The base cell lays out the base EditingPanel. Its location and size are then copied
 			// to this grid's own panel.
-			headerCell.PositionEditingPanel(bounds, bounds, style, !RowHeadersVisible && (AdvancedCellBorderStyle.All == DataGridViewAdvancedCellBorderStyle.Single || CellBorderStyle == DataGridViewCellBorderStyle.SingleVertical), !ColumnHeadersVisible && (AdvancedCellBorderStyle.All == DataGridViewAdvancedCellBorderStyle.Single || CellBorderStyle == DataGridViewCellBorderStyle.SingleHorizontal), FirstDisplayedCell.ColumnIndex == headerCell.ColumnIndex, FirstDisplayedCell.RowIndex == headerCell.RowIndex);
+			headerCell.PositionEditingPanel(bounds, bounds, style, !RowHeadersVisible && (AdvancedCellBorderStyle.All == DataGridViewAdvancedCellBorderStyle.Single || CellBorderStyle == DataGridViewCellBorderStyle.SingleVertical), !ColumnHeadersVisible && (AdvancedCellBorderStyle.All == DataGridViewAdvancedCellBorderStyle.Single || CellBorderStyle == DataGridViewCellBorderStyle.SingleHorizontal), FirstDisplayedCell?.ColumnIndex == headerCell.ColumnIndex, FirstDisplayedCell?.RowIndex == headerCell.RowIndex);
 			mHeaderEditingPanel.Location = EditingPanel.Location;
 			mHeaderEditingPanel.Size = EditingPanel.Size;
 			mHeaderEditingPanel.BackColor = style.BackColor;
@@ -1430,8 +1430,8 @@ namespace System.Windows.Forms
 
 		/// <summary>
 		/// The header cell is found only among selected rows and columns or the top-left cell. It
-		/// returns null for any other position, so a plain click outside the selection adds null to
-		/// the header set.
+		/// returns null for any other position, so a plain click outside the selection adds nothing
+		/// to the header set.
 		/// </summary>
 		private DataGridViewHeaderCell GetHeaderCell(int columnIndex, int rowIndex)
 		{
