@@ -193,6 +193,7 @@ namespace System.Windows.Forms
                 cell.Maximum = this.Maximum;
                 cell.Minimum = this.Minimum;
                 cell.ThousandsSeparator = this.ThousandsSeparator;
+                cell.DisplayValue = this.DisplayValue;
             }
             return cell;
         }
