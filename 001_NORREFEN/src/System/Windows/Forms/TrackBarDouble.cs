@@ -73,7 +73,7 @@ namespace System.Windows.Forms
         }
 
 
-        [DefaultValue(true)]
+        [DefaultValue(false)]
         [Description("Ruft einen Wert ab, der angibt, ob die Höhe bzw. Breite der Trackleiste automatisch festgelegt wird, oder legt diesen fest.")]
         [Browsable(true)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
@@ -87,18 +87,18 @@ namespace System.Windows.Forms
                 if (base.AutoSize == value) return;
                 if (mOrientation == Orientation.Horizontal)
                 {
-                    this.SetStyle(ControlStyles.FixedHeight, base.AutoSize);
+                    this.SetStyle(ControlStyles.FixedHeight, value);
                     this.SetStyle(ControlStyles.FixedWidth, false);
                 }
                 else
                 {
-                    this.SetStyle(ControlStyles.FixedWidth, base.AutoSize);
+                    this.SetStyle(ControlStyles.FixedWidth, value);
                     this.SetStyle(ControlStyles.FixedHeight, false);
                 }
-                // The cross dimension is applied before the base property changes, and AdjustSize
+                // The base property changes before the cross dimension is applied, and AdjustSize
                 // does nothing until the handle exists.
-                AdjustSize();
                 base.AutoSize = value;
+                AdjustSize();
             }
         }
 
