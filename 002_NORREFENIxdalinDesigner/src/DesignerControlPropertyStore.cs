@@ -97,9 +97,9 @@ namespace NORREFEN.Ixdalin.Designer
 						array[i] = new DesignerControlPropertyStore(_designer);
 						array[i].Store(container.Controls[i]);
 						PropertyDescriptor prop = TypeDescriptor.CreateProperty(instance.GetType(), s_isDesignerControlPropertyName, typeof(string));
-						// The flag records whether the parent control is one of the surface's
+						// The flag records whether the child control is one of the surface's
 						// designer controls; CreateInstance reads it to attach the control again.
-						array[i].StoreProperty(prop, _designer.DesignerControls.Contains(control));
+						array[i].StoreProperty(prop, _designer.DesignerControls.Contains(container.Controls[i]));
 					}
 					return array;
 				}
