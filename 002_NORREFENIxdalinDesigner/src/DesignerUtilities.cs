@@ -279,7 +279,7 @@ namespace NORREFEN.Ixdalin.Designer
 			}
 			if (keyCode == Keys.Left || keyCode == Keys.Right)
 			{
-				return GrabHandleGlyphTypes.MiddleTop;
+				return GrabHandleGlyphTypes.MiddleRight;
 			}
 			return GrabHandleGlyphTypes.LowerRight;
 		}
