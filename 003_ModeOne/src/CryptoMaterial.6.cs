@@ -75,7 +75,7 @@ internal partial class CryptoMaterial : IDisposable
         byte[] @return = null;
         try
         {
-            using (var fileStream = new FileStream(filePath, FileMode.Open))
+            using (var fileStream = new FileStream(filePath, FileMode.Open, FileAccess.Read))
             {
                 @return = new byte[fileStream.Length];
                 fileStream.Read(@return, 0, @return.Length);
@@ -111,7 +111,7 @@ internal partial class CryptoMaterial : IDisposable
         byte[] encryptedBytes = null;
         try
         {
-            using (var fileStream = new FileStream(filePath, FileMode.Open))
+            using (var fileStream = new FileStream(filePath, FileMode.Open, FileAccess.Read))
             {
                 encryptedBytes = new byte[fileStream.Length];
                 fileStream.Read(encryptedBytes, 0, encryptedBytes.Length);
@@ -158,7 +158,7 @@ internal partial class CryptoMaterial : IDisposable
         byte[] @return = null;
         try
         {
-            using (var fileStream = new FileStream(sourceFile, FileMode.Open))
+            using (var fileStream = new FileStream(sourceFile, FileMode.Open, FileAccess.Read))
             {
                 @return = new byte[fileStream.Length];
                 fileStream.Read(@return, 0, @return.Length);
