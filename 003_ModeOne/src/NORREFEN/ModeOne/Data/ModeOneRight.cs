@@ -148,7 +148,7 @@ namespace NORREFEN.ModeOne.Data
 
         public override Int32 GetHashCode()
         {
-            return base.GetHashCode();
+            return StringComparer.CurrentCulture.GetHashCode(this.SourceName + this.RightName);
         }
 
         internal Object[] GetValues()
