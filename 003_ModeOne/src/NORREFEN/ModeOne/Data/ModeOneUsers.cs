@@ -465,6 +465,8 @@ namespace NORREFEN.ModeOne.Data
 							Directory.CreateDirectory(folderPath);
 
 						var folderName = Path.Combine(folderPath, Application.StartupPath.Replace(":\\", ""));
+						if (!Directory.Exists(folderName))
+							Directory.CreateDirectory(folderName);
 						folderName = Path.Combine(folderName, "TProductDbServer.rep");
 						File.WriteAllText(folderName, modeOneUser.SerializeUsername(), Encoding.GetEncoding(1252));
 					} catch (Exception ex){
