@@ -333,8 +333,9 @@ namespace NORREFEN.ModeOne.Design
             // Set filter for file extension
             this.saveDialog.Filter = "JSON Text Files (*.json)|*.json";
 
-            // The result of ShowDialog is not checked, so only an empty FileName stops the export.
-            saveDialog.ShowDialog(); 
+            // Cancelling the dialog or an empty FileName stops the export.
+            if( saveDialog.ShowDialog() != DialogResult.OK )
+                return;
 
 			if(string.IsNullOrEmpty(saveDialog.FileName))
 				return;
