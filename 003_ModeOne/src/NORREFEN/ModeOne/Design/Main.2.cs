@@ -273,7 +273,7 @@ namespace NORREFEN.ModeOne.Design
                         String _extension = _file.Extension.ToUpperInvariant();
 
                         if (_extension == Lang.IniPathEnvironment)
-                            _assembly = Assembly.Load(_file.FullName);
+                            _assembly = Assembly.LoadFile(_file.FullName);
                         else if (_extension == Lang.DataPathEnvironment)
                             _assembly = Assembly.LoadFrom(_file.FullName);
 
