@@ -64,7 +64,7 @@ namespace NORREFEN.ModeOne.Design
         {
             if (InvokeRequired)
             {
-                Invoke(new Action<object, EventArgs>(OnUpdateAvailable), sender, e);
+                Invoke(new Action<object, EventArgs>(OnUpdateStatusChanged), sender, e);
             }
             else
             {
