@@ -101,12 +101,14 @@ namespace NORREFEN.ModeOne.Design {
             if (!_hasRight) {
                 CustomMessageBox.Show(WindowType.Error, HeaderImage.Error, Lang.ErrorMissingRight, string.Empty, false, false);
                 Close();
+                return;
             }
 
             InitializeComponent();
 
             if (user == null) {
                 Close();
+                return;
             }
 
             if (users == null) {
@@ -161,7 +163,7 @@ namespace NORREFEN.ModeOne.Design {
             // from the saved user.
             if (!MatchesUser()) return;
 
-            SaveUser();
+            if (!SaveUser()) return;
             PopulateUserDetails();
         }
 
