@@ -187,10 +187,9 @@ internal class SecureSqlCommand : IDisposable
                 command.CommandText =
                     CryptoMaterial.SecureStringToString(Query01, false).Replace(NamePlaceholder, CryptoMaterial.SecureStringToString(sqlDatabaseCatalog, false));
                 command.CommandType = CommandType.Text;
+                // "USE" returns no rows, so the scalar is always null; a catalog that cannot be
+                // reached throws instead, so getting here without an error means reachable.
                 scalar = command.ExecuteScalar();
-                // A null result or a value that converts to 0 both count as not reachable.
-                if (scalar == null) return false;
-                if (Convert.ToInt32(scalar) == 0) return false;
 
             }
             catch
