@@ -56,7 +56,8 @@ internal partial class UserEditForm : Form
 
                 foreach (DataRow row in ((DataTable)RightsGrid.DataSource).Rows)
                 {
-                    if (currentUser.CheckRight((ModeOneRight)row[Strings.MitID], null, false))
+                    if (row[Strings.MitID] is ModeOneRight
+                        && currentUser.CheckRight((ModeOneRight)row[Strings.MitID], null, false))
                     {
                         row[Strings.Checked] = true;
                     }
@@ -112,7 +113,8 @@ internal partial class UserEditForm : Form
 
         if (!RightsValidator.HasRight(Information.MakeRightString(Rights.AddUserAccount)))
         {
-            if (!RightsValidator.HasRight(Information.MakeRightString(Rights.EditUserAccount)))
+            if (currentUser.No <= 0
+                || !RightsValidator.HasRight(Information.MakeRightString(Rights.EditUserAccount)))
             {
                 DisableEditing();
             }
@@ -134,7 +136,9 @@ internal partial class UserEditForm : Form
         applyButton.Enabled = false;
         changePasswordButton.Enabled = false;
 
-        if (string.IsNullOrEmpty(name)
+        // Once DisableEditing has turned the password editor off, a grid edit does not turn saving back on.
+        if (!PasswordEditor.Enabled
+            || string.IsNullOrEmpty(name)
             || string.IsNullOrEmpty(password)
             || string.IsNullOrEmpty(confirm)
             || string.IsNullOrEmpty(fullName))
