@@ -171,7 +171,8 @@ internal partial class UserEditForm : Form
         if (!c)
             return;
 
-        this.SaveUser();
+        if (!this.SaveUser())
+            return;
 
         // Reloading after the save shows the stored state of the account instead of the edited
         // fields.
