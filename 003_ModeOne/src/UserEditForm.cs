@@ -141,7 +141,7 @@ internal partial class UserEditForm : Form
     /// <summary>
     /// Returns true when any field differs from CurrentUser or a dirty flag is set, so true means
     /// unsaved edits despite the name. Any exception, such as a null Tag on PasswordTextBox, makes
-    /// it report no changes.
+    /// it report changes.
     /// </summary>
     private bool MatchesUser()
     {
@@ -163,9 +163,9 @@ internal partial class UserEditForm : Form
         }
         catch
         {
-            // Failing closed means an error while comparing never blocks closing the form or
-            // prompts to save.
-            return false;
+            // An error while comparing is treated as unsaved edits, so the user is prompted to
+            // save before the form closes.
+            return true;
         }
     }
 }
