@@ -399,7 +399,7 @@ internal class UserRoleEditorForm : Form
 
 	private void UpdateButtons()
 	{
-		bool hasName = !string.IsNullOrEmpty(textName.Text);
+		bool hasName = textName.Enabled && !string.IsNullOrEmpty(textName.Text);
 		buttonApply.Enabled = hasName;
 		buttonOk.Enabled = hasName;
 	}
