@@ -50,6 +50,9 @@ namespace NORREFEN.ModeOne.Design.Loader
 			{
 				ModeOneConfiguration.Load();
 			}
+			catch (Exception ex)
+			{
+			}
 			finally
 			{
 				// Set in finally so the waiting loop ends even when loading throws.
