@@ -191,7 +191,7 @@ namespace App.Projects
 			public void SaveRelativeTo(string path, bool saveRaw)
 			{
 				// The seven originals are captured before any rewrite so the in-memory project
-				// keeps absolute paths; the restore at the end only runs if saving does not throw.
+				// keeps absolute paths; the restore at the end runs even if saving throws.
 				string text = this.RootPath;
 				string text2 = this.ReferencePath;
 				string text3 = this.OutputPath;
@@ -246,26 +246,32 @@ namespace App.Projects
 					}
 					this.FilePaths = text8;
 				}
-				if (!saveRaw)
+				try
 				{
-					this.BuildExport(false, false).Save(path);
+					if (!saveRaw)
+					{
+						this.BuildExport(false, false).Save(path);
+					}
+					else
+					{
+						byte[] array2 = this.ToRawBytes();
+						System.IO.FileStream fileStream = new System.IO.FileStream(path, System.IO.FileMode.Create, System.IO.FileAccess.ReadWrite);
+						fileStream.Write(array2, 0, array2.Length);
+						fileStream.Close();
+					}
 				}
-				else
+				finally
 				{
-					byte[] array2 = this.ToRawBytes();
-					System.IO.FileStream fileStream = new System.IO.FileStream(path, System.IO.FileMode.Create, System.IO.FileAccess.ReadWrite);
-					fileStream.Write(array2, 0, array2.Length);
-					fileStream.Close();
+					// Restores every field changed above, so callers see the same absolute values as
+					// before the save.
+					this.RootPath = text;
+					this.ReferencePath = text2;
+					this.ResourcePath = text5;
+					this.FilePaths = text6;
+					this.Title = text7;
+					this.OutputPath = text3;
+					this.IconPath = text4;
 				}
-				// Restores every field changed above, so callers see the same absolute values as
-				// before the save.
-				this.RootPath = text;
-				this.ReferencePath = text2;
-				this.ResourcePath = text5;
-				this.FilePaths = text6;
-				this.Title = text7;
-				this.OutputPath = text3;
-				this.IconPath = text4;
 			}
 		}
 	}
