@@ -1255,7 +1255,7 @@ namespace NORREFEN.Helper.Intern
                     buffer = Convert.FromBase64String(value);
                 }
                 else
-                    buffer = Encoding.GetEncoding(codePage).GetBytes(value);
+                    buffer = GetBinaryTextEncoding(codePage).GetBytes(value);
 
                 buffer = RijndaelDecryptByteArray(buffer);
 
@@ -1505,7 +1505,7 @@ namespace NORREFEN.Helper.Intern
                     }
                 }
                 else
-                    Value = Encoding.GetEncoding(codePage).GetString(Result);
+                    Value = GetBinaryTextEncoding(codePage).GetString(Result);
 
                 return Value;
             }
@@ -1553,7 +1553,7 @@ namespace NORREFEN.Helper.Intern
                     }
                 }
                 else
-                    value = Encoding.GetEncoding(codePage).GetString(buffer);
+                    value = GetBinaryTextEncoding(codePage).GetString(buffer);
 
                 return value;
             }
@@ -1875,6 +1875,18 @@ namespace NORREFEN.Helper.Intern
         }
 
         /// <summary>
+        /// Returns the encoding used to map binary data to a <see cref="string"/> and back.
+        /// Multibyte code pages are replaced by ISO-8859-1, which maps every byte to one character.
+        /// </summary>
+        /// <param name="codePage">Requested code page.</param>
+        /// <returns>Encoding for binary data.</returns>
+        private static Encoding GetBinaryTextEncoding(int codePage)
+        {
+            Encoding encoding = Encoding.GetEncoding(codePage);
+            return (encoding.IsSingleByte == true ? encoding : Encoding.GetEncoding(28591));
+        }
+
+        /// <summary>
         /// Method to quickly getting a decrypted <paramref name="byte"/> array from an ecrypted <paramref name="byte"/> array.
         /// </summary>
         /// <param name="value">Array of encrypted <paramref name="byte"/> data.</param>
@@ -2108,7 +2120,7 @@ namespace NORREFEN.Helper.Intern
                     buffer = Convert.FromBase64String(value);
                 }
                 else
-                    buffer = Encoding.GetEncoding(codePage).GetBytes(value);
+                    buffer = GetBinaryTextEncoding(codePage).GetBytes(value);
 
                 buffer = TripleDESDecryptByteArray(buffer);
 
@@ -2358,7 +2370,7 @@ namespace NORREFEN.Helper.Intern
                     }
                 }
                 else
-                    Value = Encoding.GetEncoding(codePage).GetString(Result);
+                    Value = GetBinaryTextEncoding(codePage).GetString(Result);
 
                 return Value;
             }
@@ -2406,7 +2418,7 @@ namespace NORREFEN.Helper.Intern
                     }
                 }
                 else
-                    value = Encoding.GetEncoding(codePage).GetString(buffer);
+                    value = GetBinaryTextEncoding(codePage).GetString(buffer);
 
                 return value;
             }
