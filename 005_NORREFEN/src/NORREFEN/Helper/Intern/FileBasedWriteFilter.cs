@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.IO;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
@@ -67,11 +68,17 @@ namespace NORREFEN.Helper.Intern
             }
 
             // Remove the drive letter from the path
-            path = path.Replace(driveLetter, String.Empty);
+            path = path.StartsWith(driveLetter, StringComparison.OrdinalIgnoreCase) ? path.Substring(driveLetter.Length) : path.Replace(driveLetter, String.Empty);
 
-            // Only a drive letter and a path are passed; the UInt64 result is discarded, so a
-            // failed commit raises nothing here and the caller cannot tell it apart from success.
-            FileBasedWriteFilter.FbwfCommitFile(driveLetter, path);
+            // Only a drive letter and a path are passed; a non-zero status is raised as a
+            // Win32Exception so the caller can tell a failed commit apart from success. The native
+            // status is a 32-bit ULONG, so only the low half of the UInt64 result is read.
+            UInt64 result = FileBasedWriteFilter.FbwfCommitFile(driveLetter, path);
+
+            if ((UInt32)result != 0)
+            {
+                throw new Win32Exception((int)result);
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
