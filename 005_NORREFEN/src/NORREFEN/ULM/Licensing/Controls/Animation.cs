@@ -59,10 +59,12 @@ namespace NORREFEN.ULM.Licensing.Controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void timer_Tick(object sender, EventArgs e)
         {
-            Bitmap bitmap;
+            Bitmap bitmap = null;
+            Graphics graphics = null;
+            Graphics graphic = null;
             try
             {
-                Graphics graphics = base.CreateGraphics();
+                graphics = base.CreateGraphics();
                 Image image = this.mImage;
                 if (image == null)
                 {
@@ -83,7 +85,7 @@ namespace NORREFEN.ULM.Licensing.Controls
                         // Each frame is composed off-screen on a BackColor fill and then drawn in
                         // one call.
                         bitmap = new Bitmap(this.mImageWidth, this.Image.Height);
-                        Graphics graphic = Graphics.FromImage(bitmap);
+                        graphic = Graphics.FromImage(bitmap);
                         graphic.Clear(this.BackColor);
                         graphic.DrawImage(this.Image, (float)0, (float)0,
                             new RectangleF((float)(this.Position * this.mImageWidth), (float)0,
@@ -106,6 +108,21 @@ namespace NORREFEN.ULM.Licensing.Controls
             }
             catch
             {
+            }
+            finally
+            {
+                if (graphic != null)
+                {
+                    graphic.Dispose();
+                }
+                if (bitmap != null)
+                {
+                    bitmap.Dispose();
+                }
+                if (graphics != null)
+                {
+                    graphics.Dispose();
+                }
             }
             // Any drawing error, including a zero ImageWidth, is swallowed, so a tick simply draws
             // nothing.
