@@ -1100,9 +1100,8 @@ namespace NORREFEN.SelraTor.Data.PBXCommon.CANDataModel
 				SaveLoadHelper.WritePropertyToFB(CANSIGNALKEY, foundSignal, block);
 				SaveLoadHelper.WritePropertyToFB(CANIF, intf.ToString(), block);
 				SaveLoadHelper.WritePropertyToFB(CANDBCSELECTEDID, foundMsg.canId, block);
-				// Unlike the check above, this only tests for null. A file name that is not in the
-				// loaded list throws KeyNotFoundException.
-				if (dbcFilePath != null)
+				// The DBC file is written only when its name is in the loaded list.
+				if (dbcFilePath != null && existingDBCFileList.ContainsKey(dbcFilePath))
 				{
 					SaveLoadHelper.WritePropertyToFB(CANDBCFile, existingDBCFileList[dbcFilePath], block);
 				}
