@@ -86,7 +86,7 @@ namespace NORREFEN.SelraTor.Data.PBXCommon.CANDataModel
                 return false;
             }
 
-            // Equality uses only canId and intf, while the hash also includes canDlc and idx.
+            // Equality uses only canId and intf, and the hash uses the same two fields.
             return (this.canId == comparedObj.canId)
                    && (this.intf == comparedObj.intf);
         }
@@ -95,8 +95,8 @@ namespace NORREFEN.SelraTor.Data.PBXCommon.CANDataModel
         {
             unchecked
             {
-                // Reads the field directly, so a stored 0 goes into the hash as 0 and not as 8.
-                return (((this._canDlc * 397) ^ (int)this.intf) * 397 ^ (int)this.idx) * 397 ^ this.canId.GetHashCode();
+                // Uses only the fields compared in Equals.
+                return ((int)this.intf * 397) ^ this.canId.GetHashCode();
             }
         }
     }
