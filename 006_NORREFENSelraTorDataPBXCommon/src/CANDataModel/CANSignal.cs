@@ -97,9 +97,9 @@ namespace NORREFEN.SelraTor.Data.PBXCommon.CANDataModel
                 return false;
             }
 
-            // Throws NullReferenceException when this Name is null, even though GetHashCode
+            // A null Name is compared like any other value, just as GetHashCode
             // accepts a null Name.
-            return (this.sBit == comparedObj.sBit) && this.Name.Equals(comparedObj.Name);
+            return (this.sBit == comparedObj.sBit) && string.Equals(this.Name, comparedObj.Name);
         }
 
         public override int GetHashCode()
