@@ -266,10 +266,10 @@ namespace NORREFEN.SelraTor.Data.PBXCommon.DBC {
         }
         #endregion
         internal static DataTypes GetDataType(DBCFile.SignalType signalType, BitOrByteType bitOrByte, byte dataLength) {
-            // Float signals always become FLOAT32, whatever their length, so a 64 bit float in the
-            // DBC file is not mapped to FLOAT64 here.
+            // Float signals longer than 32 bits become FLOAT64, all other float signals become
+            // FLOAT32.
             if ((signalType == DBCFile.SignalType.Float)) {
-                return DataTypes.FLOAT32;
+                return ((((bitOrByte == BitOrByteType.BYTE) ? (dataLength * 8) : dataLength) > 32) ? DataTypes.FLOAT64 : DataTypes.FLOAT32);
             }
             else {
                 return getDataType((signalType == DBCFile.SignalType.Signed), bitOrByte, dataLength);
