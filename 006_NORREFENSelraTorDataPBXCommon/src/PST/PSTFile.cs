@@ -152,7 +152,9 @@ namespace NORREFEN.SelraTor.Data.PBXCommon.PST {
 			try {
 				// The temp copy is updated too, because ReadFile prefers it over the archive and
 				// would otherwise return stale contents.
-				File.WriteAllText(Path.Combine(TempDir, relativePathToFile), contents, encoding);
+				var tmpPath = Path.Combine(TempDir, relativePathToFile);
+				Directory.CreateDirectory(Path.GetDirectoryName(tmpPath));
+				File.WriteAllText(tmpPath, contents, encoding);
 
 				CheckCreateZipper();
 				Zipper.UpdateAddEntry(relativePathToFile, encoding.GetBytes(contents));
