@@ -140,20 +140,27 @@ namespace NORREFEN.SelraTor.Data.PBXCommon.PST
         {
             if (flattenFoldersOnExtract)
             {
-                // This sets the flag on the loaded archive itself, so it stays set for later
-                // extractions from the same instance.
+                // This sets the flag on the loaded archive itself, so it is cleared again below
+                // once this extraction ends.
                 file.FlattenFoldersOnExtract = true;
             }
 
-            var entryNames = file.EntryFileNames.Where(predicate);
-            // entryNames is a deferred query, so the predicate runs again over all entry names for
-            // each entry compared here.
-            var entries = file.Where(x => entryNames.Contains(x.FileName));
-
-            foreach (var entry in entries)
+            try
             {
-                EnsureInsideDestination(file, entry, destination);
-                entry.Extract(destination, ExtractExistingFileAction.OverwriteSilently);
+                var entryNames = file.EntryFileNames.Where(predicate);
+                // entryNames is a deferred query, so the predicate runs again over all entry names for
+                // each entry compared here.
+                var entries = file.Where(x => entryNames.Contains(x.FileName));
+
+                foreach (var entry in entries)
+                {
+                    EnsureInsideDestination(file, entry, destination);
+                    entry.Extract(destination, ExtractExistingFileAction.OverwriteSilently);
+                }
+            }
+            finally
+            {
+                file.FlattenFoldersOnExtract = false;
             }
         }
 
