@@ -52,7 +52,7 @@ namespace NORREFEN.SelraTor.Designer
 		/// </summary>
 		private void uListCAN_ItemSelectionChanged(object sender, ItemSelectionChangedEventArgs e)
 		{
-			CanIntf canIntf = CAN[uListCAN.SelectedItems.First.Index];
+			CanIntf canIntf = uListCAN.SelectedItems.First != null ? CAN[uListCAN.SelectedItems.First.Index] : null;
 			if (canIntf == null)
 			{
 				this.uComboBaudrates.Enabled = false;
@@ -126,7 +126,7 @@ namespace NORREFEN.SelraTor.Designer
 		private void SelectedChangedBaudrate(object sender, EventArgs e)
 		{
 			CanIntf canIntf = CAN[uListCAN.SelectedItems.First.Index];
-			if (canIntf == null)
+			if (canIntf == null || this.uComboBaudrates.SelectedItem == null)
 			{
 				return;
 			}
