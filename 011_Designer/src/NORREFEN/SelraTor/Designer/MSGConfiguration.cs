@@ -99,8 +99,9 @@ namespace NORREFEN.SelraTor.Designer
             bool val;
 
             // Relies on the list index matching _outTmp, as built in _initialize.
-            selectedCanMb = _outTmp[listCanOut.SelectedItems.First.Index]; // Get the CAN message from the out list
-            val = selectedCanMb != null;
+            if (listCanOut.SelectedItems.First != null)
+                selectedCanMb = _outTmp[listCanOut.SelectedItems.First.Index]; // Get the CAN message from the out list
+            val = selectedCanMb != null && _eventList.SelectedItem != null;
 
             // Value must be assigned without missing information
             if (val)
