@@ -195,7 +195,7 @@ namespace NORREFEN.SelraTor.Designer
                     this.DataChanged = true;
                 }
                 bool isChannelRow  = String.Compare((string)aRow[Module1.s<string>(509689700u)], ConstantInternalFunctionBlockName, StringComparison.OrdinalIgnoreCase) == 0;
-                if (isChannelRow)
+                if (isChannelRow && uc_mux_channel.SelectedIndex >= 0)
                 {
                     // The combo position is turned back into the stored code through
                     // channelValueCodes. That list must line up entry for entry with
