@@ -243,6 +243,7 @@ namespace NORREFEN.SelraTor.Designer
                 //endregion
                 // region 3)ecuNonVolatile_IValuesPerClient
                 var ecuNonVolatile_IValuesPerClient = new Dictionary<SelraTorClient, int>();
+                bool missingDeviceDescription = false;
                 // Capacity is read from the first ECU, the first function block list and the first
                 // NonVolatile_I entry of each device description.
                 clientCollectionByFb.Keys.ToList().ForEach(client =>
@@ -250,10 +251,21 @@ namespace NORREFEN.SelraTor.Designer
                     DeviceDescription deviceDescription =
                         SaveLoadHelper.ReadPropertyFromClient<DeviceDescription>(PstPropertyName.DeviceDescription,
                             client);
+                    if (deviceDescription == null)
+                    {
+                        missingDeviceDescription = true;
+                        return;
+                    }
                     ecuNonVolatile_IValuesPerClient.Add(client,
                         Convert.ToInt32(deviceDescription.ECU[0].Functionblocks[0].NonVolatile_I[0].Count));
                 });
                 //endregion
+                if (missingDeviceDescription)
+                {
+                    CustomMessageBox.Show(WindowType.Warning, HeaderImage.Warning,
+                        Resources.ErrorDataRetrieve, null);
+                    return false;
+                }
                 return GUIHelper.CheckIoFnConfig(input, _wizardName, _blockObjectName,
                     0, ecuNonVolatile_IValuesPerClient);
             }
