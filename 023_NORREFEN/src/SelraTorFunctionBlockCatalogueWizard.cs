@@ -159,7 +159,7 @@ namespace NORREFEN
 					chart.Axis.X.RangeMax = (double)resultTable.Rows[resultTable.Rows.Count - 1][Module1.u<string>(3612648651u)];
 
 					// Y gets 0.5 padding and includes zero when the minimum is positive.
-					if ((r = System.Linq.Enumerable.Min(System.Data.DataTableExtensions.AsEnumerable(resultTable), new System.Func<System.Data.DataRow, double>(RowColumnReaders.Instance.ReadFirstColumn))) > 0d)
+					if ((r = System.Linq.Enumerable.Min(System.Data.DataTableExtensions.AsEnumerable(resultTable), new System.Func<System.Data.DataRow, double>(RowColumnReaders.Instance.ReadSecondColumn))) > 0d)
 					{
 						chart.Axis.Y.RangeMin = -0.5;
 					}
