@@ -193,10 +193,11 @@ internal static class PstExporter
         }
         catch (Exception ex)
         {
-            // Errors are shown to the user and not rethrown, so the export continues with the next
-            // template.
+            // Errors are shown to the user and then rethrown, so the partly updated file is not
+            // copied to the target.
             changedNames = null;
             CustomMessageBox.Show(WindowType.Error, HeaderImage.Exclamation, ex.Message, ex.StackTrace, true, true);
+            throw;
         }
     }
 
@@ -322,7 +323,7 @@ internal static class PstExporter
                         else if (string.Compare((string)setting[ResourceStrings.Setting_Name], ResourceStrings._settingMinLimit, StringComparison.OrdinalIgnoreCase) == 0)
                         {
                             double valDouble;
-                            if (!double.TryParse(setting[ResourceStrings.Setting_UpperValue].ToString(), NumberStyles.Float, CultureInfo.CurrentCulture, out valDouble))
+                            if (!double.TryParse(setting[ResourceStrings.Setting_Value].ToString(), NumberStyles.Float, CultureInfo.CurrentCulture, out valDouble))
                                 continue;
 
                             minLimit = valDouble.ToString(CultureInfo.InvariantCulture);
