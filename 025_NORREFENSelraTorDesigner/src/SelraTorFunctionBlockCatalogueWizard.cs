@@ -203,6 +203,8 @@ namespace NORREFEN.SelraTor.Designer {
             }
 
 
+            SetComponentStates();
+
             // Statistics device.
 
             client = clients.FirstOrDefault(x => x.Id == 2);
@@ -237,6 +239,8 @@ namespace NORREFEN.SelraTor.Designer {
                 tbTargetDeviceStatisticsDevice.Text = Path.GetFileName(target_statistics_device);
 
             }
+
+            SetComponentStates();
 
         }
 
@@ -456,6 +460,12 @@ namespace NORREFEN.SelraTor.Designer {
             foreach (SelraTorClient client in input.ElementClients) {
 
                 pstFile = SaveLoadHelper.ReadPropertyFromClient<DeviceDescription>(CProperties.PST_INFO, client);
+                // A device without a loaded description has no table limits to check.
+                if (pstFile == null) {
+
+                    continue;
+
+                }
 
                 // Only the first ECU and its first Sysconfig are used. A null or empty Sysconfig
                 // list falls back to the default limits.
