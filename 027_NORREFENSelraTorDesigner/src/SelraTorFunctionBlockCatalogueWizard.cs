@@ -95,7 +95,8 @@ namespace NORREFEN.SelraTor.Designer
             // Setting DialogResult closes a modally shown form with OK. The selected block is read
             // from the same combo value as on a selection change.
             _selectedFunctionBlize = _myChoice.Value as TCore.SelraTorFunctionBlock;
-            DialogResult = DialogResult.OK;
+            if (_selectedFunctionBlize != null)
+                DialogResult = DialogResult.OK;
         }
 
         private void OnFunctionBlockSelectionChanged(Object sender, EventArgs e)
