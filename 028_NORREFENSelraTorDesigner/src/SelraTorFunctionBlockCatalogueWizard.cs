@@ -179,6 +179,8 @@ namespace NORREFEN.SelraTor.Designer
         ClientblockDict.Keys.ToList().ForEach(client =>
         {
           DeviceDescription wiz = SaveLoadHelper.ReadPropertyFromClient<DeviceDescription>("CanWizard$DeviceDescription", client);
+          if (wiz == null)
+            return;
           if (wiz.ECU[0].Functionblocks[0].TwoDLookupTable != null)
           {
             countList.Add(client, Convert.ToInt32(wiz.ECU[0].Functionblocks[0].TwoDLookupTable[0].Count));// multiple ecu handle
@@ -202,7 +204,7 @@ namespace NORREFEN.SelraTor.Designer
         {
           // A client is over its limit only when its count is strictly greater than the maximum,
           // so a count equal to the maximum is accepted.
-          if (ClientblockDict[client].Count > countList[client])
+          if (countList.ContainsKey(client) && ClientblockDict[client].Count > countList[client])
           {
             exceededLimit = true;
             clientMsg += "Client " + client.Name + " - Current Count: " + ClientblockDict[client].Count.ToString() + " - Maximum Count: " +
@@ -532,12 +534,12 @@ namespace NORREFEN.SelraTor.Designer
         }
 
         // The table values are copied and assigned back, and the display text is rebuilt with the
-        // size stored in Settings.
+        // current axis lengths.
         var temp = map?.Value.Clone() as double[,];
         if (temp != null)
         {
           map.Value = temp;
-          map.DisplayValue = Conversion.Conversion.Convert2DArrayType(map.Value, Convert.ToInt32(Settings.BreakpointsColumnCount), Convert.ToInt32(Settings.BreakpointsRowCount), map.DecimalPlaces);
+          map.DisplayValue = Conversion.Conversion.Convert2DArrayType(map.Value, map.XAxisValue.Length, map.YAxisValue.Length, map.DecimalPlaces);
         }
 
         DataChanged = true;
@@ -614,7 +616,7 @@ namespace NORREFEN.SelraTor.Designer
           // e.X and e.Y index the copied table directly, and the copy then replaces map.Value.
           temp[e.X, e.Y] = (double)e.Value;
           map.Value = temp;
-          map.DisplayValue = Conversion.Conversion.Convert2DArrayType(map.Value, Convert.ToInt32(Settings.BreakpointsColumnCount), Convert.ToInt32(Settings.BreakpointsRowCount), map.DecimalPlaces);
+          map.DisplayValue = Conversion.Conversion.Convert2DArrayType(map.Value, map.XAxisValue.Length, map.YAxisValue.Length, map.DecimalPlaces);
         }
       }
     }
@@ -1007,6 +1009,7 @@ namespace NORREFEN.SelraTor.Designer
       this.Name = "SelraTorFunctionBlockCatalogueWizard";
       this.ShowIcon = false;
       this.Load += new System.EventHandler(this.SelraTorFunctionBlockCatalogueWizard_Load);
+      this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.SelraTorFunctionBlockCatalogueWizard_FormClosing);
       this.SelraTorFunctionBlockCatalogueWizard_Fill_Panel.ResumeLayout(false);
       this.SelraTorFunctionBlockCatalogueWizard_Fill_Panel.PerformLayout();
       ((System.ComponentModel.ISupportInitialize)(this.comboBoxLookupMethod)).EndInit();
