@@ -151,14 +151,15 @@ namespace System.Windows.Forms
                 {
                     object value = PropertyList[propertyDescriptor.Name];
                     // For a non-serializable property type, the value is applied only if
-                    // DeserializeValue returns a different non-null object, and the stored value
-                    // is set, not the deserialized one; with the base DeserializeValue these are
+                    // DeserializeValue returns a different non-null object, and the deserialized
+                    // value is set; with the base DeserializeValue these are
                     // always skipped.
                     if (!propertyDescriptor.PropertyType.IsSerializable)
                     {
                         object deserializedValue = DeserializeValue(instance, propertyDescriptor, value);
                         if (deserializedValue == null || (deserializedValue == value))
                             continue;
+                        value = deserializedValue;
                     }
                     SetProperty(instance, propertyDescriptor, value);
                 }
