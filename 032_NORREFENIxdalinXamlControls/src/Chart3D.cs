@@ -495,9 +495,8 @@ namespace NORREFEN.Ixdalin.XamlControls {
         /// <param name="translation">The translation transform.</param>
         /// <param name="scale">The scaling transform.</param>
         public void Apply(ProjectionCamera main, RotateTransform3D turning, AxisAngleRotation3D turningAxis, RotateTransform3D propensity, AxisAngleRotation3D propensityAxis, TranslateTransform3D translation, ScaleTransform3D scale) {
-            // Only X and Z come from the saved position. The camera keeps its current Y, so the
-            // stored MainPosition.Y never takes effect when a view is applied.
-            main.Position = new Point3D(mMainPosition.X, main.Position.Y, mMainPosition.Z);
+            // The whole saved position, including Y, is restored to the camera.
+            main.Position = mMainPosition;
             turning.CenterX = mTurningCenterX;
             turning.CenterY = mTurningCenterY;
             turning.CenterZ = mTurningCenterZ;
