@@ -121,9 +121,9 @@ namespace NORREFEN.Ixdalin.WindowsFormsIntegration
         {
             // Set translators so the host's ForeColor and BackColor
             // are carried over to the hosted WPF control.
-            PropertyMap.Add("ForeColor", ForeColorPropertyTranslator);
-            // The indexer replaces any BackColor translator already in the map, while Add fails on
-            // a key already present. So ForeColor must not be mapped before this point.
+            PropertyMap["ForeColor"] = ForeColorPropertyTranslator;
+            // The indexer replaces any ForeColor or BackColor translator already in the map, while
+            // Add fails on a key already present.
             PropertyMap["BackColor"] = BackColorPropertyTranslator;
 
             // Handle the child changing so we can connect or disconnect the
