@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media.Effects;
@@ -76,18 +77,24 @@ namespace NORREFEN
 
             var tempColors = new List<Color>();
             var tempPositions = new List<float>();
-            for (int i = 0; i < wpfBrush.GradientStops.Count; i++)
+            var tempStops = wpfBrush.GradientStops.OrderBy(a => a.Offset).ToList();
+            for (int i = 0; i < tempStops.Count; i++)
             {
-                tempColors.Add(ToColor(wpfBrush.GradientStops[i].Color));
-                tempPositions.Add((float)wpfBrush.GradientStops[i].Offset);
+                tempColors.Add(ToColor(tempStops[i].Color));
+                tempPositions.Add((float)tempStops[i].Offset);
             }
             // Padding the end with a copy of the last stop makes the blend reach 1.0, which
             // ColorBlend needs. Example: stops at 0 and 0.6 become positions 0, 0.6 and 1. The
-            // first position is not padded to 0 here, so it must already be 0. An empty
-            // GradientStops throws here because index -1 is read.
-            if (wpfBrush.GradientStops[wpfBrush.GradientStops.Count - 1].Offset < 1.0)
+            // stops are sorted by offset, and the start is padded to 0 in the same way. An empty
+            // GradientStops throws here because index 0 is read.
+            if (tempStops[0].Offset > 0.0)
             {
-                tempColors.Add(ToColor(wpfBrush.GradientStops[wpfBrush.GradientStops.Count - 1].Color));
+                tempColors.Insert(0, ToColor(tempStops[0].Color));
+                tempPositions.Insert(0, 0);
+            }
+            if (tempStops[tempStops.Count - 1].Offset < 1.0)
+            {
+                tempColors.Add(ToColor(tempStops[tempStops.Count - 1].Color));
                 tempPositions.Add(1);
             }
             var tempInterpolationColors = new System.Drawing.Drawing2D.ColorBlend();
@@ -143,10 +150,10 @@ namespace NORREFEN
         {
             if (wpfDragEventArgs == null) { return null; }
 
-            // The data object comes from the clipboard and the position from the current cursor in
-            // screen coordinates, not from the WPF event. KeyStates is cast directly to an int
-            // key-state value.
-            return new System.Windows.Forms.DragEventArgs(System.Windows.Forms.Clipboard.GetDataObject(),
+            // The data object wraps the WPF event's data, and the position comes from the current
+            // cursor in screen coordinates, not from the WPF event. KeyStates is cast directly to
+            // an int key-state value.
+            return new System.Windows.Forms.DragEventArgs(new System.Windows.Forms.DataObject(wpfDragEventArgs.Data),
                 (int)wpfDragEventArgs.KeyStates,
                 System.Windows.Forms.Control.MousePosition.X, System.Windows.Forms.Control.MousePosition.Y,
                 (System.Windows.Forms.DragDropEffects)wpfDragEventArgs.AllowedEffects,
@@ -198,7 +205,12 @@ namespace NORREFEN
         {
             // Clicks come from ClickCount and the wheel delta is 0. The wheel overload does the
             // reverse, and plain moves pass 0 for both.
-            return ToMouseEventArgs(wpfMouseButtonEventArgs, wpfMouseButtonEventArgs.ClickCount, 0);
+            var tempMouseEventArgs = ToMouseEventArgs(wpfMouseButtonEventArgs, wpfMouseButtonEventArgs.ClickCount, 0);
+            return new System.Windows.Forms.MouseEventArgs(ToMouseButtons(wpfMouseButtonEventArgs.ChangedButton),
+                                                           tempMouseEventArgs.Clicks,
+                                                           tempMouseEventArgs.X,
+                                                           tempMouseEventArgs.Y,
+                                                           tempMouseEventArgs.Delta);
         }
 
         public static System.Windows.Forms.MouseEventArgs ToMouseEventArgs(MouseWheelEventArgs wpfMouseWheelEventArgs)
@@ -308,7 +320,9 @@ namespace NORREFEN
                 }
             }
 
-            return new System.Windows.Media.LinearGradientBrush(wpfBrush);
+            var tempElements = windowsBrush.Transform.Elements;
+            double tempAngle = Math.Atan2(tempElements[1], tempElements[0]) * 180.0 / Math.PI;
+            return new System.Windows.Media.LinearGradientBrush(wpfBrush, tempAngle);
         }
 
         public static System.Windows.Point ToPoint(System.Drawing.Point windowsPoint)
