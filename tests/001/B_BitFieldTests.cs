@@ -49,6 +49,19 @@ namespace NORREFEN.Tests.Controls
         }
 
         [Fact]
+        public void BitsAboveTheBitCountAreNotShown()
+        {
+            var field = new BitField { Size = new Size(300, 80), Bit = 4, BitPerRow = 4, ColorOn = Color.Lime };
+            using (B_DisplayTests.Host(field))
+            {
+                Func<Color, bool> lime = c => c.G > 200 && c.R < 60 && c.B < 60;
+                int none = B_DisplayTests.Count(field, lime);
+                field.Value = 16;
+                Assert.Equal(none, B_DisplayTests.Count(field, lime));
+            }
+        }
+
+        [Fact]
         public void BldFilesWithLegacyTypeNamesImportTheBitDescriptions()
         {
             var data = new BitLedData();

@@ -141,5 +141,21 @@ namespace NORREFEN.Tests.Controls
                 Assert.Same(container.Panel, ((IControlDesignerContainer)container).PrimaryDesigner);
             }
         }
+
+        [Fact]
+        public void DoubleSplitContainerReportsTheThirdSplitterWhereItIsSet()
+        {
+            var split = new NORREFEN.Controls.DoubleSplitContainer { Size = new Size(400, 200) };
+            using (Host(split))
+            {
+                split.SplitterDistance2 = 150;
+                split.SplitterDistance3 = 300;
+                Assert.Equal(150 + split.SplitterWidth + 150, split.SplitterRectangle3.X);
+                split.Panel1Collapsed = true;
+                split.Panel2Collapsed = true;
+                split.SplitterDistance3 = 100;
+                Assert.Equal(100, split.SplitterDistance3);
+            }
+        }
     }
 }
