@@ -592,12 +592,19 @@ namespace NORREFEN.Ixdalin.Controls
 
             if ((uiGauge != null) && (uiGauge.ScaleColorSegments != null))
             {
-                foreach (UltraGridRow row in e.Rows)
+                int[] indexes = new int[e.Rows.Length];
+                for (int i = 0; i < e.Rows.Length; i++)
+                {
+                    indexes[i] = e.Rows[i].Index;
+                }
+
+                Array.Sort(indexes);
+                for (int i = indexes.Length - 1; i >= 0; i--)
                 {
                     bDelete = true;
                     // Segments are removed from the gauge list by row index before the grid
                     // removes its rows.
-                    uiGauge.ScaleColorSegments.RemoveAt(row.Index);
+                    uiGauge.ScaleColorSegments.RemoveAt(indexes[i]);
                     bDelete = false;
                 }
             }
