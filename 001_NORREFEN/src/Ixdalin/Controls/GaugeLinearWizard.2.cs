@@ -415,11 +415,18 @@ namespace NORREFEN.Ixdalin.Controls
             // UpdateColorSegmentsValues does nothing while the two are briefly out of step.
             if (uiGaugeLinear != null && uiGaugeLinear.ScaleColorSegments != null)
             {
-                foreach (UltraGridRow dataGridViewRow in e.Rows)
+                int[] indexes = new int[e.Rows.Length];
+                for (int i = 0; i < e.Rows.Length; i++)
+                {
+                    indexes[i] = e.Rows[i].Index;
+                }
+
+                Array.Sort(indexes);
+                for (int i = indexes.Length - 1; i >= 0; i--)
                 {
                     bDelete = true;
 
-                    uiGaugeLinear.ScaleColorSegments.RemoveAt(dataGridViewRow.Index);
+                    uiGaugeLinear.ScaleColorSegments.RemoveAt(indexes[i]);
 
                     bDelete = false;
                 }
