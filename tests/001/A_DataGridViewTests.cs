@@ -53,6 +53,13 @@ namespace NORREFEN.Tests.Controls
                 grid.RootControl[x, 0].Selected = true;
         }
 
+        private static void SelectHeader(DataGridView grid, int x)
+        {
+            // Header cells are selected by a click on them, which has no public counterpart.
+            var selected = grid.RootControl.SelectedHeaderCells;
+            selected.GetType().GetMethod("Add", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(selected, new object[] { grid.RootControl.Columns[x].HeaderCell });
+        }
+
         private static ToolStripItem Menu(DataGridView grid, string text)
         {
             // A right click (WM_CONTEXTMENU) opens the menu, which then builds its items.
@@ -156,10 +163,35 @@ namespace NORREFEN.Tests.Controls
                 Edit(grid, 1, 0, "15");
                 Assert.Equal(new[] { "ask Hard 10", "alarm 1 high", "changed 1=10" }, events);
 
-                // Within the hard limits a value is taken without asking; the alarm is reported.
+                // Within the hard limits a value beyond the alarm limits is asked for as a soft
+                // violation; once taken, the alarm is reported.
                 events.Clear();
                 Edit(grid, 3, 0, "8.5");
-                Assert.Equal(new[] { "alarm 3 high", "changed 3=8.5" }, events);
+                Assert.Equal(new[] { "ask Soft 8.5", "alarm 3 high", "changed 3=8.5" }, events);
+            }
+        }
+
+        [Fact]
+        public void TextInAnAxisHeaderIsReportedOnceAndStoredWhereADisplayValueExists()
+        {
+            using (var form = Host())
+            {
+                var grid = Curve(form, 1, 2, 3);
+                grid.XAxisState = AxisStates.InlineEditable;
+                grid.XAxisTextFormat = true;
+                grid.XAxisDisplayValue = new[] { "low" };
+                var changes = new List<string>();
+                grid.AxisChanged += (s, e) => changes.Add(e.Index + "=" + e.Value);
+                var messages = new List<string>();
+                grid.MessageBoxEvent += (s, e) => messages.Add(e.MainInstruction);
+                // The pasted line fills the headers from the selected one on; the empty field
+                // leaves header 1 alone, and header 2 lies beyond the display values.
+                SelectHeader(grid, 0);
+                Clipboard.SetText("idle\t\thigh");
+                Menu(grid, "Paste").PerformClick();
+                Assert.Empty(messages);
+                Assert.Equal(new[] { "0=idle", "2=high" }, changes);
+                Assert.Equal(new[] { "idle" }, grid.XAxisDisplayValue);
             }
         }
 
