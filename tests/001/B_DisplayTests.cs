@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using NORREFEN.Ixdalin.Controls;
 using NORREFEN.Ixdalin.Designer;
@@ -83,6 +84,29 @@ namespace NORREFEN.Tests.Controls
                 Assert.Equal(120, alarms[0].Value);
                 Assert.True(Count(display, c => Near(c, display.ActiveColor)) > 20);
             }
+        }
+
+        [Fact]
+        public void SevenSegmentDisplayShowsAValueWiderThanItsDigitsAsNines()
+        {
+            // 3 digits, 1 decimal: 1234.5 does not fit and 3e9 is beyond the int range.
+            var display = new SevenSegmentDisplay { NumberOfSegments = 3, DecimalPlaces = 1 };
+            Func<double, int> lit = value =>
+            {
+                display.Value = value;
+                typeof(SevenSegmentDisplay).GetMethod("DrawValue", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(display, null);
+                var image = (Bitmap)typeof(SevenSegmentDisplay).GetField("ImageValue", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(display);
+                int n = 0;
+                for (int x = 0; x < image.Width; x++)
+                    for (int y = 0; y < image.Height; y++)
+                        if (image.GetPixel(x, y).A > 200 && Near(image.GetPixel(x, y), display.ActiveColor))
+                            n++;
+                return n;
+            };
+            int nines = lit(99.9);
+            Assert.NotEqual(nines, lit(12.3));
+            Assert.Equal(nines, lit(1234.5));
+            Assert.Equal(nines, lit(3e9));
         }
 
         [Fact]
