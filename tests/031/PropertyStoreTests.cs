@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using NORREFEN.Base;
@@ -21,6 +22,42 @@ namespace NORREFEN.Tests.Base
             Assert.Equal(Color.Red.ToArgb(), clone.ForeColor.ToArgb());
             Assert.False(clone.AutoSize);
             Assert.Equal("", clone.Name);
+        }
+
+        public class Caption
+        {
+            public string Text;
+        }
+
+        public class CaptionedControl : Control
+        {
+            public Caption Caption { get; set; }
+        }
+
+        // Stores the Caption, a type binary serialization cannot carry, as its text.
+        private class CaptionStore : ControlPropertyStore
+        {
+            protected override object SerializeValue(object instance, PropertyDescriptor propertyDescriptor, object value)
+            {
+                return value is Caption caption ? caption.Text : base.SerializeValue(instance, propertyDescriptor, value);
+            }
+
+            protected override object DeserializeValue(object instance, PropertyDescriptor propertyDescriptor, object value)
+            {
+                return propertyDescriptor.Name == "Caption" ? new Caption { Text = (string)value } : null;
+            }
+        }
+
+        [Fact]
+        public void CreateInstanceSetsTheValueThatDeserializeValueGives()
+        {
+            var store = new CaptionStore();
+            store.Store(new CaptionedControl { Caption = new Caption { Text = "Speed" } });
+
+            var copy = store.CreateInstance() as CaptionedControl;
+
+            Assert.NotNull(copy);
+            Assert.Equal("Speed", copy.Caption?.Text);
         }
 
         [Fact]
