@@ -237,6 +237,33 @@ namespace NORREFEN.Tests.Designer
         }
 
         [Fact]
+        public void PastingAContainerAttachesOnlyTheChildrenThatWereDesignerControls()
+        {
+            using (var host = new SurfaceHost())
+            {
+                // The label is an inner part of the panel; the button was put into it on the surface.
+                var inner = new Label { Text = "inner" };
+                var panel = new Panel { Bounds = new Rectangle(20, 20, 200, 120) };
+                panel.Controls.Add(inner);
+                host.Surface.AddControls(new Control[] { panel }, false);
+                host.Surface.AddControls(panel, new Control[] { new Button { Text = "Start" } }, false);
+                SurfaceHost.Pump();
+                Assert.DoesNotContain(inner, host.Surface.DesignerControls);
+                Assert.Equal(2, host.Surface.DesignerControls.Count);
+
+                host.Surface.SelectControls(panel);
+                Assert.True(host.Surface.Copy());
+                host.Surface.SelectControls(new Control[0]);
+                Assert.True(host.Surface.Paste());
+                var copy = (Panel)host.Surface.PrimarySelection;
+                Assert.NotSame(panel, copy);
+                Assert.Equal(new[] { "inner", "Start" }, copy.Controls.Cast<Control>().Select(c => c.Text).OrderBy(t => t));
+                Assert.DoesNotContain(copy.Controls.OfType<Label>().Single(), host.Surface.DesignerControls);
+                Assert.Contains(copy.Controls.OfType<Button>().Single(), host.Surface.DesignerControls);
+            }
+        }
+
+        [Fact]
         public void DroppingAControlTypeFromAToolboxCreatesAndSelectsIt()
         {
             using (var host = new SurfaceHost())
