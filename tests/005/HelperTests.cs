@@ -58,6 +58,16 @@ namespace NORREFEN.Tests.Licensing
         }
 
         [Fact]
+        public void CryptographyRoundTripsCiphertextAsTextInAMultibyteCodePage()
+        {
+            const string text = "Lizenzschlüssel für Gerät 42, gültig bis Ende März";
+            using (var tripleDes = new Cryptography(Key, 2, 24))
+                Assert.Equal(text, tripleDes.TripleDESDecryptString(tripleDes.TripleDESEncryptString(text, 65001, false, false), 65001, false, false));
+            using (var rijndael = new Cryptography(Cryptography.GetSecureStringFromString(Key.Substring(0, 24)), Cryptography.GetSecureStringFromString(Key.Substring(8, 16))))
+                Assert.Equal(text, rijndael.RijndaelDecryptString(rijndael.RijndaelEncryptString(Cryptography.GetSecureStringFromString(text), 65001, false, false), 65001, false, false));
+        }
+
+        [Fact]
         public void CryptographyRejectsBadKeysAndInput()
         {
             Assert.Throws<ArgumentException>(() => new Cryptography(Key, 0, 20));
