@@ -311,6 +311,11 @@ namespace NORREFEN.SelraTor.Designer
             }
 
             Dictionary<SelraTorClient, int> deviceConfigs = new Dictionary<SelraTorClient, int>();
+            if (grupedFunctionBlocks.Keys.Any(client => SaveLoadHelper.ReadPropertyFromClient<DeviceDescription>(SaveLoadHelper.DeviceDescription_Name, client) == null))
+            {
+                CustomMessageBox.Show(WindowType.OKCancel, HeaderImage.Info, "The device configuration is missing!");
+                return false;
+            }
             // for each SelraTorClient load the Device Configuration
             grupedFunctionBlocks.Keys.ToList().ForEach(client =>
             {
