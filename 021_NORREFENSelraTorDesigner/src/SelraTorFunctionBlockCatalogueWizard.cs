@@ -311,6 +311,10 @@ namespace NORREFEN.SelraTor.Designer {
             }
 
             Dictionary<SelraTorClient, int> structureCounts = new Dictionary<SelraTorClient, int>();
+            if(functionBlocksByClient.Keys.Any(client => SaveLoadHelper.ReadPropertyFromClient<PST.DeviceDescription>(SaveLoadHelper.DeviceDescription_Name, client) == null)) {
+                CustomMessageBox.Show(WindowType.Yes, HeaderImage.Warning, Lang.errInvalidPST);
+                return false;
+            }
             functionBlocksByClient.Keys.ToList().ForEach(client => {
                 PST.DeviceDescription device = SaveLoadHelper.ReadPropertyFromClient<PST.DeviceDescription>(SaveLoadHelper.DeviceDescription_Name, client);
                 // The structure count is taken from the first ECU, the first function block list
