@@ -150,6 +150,21 @@ namespace NORREFEN.Tests.SelraTor
         }
 
         [Fact]
+        public void OutputMigrationCompletesWhenTheBlocksDbcFileIsNoLongerLoaded()
+        {
+            SelraTorElements elements = new SelraTorElements();
+            SelraTorFunctionBlock block = elements.AddBlock(OutCatalogue, OutNamespace, "SpeedOut", null);
+            CANConfigModel model = CANConfigModel.Create(elements);
+            model.AddOutSignal(dbc.Signal("Speed"), block, 1);
+            SaveLoadHelper.WritePropertyToFB("CanWizard$DBCFileName", "removed.dbc", block);
+
+            CANConfigModel.DoCANOUTBlockMigration(block, model, elements);
+            Assert.Equal("Speed", SaveLoadHelper.ReadPropertyFromFB<CANSignal>(CANConfigModel.CANSIGNALKEY, block).Name);
+            Assert.Null(SaveLoadHelper.ReadPropertyFromFB<DBCFile>(CANConfigModel.CANDBCFile, block));
+            Assert.True(block.WizardProperties.ContainsKey("CanWizard$DBCFilePath")); // the last step of the migration ran
+        }
+
+        [Fact]
         public void ConsolidationMovesSignalsToTheModelOfTheBlocksClient()
         {
             SelraTorElements elements = new SelraTorElements();
