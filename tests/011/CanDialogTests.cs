@@ -44,6 +44,30 @@ namespace NORREFEN.Tests.SelraTor
         }
 
         [Fact]
+        public void DialogsOpenWithoutInterfacesAndKeepAnEventTheListDoesNotOffer()
+        {
+            using (CANConfiguration dialog = new CANConfiguration(new CANConfigModel()))
+            {
+                dialog.Show();
+                Assert.False(Field<UltraComboEditor>(dialog, "uComboBaudrates").Enabled);
+            }
+
+            CANConfigModel model = new CANConfigModel();
+            model.InitializeFromPST(SelraTorFixture.Device());
+            model.CanOut.Add(new CANMb_Out { intf = 0, canId = 0x20, idx = 0 });
+            model.CanOut.Add(new CANMb_Out { intf = 0, canId = 0x30, idx = 1, @event = "Custom" });
+            using (MSGConfiguration dialog = new MSGConfiguration(model))
+            {
+                dialog.Show();
+                Field<UltraComboEditor>(dialog, "_eventList").SelectedIndex = 2;
+                UltraListView messages = Field<UltraListView>(dialog, "listCanOut");
+                messages.SelectedItems.Add(messages.Items[1]); // its event is not in the list
+                Field<Button>(dialog, "_okButton").PerformClick();
+            }
+            Assert.Equal("Custom", model.CanOut[1].@event);
+        }
+
+        [Fact]
         public void MsgConfigurationAppliesTheSendEventOfEachMessageOnOk()
         {
             CANConfigModel model = new CANConfigModel();
