@@ -115,5 +115,19 @@ namespace NORREFEN.Tests.SelraTor
                 Assert.Contains("Second", closer.Texts[1]);
             }
         }
+
+        [Fact]
+        public void ValidateConfigReportsAClientWithoutDeviceDescription()
+        {
+            Block("First", 0);
+            SelraTorClient other = elements.AddClient("PBX 2", ClientTypes.ePXModules);
+            elements.AddBlock("NonVolatileI", "Function.NonVolatile", "Other", other).SetSettings("ECU_NonVolatileI", 3, 0L);
+            using (DialogCloser closer = new DialogCloser())
+            using (SelraTorFunctionBlockCatalogueWizard wizard = new SelraTorFunctionBlockCatalogueWizard())
+            {
+                Assert.False(wizard.ValidateConfig(elements));
+                Assert.Contains("no device description", closer.Texts.Single());
+            }
+        }
     }
 }
