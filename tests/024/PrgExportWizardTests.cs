@@ -56,5 +56,26 @@ namespace NORREFEN.Tests.SelraTor
                 Assert.Contains("FUNCTION_VERSION", func);
             }
         }
+
+        [Fact]
+        public void AFailedExportLeavesNoPrgNextToTheConfiguration()
+        {
+            SelraTorElements elements = new SelraTorElements();
+            SelraTorClient client = elements.AddClient("PBX 1", ClientTypes.ePXModules);
+            Assert.True(SaveLoadHelper.LoadPSTData(PstTests.MakePst(), client));
+            elements.AddBlock("Sensor", "PBX190.IO", "Engine Speed", client, SelraTorDataType.Double, false).ConnectorOutputs[0].DataLogCycle = 100;
+            SaveLoadHelper.WritePropertyToClient(SaveLoadHelper.DeviceDescription_Name, null, client); // the template update fails without it
+
+            string configuration = Path.Combine(SelraTorFixture.TempDir(), "cfg.str");
+            using (DialogCloser closer = new DialogCloser())
+            using (SelraTorFunctionBlockCatalogueWizard wizard = new SelraTorFunctionBlockCatalogueWizard())
+            {
+                wizard.Elements = elements;
+                wizard.SelectedFunctionBlocks = new List<SelraTorFunctionBlock>();
+                wizard.Saved(elements, configuration);
+                Assert.NotEmpty(closer.Texts);
+            }
+            Assert.False(File.Exists(Path.Combine(Path.GetDirectoryName(configuration), "cfg_A.PRG")));
+        }
     }
 }
