@@ -225,7 +225,7 @@ internal partial class CryptoMaterial : IDisposable
         byte[] value = null;
         try
         {
-            using (FileStream fileStream = new FileStream(filePath, FileMode.Open))
+            using (FileStream fileStream = new FileStream(filePath, FileMode.Open, FileAccess.Read))
             {
                 value = new byte[fileStream.Length];
                 fileStream.Read(value, 0, value.Length);
@@ -266,7 +266,7 @@ internal partial class CryptoMaterial : IDisposable
         byte[] value = null;
         try
         {
-            using (FileStream fileStream = new FileStream(filePath, FileMode.Open))
+            using (FileStream fileStream = new FileStream(filePath, FileMode.Open, FileAccess.Read))
             {
                 value = new byte[fileStream.Length];
                 fileStream.Read(value, 0, value.Length);
@@ -315,7 +315,7 @@ internal partial class CryptoMaterial : IDisposable
         byte[] value = null;
         try
         {
-            using (FileStream fileStream = new FileStream(sourceFile, FileMode.Open))
+            using (FileStream fileStream = new FileStream(sourceFile, FileMode.Open, FileAccess.Read))
             {
                 value = new byte[fileStream.Length];
                 fileStream.Read(value, 0, value.Length);
