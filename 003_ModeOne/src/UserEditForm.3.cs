@@ -128,7 +128,9 @@ internal partial class UserEditForm : Form {
       this.SaveButton.Enabled = false;
       this.CancelButton.Enabled = false;
 
-      bool incomplete = string.IsNullOrEmpty(name)
+      // Once DisableEditing has turned the password box off, a grid edit does not turn saving back on.
+      bool incomplete = !this.PasswordTextBox.Enabled
+                        || string.IsNullOrEmpty(name)
                         || string.IsNullOrEmpty(password)
                         || string.IsNullOrEmpty(confirmedPassword)
                         || string.IsNullOrEmpty(fullName);
