@@ -200,6 +200,28 @@ namespace NORREFEN.Tests.ModeOne
         }
 
         [Fact]
+        public void CancellingTheExportDialogWritesNoFile()
+        {
+            LogOn("Admin", "ModeOne");
+            ModeOneConfiguration.Load();
+            string export = Path.Combine(Path.GetTempPath(), "mode1-" + Guid.NewGuid().ToString("N") + ".json");
+            using (ConfigurationEditor editor = new ConfigurationEditor(main))
+            {
+                try
+                {
+                    // The dialog still holds the name of an earlier export when it is cancelled.
+                    Mo.Get<SaveFileDialog>(editor, "saveDialog").FileName = export;
+                    Drive(() => Mo.Call(editor, "ExportConfiguration", null, EventArgs.Empty), f => f.GetType().Name == "DialogForm", f => f.Controls.OfType<Button>().First(b => b.Text == "Cancel").PerformClick());
+                    Assert.False(File.Exists(export));
+                }
+                finally
+                {
+                    File.Delete(export);
+                }
+            }
+        }
+
+        [Fact]
         public void TheRightsManagementListsUsersAndRolesCollectsAnnouncedRightsDeletesExportsImportsAndSaves()
         {
             LogOn("Admin", "ModeOne");
@@ -306,6 +328,25 @@ namespace NORREFEN.Tests.ModeOne
             LogOn("Olga", "secret1");
             Assert.True(CurrentUser.HasRight("Test moduleRun"));
             Assert.False(CurrentUser.HasRight(Information.MakeRightString(Rights.SetRights)));
+        }
+
+        [Fact]
+        public void ApplyWithASaveThatFailsKeepsTheUsersEditsInTheEditor()
+        {
+            LogOn("Admin", "ModeOne");
+            ModeOneUser user = new ModeOneUser { Name = "Kim", FirstName = "Kim", LastName = "Kurz", Password = "secret3" };
+            ModeOneUsers users = new ModeOneUsers();
+            ModeOneUserRoles roles = new ModeOneUserRoles();
+            using (UserEditForm form = new UserEditForm(ref user, ref users, ref roles))
+            {
+                Mo.Call(form, "HandleLoad", null, EventArgs.Empty);
+                Mo.Get<UltraTextEditor>(form, "LastNameTextBox").Text = "Kunz";
+                Mo.Get<UltraTextEditor>(form, "ConfirmPasswordTextBox").Text = "other";
+                // The unconfirmed password stops the save with a message; the edited name stays.
+                Drive<FrmMessageBox>(() => Mo.Call(form, "HandleSave", null, EventArgs.Empty), box => box.Close());
+                Assert.Equal("Kunz", Mo.Get<UltraTextEditor>(form, "LastNameTextBox").Text);
+                Assert.Equal("Kurz", user.LastName);
+            }
         }
 
         [Fact]
