@@ -55,5 +55,31 @@ namespace NORREFEN.Tests.Loader
                 }
             }
         }
+
+        [Fact]
+        public void AConfigurationFileThatCannotBeReadDoesNotEndTheStart()
+        {
+            // Beside the loader, a configuration that does not decrypt makes loading throw on the loader's worker thread.
+            string build = Path.GetDirectoryName(typeof(LoaderTests).Assembly.Location);
+            string config = Path.Combine(build, "Application.Config");
+            File.WriteAllBytes(config, new byte[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16 });
+            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(build, "NORREFEN.ModeOne.Loader.exe") + "\"");
+            start.UseShellExecute = false;
+            start.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(Path.GetTempPath(), "mode1-" + Guid.NewGuid().ToString("N"));
+            using (Process loader = Process.Start(start))
+            {
+                try
+                {
+                    // The waiting loop ends and the main window starts, so the loader is still running.
+                    Assert.False(loader.WaitForExit(5000));
+                }
+                finally
+                {
+                    if (!loader.HasExited)
+                        loader.Kill();
+                    File.Delete(config);
+                }
+            }
+        }
     }
 }
