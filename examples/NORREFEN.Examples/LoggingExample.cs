@@ -20,7 +20,7 @@ namespace NORREFEN.Examples
             log4net.LogManager.Shutdown();
 
             Console.WriteLine("RalsaNex.log now ends with:");
-            string[] lines = File.ReadAllLines("RalsaNex.log");
+            string[] lines = File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RalsaNex.log"));
             for (int i = Math.Max(0, lines.Length - 5); i < lines.Length; i++)
                 Console.WriteLine("  " + lines[i]);
             return 0;
