@@ -42,9 +42,9 @@ namespace NORREFEN.ModeOne.Design
             if (this.watchThread != null)
                 this.watchThread.Abort();
 
-            Boolean _adming = this.loaderThread != null;
+            Boolean _hasLoader = this.loaderThread != null;
 
-            if (_adming)
+            if (_hasLoader)
                 this.loaderThread.Abort();
 
             // e.Cancel is never true at this point, because the cancel path returned above, so
