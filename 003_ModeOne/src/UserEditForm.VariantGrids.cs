@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using NORREFEN.Helper.Infragisticz;
+using NORREFEN.Helper.Infragistics;
 using NORREFEN.ModeOne.Design.Language;
 using NORREFEN.ModeOne.Design.Properties;
 using Infragistics.Win;

@@ -305,7 +305,7 @@ internal partial class UserEditForm : Form
 
     private void ResizeRightsColumn(Object a, AfterColPosChangedEventArgs b)
     {
-        NORREFEN.Helper.Infragisticz.UltraWinGridHelper.ResizeGluedColumn(ref effectiveRightsGrid, Module.at<string>(2081290327u));
+        NORREFEN.Helper.Infragistics.UltraWinGridHelper.ResizeGluedColumn(ref effectiveRightsGrid, Module.at<string>(2081290327u));
     }
 
     private void RefreshRightsFilter(object a, AfterRowFilterChangedEventArgs b)
@@ -364,12 +364,12 @@ internal partial class UserEditForm : Form
 
     private void ResizeRightsGlue(Object a, EventArgs b)
     {
-        NORREFEN.Helper.Infragisticz.UltraWinGridHelper.ResizeGluedColumn(ref effectiveRightsGrid, Module.ar<string>(3668247373u));
+        NORREFEN.Helper.Infragistics.UltraWinGridHelper.ResizeGluedColumn(ref effectiveRightsGrid, Module.ar<string>(3668247373u));
     }
 
     private void ResizeUsersColumn(Object a, AfterColPosChangedEventArgs b)
     {
-        NORREFEN.Helper.Infragisticz.UltraWinGridHelper.ResizeGluedColumn(ref RightsGrid, Module.ap<string>(2795693564u));
+        NORREFEN.Helper.Infragistics.UltraWinGridHelper.ResizeGluedColumn(ref RightsGrid, Module.ap<string>(2795693564u));
     }
 
     private void RefreshUsersFilter(Object a, AfterRowFilterChangedEventArgs b)

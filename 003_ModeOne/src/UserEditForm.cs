@@ -1,4 +1,4 @@
-using NORREFEN.Helper.Infragisticz;
+using NORREFEN.Helper.Infragistics;
 using NORREFEN.ModeOne.Design.Language;
 using NORREFEN.ModeOne.Design.Properties;
 using Infragistics.Win;

@@ -4,7 +4,7 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using NORREFEN.Helper.GUI;
-using NORREFEN.Helper.Infragisticz;
+using NORREFEN.Helper.Infragistics;
 using NORREFEN.ModeOne.Data;
 using NORREFEN.ModeOne.Design.Language;
 using Infragistics.Win;

@@ -1,6 +1,6 @@
 using Infragistics.Win.UltraWinGrid;
 
-namespace NORREFEN.Helper.Infragisticz
+namespace NORREFEN.Helper.Infragistics
 {
 	/// <summary>Layout helpers for UltraGrid.</summary>
 	internal static class UltraWinGridHelper

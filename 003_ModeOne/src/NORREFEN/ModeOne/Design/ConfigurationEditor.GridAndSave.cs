@@ -9,7 +9,7 @@ using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win.UltraWinProgressBar;
-using NORREFEN.Helper.Infragisticz;
+using NORREFEN.Helper.Infragistics;
 using NORREFEN.ModeOne.Design.Language;
 using NORREFEN.ModeOne.Design.Properties;
 using NORREFEN.ModeOne.Data;

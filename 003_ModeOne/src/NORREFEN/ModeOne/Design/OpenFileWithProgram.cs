@@ -1,7 +1,7 @@
 using System;
 using System.Collections.ObjectModel;
 using System.IO;
-using NORREFEN.Helper.Infragisticz;
+using NORREFEN.Helper.Infragistics;
 using NORREFEN.ModeOne.Data;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;

@@ -133,7 +133,7 @@ namespace NORREFEN.ModeOne.Design {
 		/// Keeps the Description column filling the rest of the grid width.
 		/// </summary>
 		private void EventHandler_dataGrid_Resize(object sender, System.EventArgs e) {
-			NORREFEN.Helper.Infragisticz.UltraWinGridHelper.ResizeGluedColumn(ref this.dataGrid, "Description");
+			NORREFEN.Helper.Infragistics.UltraWinGridHelper.ResizeGluedColumn(ref this.dataGrid, "Description");
 		} // EventHandler_dataGrid_Resize
 
 		private void InitializeComponent() {
@@ -403,7 +403,7 @@ namespace NORREFEN.ModeOne.Design {
 		/// After a column is moved, the Name column is resized instead of Description.
 		/// </summary>
 		private void EventHandler_dataGrid_AfterColPosChanged(object sender, AfterColPosChangedEventArgs e) {
-			NORREFEN.Helper.Infragisticz.UltraWinGridHelper.ResizeGluedColumn(ref this.dataGrid, "Name");
+			NORREFEN.Helper.Infragistics.UltraWinGridHelper.ResizeGluedColumn(ref this.dataGrid, "Name");
 		} // EventHandler_dataGrid_AfterColPosChanged
 
 		private void EventHandler_dataGrid_AfterRowFilterChanged(object sender, AfterRowFilterChangedEventArgs e) {
@@ -486,7 +486,7 @@ namespace NORREFEN.ModeOne.Design {
 			e.Layout.Bands[0].Columns[Language.Lang.ColumnView_HiddenColumnName_IconType].Width = 200;
 			e.Layout.Bands[0].Columns[Language.Lang.ColumnView_HiddenColumnName_IconType].SortIndicator = Infragistics.Win.UltraWinGrid.SortIndicator.Descending;
 			e.Layout.Bands[0].Override.MinRowHeight = 28;
-			NORREFEN.Helper.Infragisticz.UltraWinGridHelper.ResizeGluedColumn(ref this.dataGrid, "Description");
+			NORREFEN.Helper.Infragistics.UltraWinGridHelper.ResizeGluedColumn(ref this.dataGrid, "Description");
 		} // EventHandler_dataGrid_InitializeLayout
 
 		private void EventHandler_dataGrid_InitializeRow(object sender, Infragistics.Win.UltraWinGrid.InitializeRowEventArgs e) {

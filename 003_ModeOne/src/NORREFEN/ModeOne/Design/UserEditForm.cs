@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Globalization;
 using System.Windows.Forms;
 using NORREFEN.Helper.GUI;
-using NORREFEN.Helper.Infragisticz;
+using NORREFEN.Helper.Infragistics;
 using NORREFEN.ModeOne.Data;
 using NORREFEN.ModeOne.Design.Language;
 using Infragistics.Win;
