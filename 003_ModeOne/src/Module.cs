@@ -1,5 +1,5 @@
-// Stand-in for the accessors of the encrypted string table, which is not in the repository
-// (shared/PLAN.md): each returns its own name and key as text, e.g. ar<string>(12) gives "ar12";
+// Stand-in for the accessors of the encrypted string table, which is not in the repository:
+// each returns its own name and key as text, e.g. ar<string>(12) gives "ar12";
 // for byte[] it gives 32 bytes repeating that text, enough for the ciphers that take them as key
 // material.
 internal static class Module

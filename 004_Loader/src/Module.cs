@@ -1,5 +1,5 @@
-// Stand-in for the accessors of the encrypted string table, which is not in the repository
-// (shared/PLAN.md): each returns its own name and key as text, e.g. o<string>(12) gives "o12".
+// Stand-in for the accessors of the encrypted string table, which is not in the repository:
+// each returns its own name and key as text, e.g. o<string>(12) gives "o12".
 internal static class Module
 {
 	internal static T o<T>(uint key) { return Hidden<T>("o", key); }
