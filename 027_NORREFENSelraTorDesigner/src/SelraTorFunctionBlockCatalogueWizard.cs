@@ -16,7 +16,7 @@ namespace NORREFEN.SelraTor.Designer
         /// before the constructor body, so it is set before InitializeComponent.
         /// </summary>
         private String mRelease = "v.2.5.0.1";
-        private TCore.SelraTorFunctionBlock _selectedFunctionBlize;
+        private TCore.SelraTorFunctionBlock _selectedFunctionBlock;
 
         private enum ErrorFlags
         {
@@ -94,17 +94,17 @@ namespace NORREFEN.SelraTor.Designer
         {
             // Setting DialogResult closes a modally shown form with OK. The selected block is read
             // from the same combo value as on a selection change.
-            _selectedFunctionBlize = _myChoice.Value as TCore.SelraTorFunctionBlock;
-            if (_selectedFunctionBlize != null)
+            _selectedFunctionBlock = _myChoice.Value as TCore.SelraTorFunctionBlock;
+            if (_selectedFunctionBlock != null)
                 DialogResult = DialogResult.OK;
         }
 
         private void OnFunctionBlockSelectionChanged(Object sender, EventArgs e)
         {
-            _selectedFunctionBlize = _myChoice.Value as TCore.SelraTorFunctionBlock;
+            _selectedFunctionBlock = _myChoice.Value as TCore.SelraTorFunctionBlock;
             // OK is enabled only while the combo's value is a function block. The designer starts
             // it disabled, so OK stays off until the user selects one.
-            OKButton.Enabled = _selectedFunctionBlize != null;
+            OKButton.Enabled = _selectedFunctionBlock != null;
         }
 
 

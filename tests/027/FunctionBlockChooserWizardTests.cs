@@ -34,7 +34,7 @@ namespace NORREFEN.Tests.SelraTor
 
                 choice.SelectedIndex = 1;
                 Assert.True(ok.Enabled);
-                Assert.Same(second, Field<SelraTorFunctionBlock>(wizard, "_selectedFunctionBlize"));
+                Assert.Same(second, Field<SelraTorFunctionBlock>(wizard, "_selectedFunctionBlock"));
                 ok.PerformClick();
                 Assert.Equal(DialogResult.OK, wizard.DialogResult);
                 Assert.False(wizard.DataChanged);
