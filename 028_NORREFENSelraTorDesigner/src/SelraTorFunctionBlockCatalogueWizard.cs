@@ -154,17 +154,17 @@ namespace NORREFEN.SelraTor.Designer
         }
 
         // Blocks without a client are not counted against any limit.
-        var yss = z.Where(x => x.Client != null);
+        var clientBlocks = z.Where(x => x.Client != null);
 
-        foreach (var yssss in yss)
+        foreach (var block in clientBlocks)
         {
-          if (!ClientblockDict.ContainsKey(yssss.Client))
+          if (!ClientblockDict.ContainsKey(block.Client))
           {
-            ClientblockDict.Add(yssss.Client, new List<SelraTorFunctionBlock>() { yssss });
+            ClientblockDict.Add(block.Client, new List<SelraTorFunctionBlock>() { block });
           }
           else
           {
-            ClientblockDict[yssss.Client].Add(yssss);
+            ClientblockDict[block.Client].Add(block);
           }
         }
 
@@ -358,9 +358,9 @@ namespace NORREFEN.SelraTor.Designer
           }
         }
 
-        var yss = blocks.Where(x => x.Client != null);
+        var clientBlocks = blocks.Where(x => x.Client != null);
 
-        foreach (var item in yss)
+        foreach (var item in clientBlocks)
         {
           if (!ClientblockDict.ContainsKey(item.Client))
           {
