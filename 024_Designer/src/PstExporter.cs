@@ -648,7 +648,7 @@ internal static class PstExporter
             }
 
             // leave room for the number suffix
-            replacementLength = (32 - maxLength.ToString().Length);
+            replacementLength = (_maxConnectorNameLength - maxLength.ToString().Length);
 
             foreach (RenameRecord entry in group)
             {
