@@ -261,12 +261,12 @@ namespace NORREFEN.SelraTor.Designer
                 {
                     foreach (DataRow row in table.Rows)
                     {
-                        if (string.Compare((string)row[(string)Settings.Setting], blockSwitchInput, StringComparison.OrdinalIgnoreCase) == 0)
+                        if (string.Compare((string)row[Settings.Setting], blockSwitchInput, StringComparison.OrdinalIgnoreCase) == 0)
                         {
                             // Values are stored as long. The cast goes through long before
                             // narrowing to int, because unboxing a boxed long straight to int
                             // throws.
-                            int index = (int)(long)row[(string)Settings.Value];
+                            int index = (int)(long)row[Settings.Value];
 
                             if (index < 0)  // index -1 is for not saved/empty
                             {
@@ -320,12 +320,12 @@ namespace NORREFEN.SelraTor.Designer
                     {
                         foreach (DataRow row in table.Rows)
                         {
-                            bool isChannelSetting = string.Compare((string)row[(string)Settings.Setting], blockSwitchInput, StringComparison.OrdinalIgnoreCase) == 0
-                                                 || string.Compare((string)row[(string)Settings.Setting], linkedInput, StringComparison.OrdinalIgnoreCase) == 0;
+                            bool isChannelSetting = string.Compare((string)row[Settings.Setting], blockSwitchInput, StringComparison.OrdinalIgnoreCase) == 0
+                                                 || string.Compare((string)row[Settings.Setting], linkedInput, StringComparison.OrdinalIgnoreCase) == 0;
 
                             if (isChannelSetting)
                             {
-                                int index = (int)(long)row[(string)Settings.Value];
+                                int index = (int)(long)row[Settings.Value];
 
                                 if (index > -1)
                                 {
@@ -361,13 +361,13 @@ namespace NORREFEN.SelraTor.Designer
                             {
                                 foreach (DataRow row in table.Rows)
                                 {
-                                    bool isChannelSetting = string.Compare((string)row[(string)Settings.Setting], blockSwitchInput, StringComparison.OrdinalIgnoreCase) == 0
-                                                         || string.Compare((string)row[(string)Settings.Setting], linkedInput, StringComparison.OrdinalIgnoreCase) == 0;
+                                    bool isChannelSetting = string.Compare((string)row[Settings.Setting], blockSwitchInput, StringComparison.OrdinalIgnoreCase) == 0
+                                                         || string.Compare((string)row[Settings.Setting], linkedInput, StringComparison.OrdinalIgnoreCase) == 0;
 
                                     if (!isChannelSetting)
                                         continue;
 
-                                    int index = (int)(long)row[(string)Settings.Value];
+                                    int index = (int)(long)row[Settings.Value];
 
                                     if (index == channel && !listedBlocks.Contains(fb.Name))
                                     {
@@ -445,9 +445,9 @@ namespace NORREFEN.SelraTor.Designer
                     {
                         foreach (DataRow row in table.Rows)
                         {
-                            if (string.Compare((string)row[(string)Settings.Setting], this.blockSwitchInput, StringComparison.OrdinalIgnoreCase) == 0)
+                            if (string.Compare((string)row[Settings.Setting], this.blockSwitchInput, StringComparison.OrdinalIgnoreCase) == 0)
                             {
-                                int index = (int)(long)row[(string)Settings.Value];
+                                int index = (int)(long)row[Settings.Value];
 
                                 bool isMoreThanMinusOne = index >= 0;
                                 if (isMoreThanMinusOne)  // index -1 is for not saved/empty
@@ -479,9 +479,9 @@ namespace NORREFEN.SelraTor.Designer
                                     // EndsWith checks keep the repeats from adding anything.
                                     // Linked channels are marked in use but not added to indexes,
                                     // so they do not count toward the all-in-use error below.
-                                    if (string.Compare((string)linkedRow[(string)Settings.Setting], this.linkedInput, StringComparison.OrdinalIgnoreCase) == 0)
+                                    if (string.Compare((string)linkedRow[Settings.Setting], this.linkedInput, StringComparison.OrdinalIgnoreCase) == 0)
                                     {
-                                        int index = (int)(long)linkedRow[(string)Settings.Value];
+                                        int index = (int)(long)linkedRow[Settings.Value];
 
                                         if (index >= 0)
                                         {
@@ -543,21 +543,21 @@ namespace NORREFEN.SelraTor.Designer
             {
                 foreach (DataRow row in settingList.Rows)
                 {
-                    if (string.Compare((string)row[(string)Settings.Setting], blockSwitchInput, StringComparison.OrdinalIgnoreCase) == 0)
+                    if (string.Compare((string)row[Settings.Setting], blockSwitchInput, StringComparison.OrdinalIgnoreCase) == 0)
                     {
-                        indexClientFB = (long)row[(string)Settings.Value];
+                        indexClientFB = (long)row[Settings.Value];
                     }
-                    else if (string.Compare((string)row[(string)Settings.Setting], overCurrentValueName, StringComparison.OrdinalIgnoreCase) == 0)
+                    else if (string.Compare((string)row[Settings.Setting], overCurrentValueName, StringComparison.OrdinalIgnoreCase) == 0)
                     {
-                        overCurrentValue = (double)row[(string)Settings.Value];
+                        overCurrentValue = (double)row[Settings.Value];
                     }
-                    else if (string.Compare((string)row[(string)Settings.Setting], peakeTimeName, StringComparison.OrdinalIgnoreCase) == 0)
+                    else if (string.Compare((string)row[Settings.Setting], peakeTimeName, StringComparison.OrdinalIgnoreCase) == 0)
                     {
-                        peakeTimeValue = (double)row[(string)Settings.Value];
+                        peakeTimeValue = (double)row[Settings.Value];
                     }
-                    else if (string.Compare((string)row[(string)Settings.Setting], linkedInput, StringComparison.OrdinalIgnoreCase) == 0)
+                    else if (string.Compare((string)row[Settings.Setting], linkedInput, StringComparison.OrdinalIgnoreCase) == 0)
                     {
-                        indexClientFB2 = (long)row[(string)Settings.Value];
+                        indexClientFB2 = (long)row[Settings.Value];
                     }
                 }
             }
@@ -588,42 +588,42 @@ namespace NORREFEN.SelraTor.Designer
 
             foreach (DataRow row in functionBlockCatalogueSetting.Rows)
             {
-                if (string.Compare((string)row[(string)Settings.Setting], blockSwitchInput, StringComparison.OrdinalIgnoreCase) == 0)
+                if (string.Compare((string)row[Settings.Setting], blockSwitchInput, StringComparison.OrdinalIgnoreCase) == 0)
                 {
                     // SelectedIndex is stored as the channel value, so -1 is written when nothing
                     // is selected, the same value read as "not saved" when loading.
-                    row[(string)Settings.Value] = (long)this.comboBox_clientFB.SelectedIndex;
+                    row[Settings.Value] = (long)this.comboBox_clientFB.SelectedIndex;
                     // DataChanged is set whenever a matching row is written, even if the value is
                     // unchanged, so any found setting leads to the write-back below.
                     DataChanged = true;
                     continue;
                 }
 
-                bool bothSw = string.Compare((string)row[(string)Settings.Setting], overCurrentValueName, StringComparison.OrdinalIgnoreCase) == 0;
+                bool bothSw = string.Compare((string)row[Settings.Setting], overCurrentValueName, StringComparison.OrdinalIgnoreCase) == 0;
 
                 if (bothSw)
                 {
-                    row[(string)Settings.Value] = (double)this.numericEditor_OverLoad.Value;
+                    row[Settings.Value] = (double)this.numericEditor_OverLoad.Value;
                     DataChanged = true;
                     continue;
                 }
 
-                bool peakTime = string.Compare((string)row[(string)Settings.Setting], peakeTimeName, StringComparison.OrdinalIgnoreCase) == 0;
+                bool peakTime = string.Compare((string)row[Settings.Setting], peakeTimeName, StringComparison.OrdinalIgnoreCase) == 0;
 
                 if (peakTime)
                 {
                     // The editor value is unboxed as int and then widened to double, because
                     // LoadSettings reads this setting back as a double.
-                    row[(string)Settings.Value] = (double)(int)this.numericEditor_peackValue.Value;
+                    row[Settings.Value] = (double)(int)this.numericEditor_peackValue.Value;
                     DataChanged = true;
                     continue;
                 }
 
-                bool linked = string.Compare((string)row[(string)Settings.Setting], linkedInput, StringComparison.OrdinalIgnoreCase) == 0;
+                bool linked = string.Compare((string)row[Settings.Setting], linkedInput, StringComparison.OrdinalIgnoreCase) == 0;
 
                 if (linked)
                 {
-                    row[(string)Settings.Value] = (long)this.comboBox_Client.SelectedIndex;
+                    row[Settings.Value] = (long)this.comboBox_Client.SelectedIndex;
                     DataChanged = true;
                 }
             }
