@@ -61,8 +61,7 @@ namespace NORREFEN.SelraTor.Designer
             }
             // These checks come after the null scan and overwrite its result, so a row-count
             // problem is reported instead of missing values. An empty table gives TooFewRows.
-            bool flag = this.catalogueTable.Rows.Count < 2;
-            if (flag)
+            if (this.catalogueTable.Rows.Count < 2)
             {
                 result = LevelKind.TooFewRows;
             }
@@ -87,8 +86,7 @@ namespace NORREFEN.SelraTor.Designer
                     // A row fails when its value is less than or equal to the value before it, so
                     // two equal inputs such as 1.0 and 1.0 give NotAscending. The last failing
                     // pair decides nothing extra, since every failure sets the same result.
-                    bool test = Convert.ToDouble(this.catalogueTable.Rows[j][Module1.v<string>(38465239u)]) <= Convert.ToDouble(this.catalogueTable.Rows[j - 1][Module1.t<string>(3670280632u)]);
-                    if (test)
+                    if (Convert.ToDouble(this.catalogueTable.Rows[j][Module1.v<string>(38465239u)]) <= Convert.ToDouble(this.catalogueTable.Rows[j - 1][Module1.t<string>(3670280632u)]))
                     {
                         result = LevelKind.NotAscending;
                     }
