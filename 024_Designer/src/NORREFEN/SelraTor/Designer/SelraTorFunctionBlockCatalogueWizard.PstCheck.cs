@@ -66,9 +66,7 @@ namespace NORREFEN.SelraTor.Designer
 
                     try
                     {
-                        var xRow = xTable.Rows;
-
-                        foreach (DataRow xDataRow in xRow)
+                        foreach (DataRow xDataRow in xTable.Rows)
                         {
                             // The setting name is compared without regard to case; every other row
                             // is ignored.
