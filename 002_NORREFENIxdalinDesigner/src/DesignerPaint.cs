@@ -159,13 +159,13 @@ namespace NORREFEN.Ixdalin.Designer
             rectangle.Width--;
             rectangle.Height--;
 
-            Pen gpandPen = primarySelection ? GrabHandlePenPrimary : GrabHandlePen;
+            Pen grabHandlePen = primarySelection ? GrabHandlePenPrimary : GrabHandlePen;
             // Each edge stops one pixel short of the corners, so the handle outline has rounded
             // corners.
-            graphics.DrawLine(gpandPen, rectangle.Left, rectangle.Top + 1, rectangle.Left, rectangle.Bottom - 1);
-            graphics.DrawLine(gpandPen, rectangle.Left + 1, rectangle.Top, rectangle.Right - 1, rectangle.Top);
-            graphics.DrawLine(gpandPen, rectangle.Right, rectangle.Top + 1, rectangle.Right, rectangle.Bottom - 1);
-            graphics.DrawLine(gpandPen, rectangle.Left + 1, rectangle.Bottom, rectangle.Right - 1, rectangle.Bottom);
+            graphics.DrawLine(grabHandlePen, rectangle.Left, rectangle.Top + 1, rectangle.Left, rectangle.Bottom - 1);
+            graphics.DrawLine(grabHandlePen, rectangle.Left + 1, rectangle.Top, rectangle.Right - 1, rectangle.Top);
+            graphics.DrawLine(grabHandlePen, rectangle.Right, rectangle.Top + 1, rectangle.Right, rectangle.Bottom - 1);
+            graphics.DrawLine(grabHandlePen, rectangle.Left + 1, rectangle.Bottom, rectangle.Right - 1, rectangle.Bottom);
         }
 
         public static void DrawNoResizeHandle(Graphics graphics, Rectangle rectangle, bool primarySelection)
