@@ -227,7 +227,7 @@ namespace NORREFEN.ModeOne.Data
 				}
 				stream = new MemoryStream(data);
 				stream.Position = 0L;
-				BinaryFormatter formatter = new BinaryFormatter();
+				BinaryFormatter formatter = new BinaryFormatter { Binder = new ModeOneFileBinder() };
 				storedRoles = (ModeOneUserRoles)formatter.Deserialize(stream);
 			}
 			finally
@@ -281,7 +281,7 @@ namespace NORREFEN.ModeOne.Data
 				}
 				memoryStream2 = new MemoryStream(array2);
 				memoryStream2.Position = 0L;
-				binaryFormatter2 = new BinaryFormatter();
+				binaryFormatter2 = new BinaryFormatter { Binder = new ModeOneFileBinder() };
 				modeOneUserRoles = new ModeOneUserRoles();
 				modeOneUserRoles = (ModeOneUserRoles)binaryFormatter2.Deserialize(memoryStream2);
 			}
