@@ -267,7 +267,7 @@ namespace NORREFEN.ModeOne.Data
 				memoryStream = new MemoryStream(buffer);
 				memoryStream.Position = 0L;
 				modeOneUsers = new ModeOneUsers();
-				binaryFormatter = new BinaryFormatter();
+				binaryFormatter = new BinaryFormatter { Binder = new ModeOneFileBinder() };
 				modeOneUsers = (ModeOneUsers) binaryFormatter.Deserialize(memoryStream);
 			}
 			finally {
@@ -320,7 +320,7 @@ namespace NORREFEN.ModeOne.Data
 					throw new Exception(string.Format(Lang.ErrorDecryptingFile, RightsFile));
 				memoryStream = new MemoryStream(buffer);
 				memoryStream.Position = 0L;
-				binaryFormatter = new BinaryFormatter();
+				binaryFormatter = new BinaryFormatter { Binder = new ModeOneFileBinder() };
 				modeOneUsers = (ModeOneUsers) binaryFormatter.Deserialize(memoryStream);
 			}
 			finally {
