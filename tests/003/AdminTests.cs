@@ -222,6 +222,25 @@ namespace NORREFEN.Tests.ModeOne
         }
 
         [Fact]
+        public void TheConfigurationEditorShowsTheSplashAnimationBesideTheSplashImage()
+        {
+            LogOn("Admin", "ModeOne");
+            ModeOneConfiguration.Load();
+            System.Drawing.Bitmap animation = new System.Drawing.Bitmap(4, 4);
+            ModeOneConfiguration.SplashScreenImage = new System.Drawing.Bitmap(8, 8);
+            ModeOneConfiguration.SplashScreenAnimationImage = animation;
+            try
+            {
+                using (ConfigurationEditor editor = new ConfigurationEditor(main))
+                    Assert.Same(animation, Mo.Get<PictureBox>(editor, "animationImageBox").Image);
+            }
+            finally
+            {
+                ModeOneConfiguration.Load();
+            }
+        }
+
+        [Fact]
         public void TheRightsManagementListsUsersAndRolesCollectsAnnouncedRightsDeletesExportsImportsAndSaves()
         {
             LogOn("Admin", "ModeOne");

@@ -49,20 +49,17 @@ namespace NORREFEN.ModeOne.Design
             {
                 infoImageBox.Image = ModeOneConfiguration.InfoImage;
             }
-            // Only one splash image is shown: the animation image is loaded only when there is no
-            // splash screen image.
+            // The splash screen image and the animation image drawn over it have boxes of their
+            // own, so each is loaded when it is set.
             bool flag2 = ModeOneConfiguration.SplashScreenImage != null;
             if (flag2)
             {
                 sidebarPreview.Image = ModeOneConfiguration.SplashScreenImage;
             }
-            else
+            bool flag3 = ModeOneConfiguration.SplashScreenAnimationImage != null;
+            if (flag3)
             {
-                bool flag3 = ModeOneConfiguration.SplashScreenAnimationImage != null;
-                if (flag3)
-                {
-                    animationImageBox.Image = ModeOneConfiguration.SplashScreenAnimationImage;
-                }
+                animationImageBox.Image = ModeOneConfiguration.SplashScreenAnimationImage;
             }
             autoSaveCheck.Checked = ModeOneConfiguration.LoginFullscreen;
             // Stored values are secure strings, so they are converted to plain text to show them
