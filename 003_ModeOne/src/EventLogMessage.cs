@@ -11,8 +11,8 @@ internal class EventLogMessage
     #region private const Field
 
     /// <summary>
-    /// Passed to the event log configuration before every write, so each entry is configured under
-    /// this fixed name.
+    /// Passed to the event log configuration before every write and named as the log written to, so
+    /// each entry is configured and written under this fixed name.
     /// </summary>
     private const string traceType = "ModeOne";
 
@@ -73,12 +73,12 @@ internal class EventLogMessage
                 // count as an exception here and are written through the trace branch below.
                 if (message.GetType() == typeof(Exception))
                 {
-                    EventLogHelper.WriteLogEntry(@"Aufgetretene Exception:",
+                    EventLogHelper.WriteLogEntry(traceType, @"Aufgetretene Exception:" + Environment.NewLine +
                         @"Exception Type: " + AssemblyName + @", " + Message?.ToString(), type);
                 }
                 else
                 {
-                    EventLogHelper.WriteLogEntry(@"Es wurde ein Trace ausgelöst:",
+                    EventLogHelper.WriteLogEntry(traceType, @"Es wurde ein Trace ausgelöst:" + Environment.NewLine +
                         @"Message from " + AssemblyName + @": " + message.ToString(), type);
                 }
 
