@@ -70,6 +70,20 @@ namespace NORREFEN.Tests.Controls
         }
 
         [Fact]
+        public void TrackBarDoubleWithoutTicksPagesTowardAClickOnItsTrack()
+        {
+            var bar = new TrackBarDouble { Size = new System.Drawing.Size(104, 45), TickStyle = TickStyle.None };
+            using (B_DisplayTests.Host(bar))
+            using (var bitmap = new System.Drawing.Bitmap(104, 45))
+            using (var graphics = System.Drawing.Graphics.FromImage(bitmap))
+            {
+                Call(bar, "OnPaint", new PaintEventArgs(graphics, bar.ClientRectangle));
+                Call(bar, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 80, 10, 0));
+                Assert.Equal(5, bar.Value);
+            }
+        }
+
+        [Fact]
         public void NumericBoxShowsAndReadsItsFormatsWithinItsLimits()
         {
             var box = new NumericBox { Maximum = 1000, Format = ValueObjectTypes.Hex, Value = 255 };

@@ -666,86 +666,86 @@ namespace System.Windows.Forms
 
         protected override void OnPaint(PaintEventArgs e)
         {
-            // Only the BottomRight style draws anything. With any other tick style, no track,
-            // ticks or thumb are painted, and the hit rectangles keep their old contents.
-            if (mTickStyle == TickStyle.BottomRight)
+            // The track and the thumb are painted for every tick style; only the ticks depend on it.
+            // They sit below or right of the thumb, so BottomRight and Both draw them, while None
+            // and TopLeft draw none, as the thumb leaves no room above or left of it.
+            Rectangle cr = ClientRectangle;
+
+            double range = mMaximum - mMinimum;
+            // This gives one tick per TickFrequency step, plus the end tick. For example,
+            // range 10 with frequency 1 gives 11 ticks. The count is capped at 1000 so a tiny
+            // frequency cannot stall painting.
+            int ticksLength = (int)Math.Ceiling(range / mTickFrequency) + 1;
+            if (ticksLength > 1000) ticksLength = 1000;
+
+            // And thumb is only to show whether it is hovered or pressed
+            TrackBarThumbState thumbState = TrackBarThumbState.Normal;
+            // Disabled takes priority over pressed, and pressed takes priority over hovered.
+            if (!this.Enabled)
             {
-                Rectangle cr = ClientRectangle;
+                thumbState = TrackBarThumbState.Disabled;
+            }
+            else if (this._thumbMoving)
+            {
+                thumbState = TrackBarThumbState.Pressed;
+            }
+            else if (this._thumbHovered)
+            {
+                thumbState = TrackBarThumbState.Hot;
+            }
 
-                double range = mMaximum - mMinimum;
-                // This gives one tick per TickFrequency step, plus the end tick. For example,
-                // range 10 with frequency 1 gives 11 ticks. The count is capped at 1000 so a tiny
-                // frequency cannot stall painting.
-                int ticksLength = (int)Math.Ceiling(range / mTickFrequency) + 1;
-                if (ticksLength > 1000) ticksLength = 1000;
+            if (mOrientation == Orientation.Horizontal)
+            {
+                Size ts = TrackBarDoubleRenderer.GetBottomPointingThumbSize(e.Graphics, thumbState);
 
-                // And thumb is only to show whether it is hovered or pressed
-                TrackBarThumbState thumbState = TrackBarThumbState.Normal;
-                // Disabled takes priority over pressed, and pressed takes priority over hovered.
-                if (!this.Enabled)
-                {
-                    thumbState = TrackBarThumbState.Disabled;
-                }
-                else if (this._thumbMoving)
-                {
-                    thumbState = TrackBarThumbState.Pressed;
-                }
-                else if (this._thumbHovered)
-                {
-                    thumbState = TrackBarThumbState.Hot;
-                }
-
-                if (mOrientation == Orientation.Horizontal)
-                {
-                    Size ts = TrackBarDoubleRenderer.GetBottomPointingThumbSize(e.Graphics, thumbState);
-
-                    // Paint track
-                    _trackRectangle = new Rectangle(ScaleDimensionInflate, s_thumbOffset.Y, ScaleLength, ts.Height);
-                    // The drawn groove spans the control less 8 pixels at each end. For a width of
-                    // 104, that is 88 pixels.
-                    Rectangle bounds = new Rectangle(s_trackOffset.X, s_trackOffset.Y, GetDimension() - 2 * s_trackOffset.X, TrackDimension);
-                    TrackBarDoubleRenderer.DrawHorizontalTrack(e.Graphics, bounds);
+                // Paint track
+                _trackRectangle = new Rectangle(ScaleDimensionInflate, s_thumbOffset.Y, ScaleLength, ts.Height);
+                // The drawn groove spans the control less 8 pixels at each end. For a width of
+                // 104, that is 88 pixels.
+                Rectangle bounds = new Rectangle(s_trackOffset.X, s_trackOffset.Y, GetDimension() - 2 * s_trackOffset.X, TrackDimension);
+                TrackBarDoubleRenderer.DrawHorizontalTrack(e.Graphics, bounds);
 
 
-                    // Ticks sit 1 pixel below the thumb and share the scale's 13-pixel margins, so
-                    // they line up with thumb positions.
-                    Rectangle ticksBounds = new Rectangle(ScaleDimensionInflate, s_thumbOffset.Y + ts.Height + 1, ScaleLength, TicksLength);
+                // Ticks sit 1 pixel below the thumb and share the scale's 13-pixel margins, so
+                // they line up with thumb positions.
+                Rectangle ticksBounds = new Rectangle(ScaleDimensionInflate, s_thumbOffset.Y + ts.Height + 1, ScaleLength, TicksLength);
+                if (mTickStyle == TickStyle.BottomRight || mTickStyle == TickStyle.Both)
                     TrackBarDoubleRenderer.DrawHorizontalTicks(e.Graphics, ticksBounds, ticksLength, EdgeStyle.Etched);
 
-                    // A NaN value draws no thumb and leaves the previous thumb rectangle in place.
-                    if (!double.IsNaN(mValue))
-                    {
-                        // Paint thumb which slides along the track based on Value
-                        int thumbX = ToCoordinate(mValue);
-
-                        // The thumb is centred on the value coordinate.
-                        _thumbRectangle = new Rectangle(thumbX - ts.Width / 2, s_thumbOffset.Y, ts.Width, ts.Height);
-                        TrackBarDoubleRenderer.DrawBottomPointingThumb(e.Graphics, _thumbRectangle, thumbState);
-                    }
-                }
-                else
+                // A NaN value draws no thumb and leaves the previous thumb rectangle in place.
+                if (!double.IsNaN(mValue))
                 {
-                    // Paint thumb
-                    Size ts = TrackBarDoubleRenderer.GetRightPointingThumbSize(e.Graphics, thumbState);
+                    // Paint thumb which slides along the track based on Value
+                    int thumbX = ToCoordinate(mValue);
 
-                    // Paint track
-                    _trackRectangle = new Rectangle(s_thumbOffset.Y, ScaleDimensionInflate, ts.Width, ScaleLength);
-                    // The groove is the horizontal layout transposed: offsets are swapped and the
-                    // length is taken from Height.
-                    Rectangle bounds = new Rectangle(s_trackOffset.Y, s_trackOffset.X, TrackDimension, GetDimension() - 2 * s_trackOffset.X);
-                    TrackBarDoubleRenderer.DrawVerticalTrack(e.Graphics, bounds);
+                    // The thumb is centred on the value coordinate.
+                    _thumbRectangle = new Rectangle(thumbX - ts.Width / 2, s_thumbOffset.Y, ts.Width, ts.Height);
+                    TrackBarDoubleRenderer.DrawBottomPointingThumb(e.Graphics, _thumbRectangle, thumbState);
+                }
+            }
+            else
+            {
+                // Paint thumb
+                Size ts = TrackBarDoubleRenderer.GetRightPointingThumbSize(e.Graphics, thumbState);
 
-                    Rectangle ticksBounds = new Rectangle(s_thumbOffset.Y + ts.Width + 1, ScaleDimensionInflate, TicksLength, ScaleLength);
+                // Paint track
+                _trackRectangle = new Rectangle(s_thumbOffset.Y, ScaleDimensionInflate, ts.Width, ScaleLength);
+                // The groove is the horizontal layout transposed: offsets are swapped and the
+                // length is taken from Height.
+                Rectangle bounds = new Rectangle(s_trackOffset.Y, s_trackOffset.X, TrackDimension, GetDimension() - 2 * s_trackOffset.X);
+                TrackBarDoubleRenderer.DrawVerticalTrack(e.Graphics, bounds);
+
+                Rectangle ticksBounds = new Rectangle(s_thumbOffset.Y + ts.Width + 1, ScaleDimensionInflate, TicksLength, ScaleLength);
+                if (mTickStyle == TickStyle.BottomRight || mTickStyle == TickStyle.Both)
                     TrackBarDoubleRenderer.DrawVerticalTicks(e.Graphics, ticksBounds, ticksLength, EdgeStyle.Etched);
 
-                    if (!double.IsNaN(mValue))
-                    {
-                        // Paint thumb which slides along the track based on Value
-                        int thumbY = ToCoordinate(mValue);
+                if (!double.IsNaN(mValue))
+                {
+                    // Paint thumb which slides along the track based on Value
+                    int thumbY = ToCoordinate(mValue);
 
-                        _thumbRectangle = new Rectangle(s_thumbOffset.Y, (thumbY - ts.Height / 2), ts.Width, ts.Height);
-                        TrackBarDoubleRenderer.DrawRightPointingThumb(e.Graphics, _thumbRectangle, thumbState);
-                    }
+                    _thumbRectangle = new Rectangle(s_thumbOffset.Y, (thumbY - ts.Height / 2), ts.Width, ts.Height);
+                    TrackBarDoubleRenderer.DrawRightPointingThumb(e.Graphics, _thumbRectangle, thumbState);
                 }
             }
 
