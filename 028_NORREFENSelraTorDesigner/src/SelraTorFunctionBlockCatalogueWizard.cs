@@ -319,8 +319,8 @@ namespace NORREFEN.SelraTor.Designer
     /// <summary>
     /// Limit check for the client of the block being edited, run when OK is pressed. It shows a
     /// warning and returns false when that client has more related blocks than allowed. With no
-    /// device description it returns true. When the description lacks the table entry it throws,
-    /// and the dialog does not close.
+    /// device description it returns true. When the description lacks the table entry it shows a
+    /// warning and returns false, so the dialog does not close.
     /// </summary>
     private bool CheckMaxCountfor2DBlocks()
     {
@@ -387,7 +387,8 @@ namespace NORREFEN.SelraTor.Designer
             string errorMsg = Environment.NewLine + "Client " + CurrentBlock.Client.Name + Environment.NewLine
                  + "Missing information for " + string.Join(", ", builderList) + " FunctionBlocks." + Environment.NewLine + "Please load the pst file again.";
 
-            throw new Exception(errorMsg);
+            CustomMessageBox.Show(WindowType.OKOnly, HeaderImage.Warning, errorMsg, null, false);
+            return false;
           }
 
           string clientMsg = Environment.NewLine + Environment.NewLine;

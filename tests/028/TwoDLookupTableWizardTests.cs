@@ -1,10 +1,16 @@
 extern alias TwoDWizard;
 
+using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
 using System.Windows.Forms;
 using NORREFEN.SelraTor.Data;
 using NORREFEN.SelraTor.Data.Elements;
+using NORREFEN.SelraTor.Data.PBXCommon.Helpers;
+using NORREFEN.SelraTor.Data.PBXCommon.PST;
 using TwoDWizard::NORREFEN.SelraTor.Designer;
 using Xunit;
 
@@ -64,6 +70,30 @@ namespace NORREFEN.Tests.SelraTor
                 ((NumericUpDown)box.Controls.Find("nudRows", true)[0]).Value = 16;
                 ok.PerformClick();
                 Assert.Equal(DialogResult.OK, box.DialogResult);
+            }
+        }
+
+        [Fact]
+        public void OkWarnsWhenTheDeviceDescriptionLacksTheTableCount()
+        {
+            SelraTorElements elements = new SelraTorElements();
+            SelraTorClient client = elements.AddClient("PBX 1", ClientTypes.ePXModules);
+            DeviceDescription device = SelraTorFixture.Device();
+            device.ECU[0].Functionblocks[0].TwoDLookupTable = null; // a description loaded from an older pst
+            client.SetWizardProperty(SaveLoadHelper.DeviceDescription_Name, device);
+            SelraTorFunctionBlock block = elements.AddBlock("TwoDLookupTable", "Function.Map", "Map1", client);
+
+            // the form's constructor stops at the 3-D chart; the OK handler needs only what is set here
+            SelraTorFunctionBlockCatalogueWizard wizard = (SelraTorFunctionBlockCatalogueWizard)FormatterServices.GetUninitializedObject(typeof(SelraTorFunctionBlockCatalogueWizard));
+            GC.SuppressFinalize(wizard);
+            wizard.Elements = elements;
+            typeof(SelraTorFunctionBlockCatalogueWizard).GetField("RelatedCatalogues", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(wizard, new List<string> { "TwoDLookupTable" });
+            typeof(SelraTorFunctionBlockCatalogueWizard).GetField("CurrentBlock", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(wizard, block);
+            using (DialogCloser closer = new DialogCloser())
+            {
+                typeof(SelraTorFunctionBlockCatalogueWizard).GetMethod("ButtonOK_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(wizard, new object[] { null, EventArgs.Empty });
+                Assert.NotEqual(DialogResult.OK, wizard.DialogResult);
+                Assert.Contains("Please load the pst file again.", closer.Texts.Single());
             }
         }
     }
