@@ -417,10 +417,10 @@ namespace NORREFEN.ModeOne.Data
                 {
                     String configurationFileName; // The holder of the output file name.
 
-                    // If the application is located in the application data path load the configuration file beside the executable.
+                    // If the application is located in the application data path save the configuration file beside the executable.
                     if (Application.StartupPath.Contains(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)))
                     {
-                        // Load the configuration file.
+                        // Save the configuration file.
                         this.SaveToFile(global::System.IO.Path.Combine(Application.StartupPath, ConfigurationFile));
                         return;
                     }
